@@ -1,0 +1,5 @@
+internal sealed class HuffmanTrees
+{
+	internal TreeNode Literals;
+	internal TreeNode Distances;
+}

@@ -1,0 +1,7 @@
+internal sealed class TreeNode
+{
+	internal bool IsLeaf;
+	internal ushort Symbol;
+	internal TreeNode Left;
+	internal TreeNode Right;
+}

@@ -1,0 +1,80 @@
+using GdPicture14;
+using System.IO;
+using System.Threading;
+
+namespace paperCMD
+{
+    public partial class FileHandling
+    {
+        private byte[] GetIPTCTag(int imgIndex, IPTCTags searchTag)
+        {
+            int tagCount = m_GdPI.GetIPTCTagCount(imgIndex);
+            for (int i = 1; i <= tagCount; i++)
+            {
+                if (m_GdPI.GetIPTCTag(imgIndex, i) == searchTag)
+                {
+                    int tagSize = m_GdPI.GetIPTCTagSize(imgIndex, i);
+                    byte[] tagData = new byte[tagSize];
+                    m_GdPI.GetIPTCTag(imgIndex, i, ref tagData);
+                    return tagData;
+                }
+            }
+            return null;
+        }
+
+        private string GetIPTCTagString(int imgIndex, IPTCTags searchTag)
+        {
+            int tagCount = m_GdPI.GetIPTCTagCount(imgIndex);
+            for (int i = 0; i < tagCount; i++)
+            {
+                if (m_GdPI.GetIPTCTag(imgIndex, i) == searchTag)
+                {
+                    return m_GdPI.GetIPTCTagAsString(imgIndex, i);
+                }
+            }
+            return "";
+        }
+
+        public bool HasCert()
+        {
+            return null != m_Cert;
+        }
+
+        internal void ValidateCertificate()
+        {
+            if (null != m_Cert)
+            {
+                CertificateHelper.InstallSigningCertificate(m_Cert);
+
+                VerifySignature();
+            }
+        }
+
+        public void DisplayPublicCertificate()
+        {
+            if (null != m_Cert)
+            {
+                CertificateHelper.RemoveCertificate(m_Cert);
+            }
+        }
+
+        private void OnTaskFinished(GdPictureStatus ResultingStatus)
+        {
+            ((EventWaitHandle)m_OCRCompletedEvent[0]).Set();
+            OcrResultCode = 0;
+        }
+
+        public string GetFilename()
+        {
+            return Path.Combine(m_Directory, m_Name) + m_Extension;
+        }
+
+        public string EmailRecipient
+        {
+            get { return m_EmailAddress; }
+            set { m_EmailAddress = value; }
+        }
+
+        public string OCRFullText { get { return OcrText; } }
+    }
+}

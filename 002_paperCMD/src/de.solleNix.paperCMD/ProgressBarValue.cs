@@ -1,0 +1,82 @@
+using System;
+using System.ComponentModel;
+
+namespace paperCMD
+{
+    using de.solleNix.paperCMD.UI;
+    using de.solleNix.paperCMD.UI.DataGridView;
+
+    public class ProgressBarValue : INotifyPropertyChanged, IProgressbarValue
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+        private string _Label;
+        private int _Progress;
+        private ProgressBarDisplayText _DisplayStyle;
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            var h = this.PropertyChanged;
+            if (h != null)
+            {
+                h(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public string Label
+        {
+            get
+            {
+                return this._Label;
+            }
+            set
+            {
+                var fire = value != this._Label;
+                if (fire)
+                {
+                    this._Label = value;
+                    this.OnPropertyChanged("Label");
+                }
+            }
+        }
+
+        public int Progress
+        {
+            get
+            {
+                return this._Progress;
+            }
+            set
+            {
+                var fire = unchecked(value != this._Progress);
+                if (fire)
+                {
+                    this._Progress = value;
+                    this.OnPropertyChanged("Progress");
+                }
+            }
+        }
+
+        public ProgressBarValue(string label, int progress)
+        {
+            this.Label = label;
+            this.Progress = progress;
+        }
+
+        public ProgressBarDisplayText DisplayStyle
+        {
+            get
+            {
+                return this._DisplayStyle;
+            }
+            set
+            {
+                var fire = unchecked(value != this._DisplayStyle);
+                if (fire)
+                {
+                    this._DisplayStyle = value;
+                    this.OnPropertyChanged("DisplayStyle");
+                }
+            }
+        }
+    }
+}

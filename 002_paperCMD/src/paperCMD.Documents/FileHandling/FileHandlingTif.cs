@@ -1,0 +1,634 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using de.solleNix.paperCMD;
+
+namespace paperCMD {
+	public class FileHandlingTif : FileHandling {
+
+		#region Constructors
+		public FileHandlingTif(GdPicture14.GdPictureImaging GdPI, string FullFileName, FileSubType SubType = FileSubType.None, int Resolution = 300, int BitsPerPixel = 24, Boolean needsSignature = false, Boolean needsFulltextOCR = false, String filingName = "", int threshold = 170)
+			: base(GdPI, FullFileName, FileType.Tiff, SubType, Resolution, BitsPerPixel, needsSignature, needsFulltextOCR, filingName, threshold) {
+			
+		}
+		#endregion
+
+		internal override int ReleaseImages(bool includeChildren = true) {
+			StorageSyncEvents.ExitThreadEvent.Set();
+			m_ThumbnailSyncEvents.ExitThreadEvent.Set();
+
+			if (m_Opened) {
+				m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+			}
+
+			if (includeChildren) {
+				foreach (FileHandling child in m_ChildDocuments) {
+					child.ReleaseImages(true);
+				}
+			}
+			return 0;
+		}
+
+		public override int Commit(string DocFileName, List<ELOSetting> DocELOSettings, List<ProFileSetting> DocProFileSettings) {
+			string filingName = null;
+
+			base.Commit(DocFileName, DocELOSettings, DocProFileSettings);
+			TotalActionCount();
+
+			if (IsParentDocument()) {
+				m_Opened = false;
+				return 0;
+			}
+
+			if (!CommitReady) {
+				DocumentTitle = DocFileName;
+				EloSettings = DocELOSettings;
+				ProFileSettings = DocProFileSettings;
+				return -1;
+			}
+
+			int progress = StaticDataAccess.IntAt(10);
+
+			filingName = m_FilingName;
+			OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(35725), progress, filingName, 0));
+			m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+			m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+			m_Opened = false;
+
+			if (m_NeedsSignature) {
+				progress += StaticDataAccess.IntAt(53);
+				OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(35838), progress, filingName, 1));
+				FlushBuffers();
+				progress = StaticDataAccess.IntAt(71);
+				OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(35835), progress, filingName, 1));
+			}
+
+			VerifySignature();
+
+			m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+			m_Opened = false;
+			progress = StaticDataAccess.IntAt(72);
+			OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(35810), progress, filingName, 1));
+
+			if (DocELOSettings != null && DocELOSettings.Count != 0 && DocELOSettings[0] != null) {
+				foreach (ELOSetting setting in DocELOSettings) {
+					string text = setting.additionalText;
+
+					if (NeedsFulltextOcr) {
+						text = text + OcrText;
+					}
+
+					int result = AppStartup.EloBridge.DocumentToELO(m_TempFile, setting.folder, setting.type, setting.mask, setting.user, setting.shortDesc, text, setting.values, setting.xDate);
+					if (result < 0) {
+						Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString67(), m_TempFile, result));
+					}
+
+					m_ELOSetting = setting;
+					m_Extension = Path.GetExtension(m_TempFile);
+				}
+			} else {
+				SendDocument(DocFileName, filingName);
+			}
+
+			m_Opened = false;
+			return 0;
+		}
+
+		internal override void OpenFile(string fileName) {
+			m_Opened = true;
+		}
+
+		protected override void DeferredLoaderFunction() {
+			Thread.Sleep(StaticDataAccess.IntAt(75));
+
+			if (m_PageCount == 1) {
+				int[] images = { ImageID };
+				AddImages(images, false, -1, true, false);
+
+				m_Opened = false;
+				VerifySignature();
+				return;
+			}
+
+			for (int i = 1; i <= m_PageCount; i++) {
+				GdPicture14.GdPictureStatus status = m_GdPI.TiffSelectPage(m_MultiPageImageID, i);
+
+				if (status == GdPicture14.GdPictureStatus.OK) {
+					while (StorageQueue.Count > StaticDataAccess.IntAt(7)) {
+						if (WaitHandle.WaitAny(StorageSyncEvents.RemovedAndExitEventArray) == 1) {
+							m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+							m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+							m_Opened = false;
+							return;
+						}
+					}
+
+					int page = m_GdPI.CreateClonedGdPictureImage(m_MultiPageImageID);
+					if (page == 0) {
+						Trace.WriteLine(paperCMD.Properties.Resources.GetString87() + m_GdPI.GetStat().ToString());
+					} else
+						AddImages(new int[] { page }, false, i - 1, true, false);
+				} else {
+					Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + m_GdPI.GetStat().ToString());
+				}
+			}
+
+			m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+
+			if (m_MultiPageImageID != 0) {
+				GdPicture14.GdPictureStatus releaseStatus = m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+				if (releaseStatus != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString94(), m_Name, releaseStatus.ToString()));
+				} else {
+					ImageIdMap.TryGetValue(m_MultiPageImageID, out m_MultiPageImageID);
+				}
+			}
+
+			m_Opened = false;
+			VerifySignature();
+			StorageSyncEvents.ExitThreadEvent.Reset();
+		}
+
+		internal override void DeleteFiles() {
+			OnDocumentDeleting();
+			m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+
+			try {
+				if (m_TempFile.Length > 0)
+					File.Delete(m_TempFile);
+			} catch { }
+
+			try {
+				string fileName = Path.Combine(m_Directory, m_Name + m_Extension);
+				if (fileName.Length > 0)
+					File.Delete(fileName);
+			} catch { }
+
+			m_PageCount = 0;
+		}
+
+		internal override int DeletePages(int firstPage, int count = 1) {
+			int pcnt = firstPage + count - 1;
+			GdPicture14.GdPictureStatus status = GdPicture14.GdPictureStatus.OK;
+
+			if (!m_Opened) {
+				FinishPendingWork(true);
+
+				if (!m_Opened)
+					return 0;
+			}
+
+			if (m_Type == FileType.Tiff) {
+				while ((pcnt >= firstPage) && (status == GdPicture14.GdPictureStatus.OK)) {
+					status = m_GdPI.TiffSelectPage(m_MultiPageImageID, pcnt);
+
+					if (status == GdPicture14.GdPictureStatus.OK) {
+						status = m_GdPI.TiffDeletePage(m_MultiPageImageID, pcnt);
+
+						if (status == GdPicture14.GdPictureStatus.OK) {
+							m_PageCount--;
+
+							OnPageDeleted(new PageDeletedEventArgs(pcnt));
+						} else {
+							Trace.WriteLine(paperCMD.Properties.Resources.GetString65() + status.ToString());
+						}
+					} else {
+						Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + status.ToString());
+					}
+
+					pcnt--;
+				}
+
+				SaveToTempFile();
+			}
+
+			String fn = Path.Combine(m_Directory, m_Name + m_Extension);
+
+			m_Directory = Path.GetDirectoryName(m_TempFile);
+			m_Name = Path.GetFileNameWithoutExtension(m_TempFile);
+			File.Delete(fn);
+
+			if (m_PageCount > 0)
+				Commit(fn, null, null);
+
+			return 0;
+		}
+
+		public override int GetPageImageID(int PageNumber) {
+			int imageID = 0;
+
+			if (!m_Opened) {
+				FinishPendingWork(true);
+
+				if (!m_Opened)
+					return 0;
+			}
+
+			GdPicture14.GdPictureStatus status = m_GdPI.TiffSelectPage(m_MultiPageImageID, PageNumber);
+
+			if (status == GdPicture14.GdPictureStatus.OK) {
+				imageID = m_GdPI.CreateClonedGdPictureImage(m_MultiPageImageID);
+
+				if (imageID == 0) {
+					Trace.WriteLine(paperCMD.Properties.Resources.GetString87() + m_GdPI.GetStat().ToString());
+				}
+			} else {
+				Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + status.ToString());
+			}
+
+			if (m_BufferImages == null) {
+				m_BufferImages = new BufferedImage[PageCount];
+			}
+
+			m_BufferImages[PageNumber - 1] = default(BufferedImage);
+			m_BufferImages[PageNumber - 1].ImageID = imageID;
+			m_BufferImages[PageNumber - 1].Index = PageNumber;
+
+			return imageID;
+		}
+
+		public override bool LoadPageViewer(GdPicture14.GdViewer Viewer, int PageNumber) {
+			if (!m_Opened) {
+				FinishPendingWork(true);
+
+				if (!m_Opened)
+					return false;
+			}
+
+			int imageID = m_MultiPageImageID;
+
+			if (PageNumber == 1 && m_FirstPageOriginalCopy != 0) {
+				imageID = m_FirstPageOriginalCopy;
+			}
+
+			GdPicture14.GdPictureStatus status = Viewer.DisplayFromGdPictureImage(imageID);
+
+			if (status != GdPicture14.GdPictureStatus.OK) {
+				Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString66(), PageNumber) + status.ToString());
+				return false;
+			}
+
+			Viewer.DisplayPage(PageNumber);
+			return true;
+		}
+
+		public override void Process() {
+			OnFileHandlingChanged(new FileHandlingChangedEventArgs(PageCount, Name, Directory));
+
+			FinishPendingWork(false);
+
+			if (m_Opened) {
+				DeferredLoader.Start();
+			}
+		}
+
+		public override int RotatePage(int PageNum, int DegreesClockwise) {
+			int thumbnailID = 0;
+
+			if (!m_Opened) {
+				FinishPendingWork(true);
+
+				if (!m_Opened)
+					return 0;
+			}
+
+			GdPicture14.GdPictureStatus status = m_GdPI.TiffSelectPage(m_MultiPageImageID, PageNum + 1);
+
+			if (status != GdPicture14.GdPictureStatus.OK) {
+				Trace.WriteLine(paperCMD.Properties.Resources.GetString88() + status.ToString());
+			} else {
+				if (DegreesClockwise == 90) {
+					status = m_GdPI.Rotate(m_MultiPageImageID, RotateFlipType.Rotate90FlipNone);
+				}
+				if (DegreesClockwise == 180) {
+					status = m_GdPI.Rotate(m_MultiPageImageID, RotateFlipType.Rotate180FlipNone);
+				}
+				if (DegreesClockwise == 270) {
+					status = m_GdPI.Rotate(m_MultiPageImageID, RotateFlipType.Rotate270FlipNone);
+				}
+
+				if (status != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(paperCMD.Properties.Resources.GetString65() + status.ToString());
+				} else {
+					if (m_GdPI.GetWidth(m_MultiPageImageID) <= m_GdPI.GetHeight(m_MultiPageImageID)) {
+						thumbnailID = m_GdPI.CreateThumbnail(m_MultiPageImageID, StaticDataAccess.IntAt(35), StaticDataAccess.IntAt(24));
+					} else {
+						thumbnailID = m_GdPI.CreateThumbnail(m_MultiPageImageID, StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(35));
+					}
+
+					ImageIdMap[thumbnailID] = 1;
+
+					if (thumbnailID == 0) {
+						Trace.WriteLine(paperCMD.Properties.Resources.GetString92() + m_GdPI.GetStat().ToString());
+					}
+
+					OnThumbnailChanged(new RefreshThumbnailEventArgs(thumbnailID, PageNum, false));
+				}
+			}
+
+			SaveChanges();
+			return 0;
+		}
+
+		internal override void FlushBuffers() {
+			m_Cert = CertificateHelper.LoadSigningCertificate();
+
+			if (m_Cert == null)
+				return;
+
+			if (m_MultiPageImageID == 0)
+				return;
+
+			if (m_Opened) {
+				m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+				m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+				m_Opened = false;
+			}
+
+			FinishPendingWork(true);
+
+			if (m_TempFile == null) {
+				if (m_PageCount > 1) {
+					m_GdPI.TiffSaveMultiPageToFile(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, GetTiffCompression());
+				} else {
+					m_GdPI.SaveAsTIFF(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, GetTiffCompression());
+				}
+
+				m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
+				m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+				FinishPendingWork(true);
+			}
+
+			DateTime now = DateTime.Now;
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(68), now.ToString(StringResolver.LookupString(35816)));
+
+			now = DateTime.Now;
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(69), now.ToString(StringResolver.LookupString(35782)));
+
+			byte[] hash = ComputeImageHash(m_MultiPageImageID);
+			m_GdPI.TiffSelectPage(m_MultiPageImageID, 1);
+
+			RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_Cert.PrivateKey;
+			string oid = CryptoConfig.MapNameToOID(StringResolver.LookupString(35788));
+			byte[] signature = rsa.SignHash(hash, oid);
+
+			string signatureText = Encoding.Default.GetString(signature);
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(77), signatureText);
+
+			byte[] certData = m_Cert.Export(X509ContentType.Cert);
+			string certText = Encoding.Default.GetString(certData);
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(78), certText);
+
+			m_GdPI.TiffSaveMultiPageToFile(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, GetTiffCompression());
+			m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+			m_Opened = false;
+		}
+
+		#region Private functions
+
+		private byte[] ComputeImageHash(int imageID) {
+			byte[] hash;
+
+			using (SHA1Managed sha = new SHA1Managed()) {
+				byte[] tagData = ReadIptcData(imageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(68));
+				if (tagData != null) {
+					byte[] output = new byte[tagData.Length];
+					sha.TransformBlock(tagData, 0, tagData.Length, output, 0);
+				}
+
+				tagData = ReadIptcData(imageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(69));
+				if (tagData != null) {
+					byte[] output = new byte[tagData.Length];
+					sha.TransformBlock(tagData, 0, tagData.Length, output, 0);
+				}
+
+				for (int page = 1; page < m_PageCount + 1; page++) {
+					if (m_PageCount > 1) {
+						m_GdPI.TiffSelectPage(imageID, page);
+					}
+
+					IntPtr[] rows = m_GdPI.GetScanLines(imageID);
+					int stride = m_GdPI.GetStride(imageID);
+
+					if (stride < 0) {
+						stride *= -1;
+					}
+
+					byte[] row = new byte[stride];
+					byte[] output = new byte[stride];
+
+					for (int index = 0; index < rows.Length; index++) {
+						Marshal.Copy(rows[index], row, 0, stride);
+
+						if (index == rows.Length - 1 && page == m_PageCount) {
+							sha.TransformFinalBlock(row, 0, stride);
+						} else {
+							sha.TransformBlock(row, 0, stride, output, 0);
+						}
+					}
+				}
+
+				hash = sha.Hash;
+			}
+
+			return hash;
+		}
+
+		private byte[] ReadIptcData(int imageID, GdPicture14.IPTCTags tag) {
+			byte[] data = null;
+			int count = m_GdPI.IPTCCount(imageID);
+
+			for (int index = 1; index < count + 1; index++) {
+				if (m_GdPI.IPTCGetID(imageID, index) == tag) {
+					data = new byte[m_GdPI.IPTCGetLength(imageID, count)];
+					m_GdPI.IPTCGetValue(imageID, index, ref data);
+					return data;
+				}
+			}
+
+			return null;
+		}
+
+		private string ReadIptcString(int imageID, GdPicture14.IPTCTags tag) {
+			int count = m_GdPI.IPTCCount(imageID);
+
+			for (int index = 0; index < count; index++) {
+				if (m_GdPI.IPTCGetID(imageID, index) == tag) {
+					return m_GdPI.IPTCGetValueString(imageID, index);
+				}
+			}
+
+			return "";
+		}
+
+		#endregion Private functions
+
+		internal override void InsertPageImage(int imageID, int position = -1, bool insert = false) {
+			GdPicture14.GdPictureStatus status = GdPicture14.GdPictureStatus.OK;
+
+			if (!m_Opened) {
+				FinishPendingWork(true);
+			}
+
+			if (m_Resolution == StaticDataAccess.FloatAt(0)) {
+				m_Resolution = m_GdPI.GetHorizontalResolution(imageID);
+			}
+
+			GdPicture14.TiffCompression compression = GetTiffCompression();
+
+			if (m_GdPI.GetBitDepth(imageID) == 1) {
+				compression = GdPicture14.TiffCompression.CompressionCCITT4;
+			}
+
+			if (m_MultiPageImageID == 0) {
+				m_MultiPageImageID = imageID;
+
+				status = m_GdPI.SaveAsTIFF(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, compression);
+				m_Opened = true;
+
+				if (status != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString95(), Path.Combine(m_Directory, m_Name + m_Extension), status.ToString()));
+				}
+				return;
+			}
+
+			if (position <= -1 || position + 1 > m_GdPI.TiffGetPageCount(m_MultiPageImageID)) {
+				status = m_GdPI.TiffAppendPageFromGdPictureImage(m_MultiPageImageID, imageID, compression);
+
+				if (status != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString95(), Path.Combine(m_Directory, m_Name + m_Extension), status.ToString()));
+				}
+			} else if (insert) {
+				status = m_GdPI.TiffInsertPageFromGdPictureImage(m_MultiPageImageID, position + 1, imageID);
+
+				if (status != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString95(), Path.Combine(m_Directory, m_Name + m_Extension), status.ToString()));
+				}
+			} else {
+				m_GdPI.TiffDeletePage(m_MultiPageImageID, position + 1);
+				m_GdPI.TiffInsertPageFromGdPictureImage(m_MultiPageImageID, position + 1, imageID);
+			}
+		}
+
+		internal override void FinishPendingWork(bool openForWrite = false) {
+			string fileName = Path.Combine(m_Directory, m_Name) + m_Extension;
+
+			if (!File.Exists(fileName)) {
+				m_Type = GuessFileType();
+				return;
+			}
+
+			m_Type = FileType.Tiff;
+
+			m_GdPI.TiffOpenMultiPageForWrite(openForWrite);
+			m_MultiPageImageID = m_GdPI.TiffCreateMultiPageFromFile(Path.Combine(m_Directory, m_Name) + m_Extension, openForWrite);
+			ImageIdMap[m_MultiPageImageID] = 0;
+
+			if (m_MultiPageImageID == 0) {
+				if (!openForWrite) {
+					Trace.WriteLine(paperCMD.Properties.Resources.GetString93() + m_GdPI.GetStat().ToString());
+				}
+			} else {
+				if (StaticDataAccess.IntAt(3) == (int)m_GdPI.GetTiffCompression(m_MultiPageImageID)) {
+					m_SubType = (FileSubType)StaticDataAccess.IntAt(3);
+				}
+				if (StaticDataAccess.IntAt(5) == (int)m_GdPI.GetTiffCompression(m_MultiPageImageID)) {
+					m_SubType = (FileSubType)StaticDataAccess.IntAt(2);
+				}
+				if (StaticDataAccess.IntAt(10) == (int)m_GdPI.GetTiffCompression(m_MultiPageImageID)) {
+					m_SubType = (FileSubType)StaticDataAccess.IntAt(7);
+				}
+				if (StaticDataAccess.IntAt(1) == (int)m_GdPI.GetTiffCompression(m_MultiPageImageID)) {
+					m_SubType = (FileSubType)StaticDataAccess.IntAt(10);
+				}
+
+				m_PageCount = m_GdPI.TiffGetPageCount(m_MultiPageImageID);
+
+				if (m_PageCount == 0) {
+					if (!m_GdPI.TiffIsMultiPage(m_MultiPageImageID)) {
+						m_PageCount = 1;
+					}
+				}
+
+				if (m_PageCount > 1) {
+					if (m_SubType == (FileSubType)StaticDataAccess.IntAt(2) || m_SubType == (FileSubType)StaticDataAccess.IntAt(3)) {
+						m_SubType = (FileSubType)StaticDataAccess.IntAt(1);
+					}
+				}
+
+				m_Resolution = m_GdPI.GetHorizontalResolution(m_MultiPageImageID);
+				m_BitsPerPixel = m_GdPI.GetBitDepth(m_MultiPageImageID);
+				m_Opened = true;
+			}
+
+			m_Type = GuessFileType();
+		}
+
+		public override void VerifySignature() {
+			byte[] hash = null;
+
+			if (!m_Opened) {
+				FinishPendingWork(false);
+
+				if (!m_Opened)
+					return;
+			}
+
+			byte[] signature = ReadIptcData(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(77));
+			byte[] certData = ReadIptcData(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(78));
+
+			if (signature == null || certData == null) {
+				OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.None, false));
+				return;
+			}
+
+			if (StaticDataAccess.IntAt(79) != signature.Length) {
+				OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.None, false));
+				return;
+			}
+
+			try {
+				m_Cert = new X509Certificate2(certData);
+			} catch (CryptographicException) {
+				OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.None, false));
+				return;
+			}
+
+			NeedsStorage = false;
+
+			ExtraText = m_Cert.Subject;
+			PrimaryText = "";
+			SecondaryText = "";
+			TertiaryText = "";
+			Caption = ReadIptcString(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(68));
+			LastActionText = m_Cert.Issuer;
+			LastActionNote = m_Cert.SerialNumber;
+			CreatedAt = m_Cert.NotBefore;
+			ModifiedAt = m_Cert.NotAfter;
+			ArchiveName = m_Cert.Subject;
+			ArchiveIndex = m_Cert.Thumbprint;
+			IsLocked = m_Cert.Verify();
+
+			hash = ComputeImageHash(m_MultiPageImageID);
+
+			using (RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_Cert.PublicKey.Key) {
+				string oid = CryptoConfig.MapNameToOID(StringResolver.LookupString(35785));
+				IsEnabled = rsa.VerifyHash(hash, oid, signature);
+			}
+
+			if (IsEnabled) {
+				OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.Valid, IsLocked));
+				return;
+			}
+
+			OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.Invalid, false));
+		}
+	}
+}

@@ -1,0 +1,372 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using de.solleNix.paperCMD;
+using de.solleNix.paperCMD.License;
+using GdPicture14;
+
+namespace paperCMD
+{
+    public class AutomaticFolderAnalyzer
+    {
+
+        private List<ProcessingItem> _processingItems = new List<ProcessingItem>();
+        private readonly PaperCMDLicense _license;
+
+        private int _maxProcessingItems = 1;
+        private int _processing = 0;
+
+        private readonly SearchOption _searchOption;
+
+        private readonly bool _silentProcessing = false;
+        private readonly Func<string,string,FileHandling,DocumentView> _newFileTiff = null;
+        private readonly EventHandler<SplitterChangedEventArgs> _splitterChanged = null;
+        private readonly EventHandler _splitterFinished = null;
+        public EventHandler<AutomaticProcessorChangedEventArgs> Changed;
+        private volatile bool _stopAfterEachFile;
+        private readonly object _locker = new object();
+        private ProcessingItem _currentProcessingItem;
+        private List<FileHandling> _fileHandlings = new List<FileHandling>();
+
+        public AutomaticFolderAnalyzer(PaperCMDLicense license, SearchOption searchOption = SearchOption.TopDirectoryOnly, bool silentProcessing = true, Func<string, string, FileHandling, DocumentView> newFileMethod = null, EventHandler<SplitterChangedEventArgs> splitterChanged = null, EventHandler splitterFinished = null)
+        {
+
+            _license = license;
+            silentProcessing = false;
+            _searchOption = searchOption;
+            _silentProcessing = silentProcessing;
+            int processors;
+            processors = Environment.ProcessorCount / StaticDataAccess.IntAt(2);
+            if (processors > 0)
+            {
+                _maxProcessingItems = processors;
+            }
+
+            if (silentProcessing || newFileMethod == null)
+            {
+                _newFileTiff = NewFile;
+                _stopAfterEachFile = false;
+            }
+            else
+            {
+                _newFileTiff = newFileMethod;
+                _stopAfterEachFile = true;
+            }
+
+            _splitterChanged = splitterChanged;
+            _splitterFinished = splitterFinished;
+        }
+
+        private DocumentView NewFile(string file, string folder, FileHandling fileHandling)
+        {
+            fileHandling.FileHandlingProcessingFinished += FileHandling_FileHandlingProcessingFinished;
+		    
+            _fileHandlings.Add(fileHandling);
+
+            return null;
+        }
+
+        private DocumentProcessor NewFileInfo(Func<string, string, FileHandling, DocumentView> newFileMethod)
+        {
+            DocumentProcessor analyzer;
+            analyzer = new DocumentProcessor(newFileMethod, _license, _silentProcessing);
+            if (_splitterChanged != null)
+            {
+                analyzer.SplitterChanged(_splitterChanged);
+            }
+
+            if (_splitterFinished != null)
+            {
+                analyzer.SplitterHasFinished(_splitterFinished);
+            }
+
+
+            return analyzer;
+        }
+
+        public void Close()
+        {
+            lock(_locker)
+            {
+			    foreach(ProcessingItem processingItem in _processingItems)
+			    {
+				    processingItem.FileHandling.Stop(true);
+			    }
+            }
+        }
+
+        private void OnChanged(AutomaticProcessorChangedEventArgs e)
+        {
+            EventHandler<AutomaticProcessorChangedEventArgs> handler = Changed;
+
+            if (handler == null)
+            {
+                return;
+            }
+
+            handler(this, e);
+        }
+
+        private void SplitterDocumentFinished(object sender, SplitterDocumentFinishedEventArgs e)
+        {
+            if (e.FileHandling == null)
+            {
+                return;
+            }
+
+            ProcessingItem processingItem;
+            processingItem =
+                _processingItems.FirstOrDefault(
+                                                         pi => pi.FileHandling == e.FileHandling);
+
+            if (processingItem == null)
+            {
+                return;
+            }
+
+
+        }
+
+        private void FileHandling_FileHandlingProcessingFinished(object sender, EventArgs e)
+        {
+            FileHandling fileHandling = sender as FileHandling;
+            if (fileHandling == null)
+            {
+                return;
+            }
+
+            ProcessingItem processingItem;
+            processingItem = _processingItems.FirstOrDefault(pi => pi.FileHandling == fileHandling);
+
+            if (processingItem != null)
+            {
+                lock (_locker)
+                {
+                    Console.WriteLine(StringResolver.LookupString(37548));
+                    _processingItems.Remove(processingItem);
+                    fileHandling.FileHandlingProcessingFinished -= FileHandling_FileHandlingProcessingFinished;
+                    fileHandling.Stop(true);
+                    _fileHandlings.Remove(fileHandling);
+                }
+            }
+
+            _processing -= 1;
+
+            while (Take() == false)
+            {
+                Thread.Sleep(StaticDataAccess.IntAt(4));
+            }
+        }
+
+        public bool IsRunning
+        {
+            get
+            {
+                return _processingItems.Count > 0;
+            }
+        }
+
+        public int ProcessingItemsCount
+        {
+            get
+            {
+                return _processingItems.Count;
+            }
+        }
+
+        private bool Take()
+        {
+            bool returnValue = false;
+
+
+            ProcessingItem processingItem = null;
+
+            lock (_locker)
+            {
+                OnChanged(new AutomaticProcessorChangedEventArgs(string.Format(StringResolver.LookupString(37694), _processingItems.Count)));
+                if (_processingItems.Count <= 0)
+                {
+                    OnChanged(new AutomaticProcessorChangedEventArgs(StringResolver.LookupString(37637)));
+                }
+                Console.WriteLine(StringResolver.LookupString(37735), _processingItems.Count, _processing);
+
+                if (_processing >= _maxProcessingItems)
+                {
+                    returnValue = true;
+                    return returnValue;
+                }
+
+                processingItem = _processingItems.FirstOrDefault(pi => pi.IsProcessing == false);
+                if (processingItem == null)
+                {
+                    returnValue = true;
+                    return returnValue;
+                }
+
+                _processing += 1;
+                Console.WriteLine(StringResolver.LookupString(37567));
+                processingItem.Process();
+
+                if (processingItem.IsNotCommitable)
+                {
+                    _processingItems.Remove(processingItem);
+                    _processingItems.Add(processingItem);
+                    _processing -= 1;
+                }
+            }
+            
+
+            return processingItem.IsNotCommitable == false;
+        }
+
+        public bool ShouldStopAfterFile
+        {
+            get
+            {
+                return _stopAfterEachFile;
+            }
+        }
+
+		private int ImageAnalyzer_AddImage(string file, DocumentProcessor imageAnalyzer, bool deleteBlankPages, bool deskewImages)
+        {
+            GdPictureStatus status;
+            int removePages = 0;
+            int imagesCount = 0;
+
+            DocumentFormat documentFormat = GdPictureDocumentUtilities.GetDocumentFormat(file);
+            if (documentFormat == DocumentFormat.DocumentFormatUNKNOWN)
+            {
+                return StaticDataAccess.IntAt(2);
+            }
+
+            if ((int)documentFormat == StaticDataAccess.IntAt(5))
+            {
+                int sourceImage;
+                sourceImage = AppStartup.Imaging.CreateGdPictureImageFromFile(file, false);
+                status = AppStartup.Imaging.GetStat();
+                if (sourceImage == 0)
+                {
+                    if ((int)status == StaticDataAccess.IntAt(6))
+                    {
+                        return StaticDataAccess.IntAt(7);
+                    }
+                    return 1;
+                }
+
+                imagesCount = AppStartup.Imaging.GetPageCount(sourceImage);
+                if (imagesCount == 0 && AppStartup.Imaging.TiffIsMultiPage(sourceImage) == false)
+                {
+                    imagesCount = 1;
+                    int addImage;
+                    addImage = AppStartup.Imaging.CreateClonedGdPictureImage(sourceImage);
+                    if (deleteBlankPages && AppStartup.Imaging.IsBlank(addImage))
+                    {
+                        AppStartup.Imaging.ReleaseGdPictureImage(addImage);
+                        removePages = removePages + 1;
+                    }
+                    else
+                    {
+                        if (deskewImages)
+                        {
+                            AppStartup.Imaging.AutoDeskew(addImage);
+                        }
+                        imageAnalyzer.AddImage(addImage);
+                    }
+                }
+                else
+                {
+                    int i = 1;
+                    while (AppStartup.Imaging.SelectPage(sourceImage, i++) == GdPictureStatus.OK)
+                    {
+                        int addImage;
+                        addImage = AppStartup.Imaging.CreateClonedGdPictureImage(sourceImage);
+                        if (addImage <= 0)
+                        {
+                            break;
+                        }
+
+                        if (deleteBlankPages && AppStartup.Imaging.IsBlank(addImage))
+                        {
+                            AppStartup.Imaging.ReleaseGdPictureImage(addImage);
+                            removePages = removePages + 1;
+                            continue;
+                        }
+                        if (deskewImages)
+                        {
+                            AppStartup.Imaging.AutoDeskew(addImage);
+                        }
+                        imageAnalyzer.AddImage(addImage);
+                    }
+                }
+                AppStartup.Imaging.ReleaseGdPictureImage(sourceImage);
+            }
+
+            if ((int)documentFormat == StaticDataAccess.IntAt(8))
+            {
+                GdPicturePDF pdfImaging;
+                pdfImaging = new GdPicturePDF();
+                status = pdfImaging.LoadFromFile(file, false);
+                if ((int)status == StaticDataAccess.IntAt(9))
+                {
+                    return 1;
+                }
+
+                imagesCount = pdfImaging.GetPageCount();
+
+                int i;
+                for (i = 1; pdfImaging.SelectPage(i) == GdPictureStatus.OK && i <= imagesCount; i++)
+                {
+                    float dpiX;
+                    float dpiY;
+                    dpiX = StaticDataAccess.FloatAt(0);
+                    dpiY = StaticDataAccess.FloatAt(0);
+                    if (pdfImaging.GetPageImageResolution(0, ref dpiX, ref dpiY) != GdPictureStatus.OK)
+                    {
+                        dpiX = StaticDataAccess.FloatAt(1);
+                    }
+                    int addImage;
+                    addImage = pdfImaging.RenderPageToGdPictureImage(dpiX, false, StaticDataAccess.DoubleAt(0));
+					if (AppStartup.Config.DeleteBlankPages)
+					{
+						if (AppStartup.Imaging.IsBlank(addImage))
+						{
+							AppStartup.Imaging.ReleaseGdPictureImage(addImage);
+							removePages = removePages + 1;
+							continue;
+						}
+					}
+					if (AppStartup.Config.DeskewImages)
+					{
+						AppStartup.Imaging.AutoDeskew(addImage);
+					}
+					imageAnalyzer.AddImage(addImage);
+                }
+                pdfImaging.CloseDocument();
+            }
+
+            if (removePages >= imagesCount)
+            {
+                return StaticDataAccess.IntAt(3);
+            }
+
+            _license.PageLeft(imagesCount - removePages);
+
+            return 0;
+        }
+
+        private bool CheckForPaperFile(string file)
+        {
+            return CheckForTif(file);
+        }
+
+        bool CheckForTif(string file)
+        {
+            string extension;
+            extension = Path.GetExtension(file).ToLower();
+            return extension == StringResolver.LookupString(37535) || extension == StringResolver.LookupString(37528);
+        }
+
+    }
+}

@@ -1,0 +1,138 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace paperCMD
+{
+	/// <summary>
+	/// Provides a control for preconfigured ELO filing.
+	/// </summary>
+	public partial class FilingELOView : FilingBaseView
+	{
+		private ELOWrapper ELOControl;
+		private ELOSetting m_locSETTING;
+		private Filing m_Filing;
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.Label labelFolder;
+		private System.Windows.Forms.Button buttonSelectMask;
+		private System.Windows.Forms.TextBox textboxFolder;
+		private System.Windows.Forms.ErrorProvider errorProvider1;
+
+		/// <summary>
+		/// Creates a instance.
+		/// </summary>
+		public FilingELOView()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+			ELOControl = AppStartup.EloBridge;
+
+			if (ELOControl == null)
+			{
+				this.buttonSelectMask.Enabled = false;
+			}
+			m_locSETTING = new ELOSetting();
+			m_Filing = new Filing(m_locSETTING);
+
+
+
+		}
+		/// <summary>
+		/// Returns the filing. The filingname is editable in FilingView form!
+		/// </summary>
+		public override Filing GetFiling()
+		{
+			return m_Filing;
+		}
+		public override void SetFiling(Filing f)
+		{
+			this.ELOControl = AppStartup.EloBridge;
+
+			if (ELOControl == null)
+			{
+				this.buttonSelectMask.Enabled = false;
+			}
+			m_Filing = f;
+			m_locSETTING = f.ELOPath;
+			textboxFolder.Text = ELOPathString(m_locSETTING);
+		}
+
+		private void buttonELOFolder_Click(object sender, EventArgs e)
+		{
+
+			ELOPathString(ref m_locSETTING);
+
+			textboxFolder.Text = ELOPathString(m_locSETTING);
+
+		}
+
+
+
+		private void textboxFolder_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			string reason;
+			bool ok = ELOFolderFilingIsValid(textboxFolder.Text, out reason);
+			if (ok == false)
+			{
+				e.Cancel = true;
+				errorProvider1.SetError(textboxFolder, reason);
+			}
+
+
+		}
+
+		private void errorProvider1_BlinkStyleChanged(object sender, System.EventArgs e)
+		{
+			string text = errorProvider1.GetError(textboxFolder);
+			errorProvider1.SetError(textboxFolder, "");
+			if (text != "")
+				((FormSetupFilings)this.ParentForm).ValidateChildren();
+		}
+
+		private bool ELOFolderFilingIsValid(string id, out string error)
+		{
+			string msg = "";
+			if (ELOControl == null)
+			{
+				error = msg;
+				return true;
+			}
+
+			int vi = ELOControl.GetFolderIndex(id);
+
+			if (vi == 0)
+			{
+
+				error = Properties.Resources.GetString77();
+				return false;
+
+			}
+
+			if (((FormSetupFilings)this.ParentForm).FindDuplicateFilingName((FilingBaseView)this.Parent.Parent, out error))
+			{
+				return false;
+			}
+			error = "";
+			return true;
+
+		}
+
+		#region Dispose
+		/// <summary>
+		/// Removes the component.
+		/// </summary>
+		/// <param name="disposing"></param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		#endregion
+
+	}
+}

@@ -1,0 +1,256 @@
+using GdPicture14;
+using de.solleNix.paperCMD.License;
+using System;
+using System.Windows.Forms;
+using paperCMD;
+using paperCMD.Properties;
+
+namespace paperCMD
+{
+	public partial class FormScan : Form
+	{
+		private EventHandler ScanCompleted;
+		private ScannerController scannerController;
+		private int paperSource;
+		private int paperType;
+		private bool bDeleteBlankPages;
+		private bool bDeskewImages;
+		private readonly PaperCMDLicense License;
+		private System.ComponentModel.Container components;
+		internal System.Windows.Forms.Button scanButton;
+		internal System.Windows.Forms.CheckBox deskewCheckBox;
+		internal System.Windows.Forms.CheckBox twainCheckBox;
+		internal System.Windows.Forms.CheckBox deleteBlankCheckBox;
+		internal System.Windows.Forms.CheckBox signCheckBox;
+		internal System.Windows.Forms.CheckBox pdfCheckBox;
+		internal System.Windows.Forms.CheckBox ocrCheckBox;
+		internal System.Windows.Forms.CheckBox previewCheckBox;
+		private System.ComponentModel.BackgroundWorker backgroundWorker;
+		private System.Windows.Forms.HelpProvider helpProvider;
+		private string sourceName = "";
+		private string profileName = "";
+
+		private static GdPictureImaging docScan = new GdPictureImaging();
+
+		public FormScan() : this(null)
+		{
+
+		}
+
+		public FormScan(PaperCMDLicense license)
+		{
+			InitializeComponent();
+
+			scannerController = new ScannerController(AppStartup.Config.CurrentSource);
+			scannerController.ScannerOpened += OnScannerOpened;
+			scannerController.ErrorOpenScanner += OnErrorOpeningScanner;
+			scannerController.ScannerMisconfigured += OnWrongScannerConfiguration;
+			License = license;
+			bDeleteBlankPages = AppStartup.Config.DeleteBlankPages;
+			bDeskewImages = AppStartup.Config.DeskewImages;
+		}
+
+		private void OnErrorOpeningScanner(object sender, ErrorOpenScannerEventArgs e)
+		{
+			MessageBox.Show(e.Message);
+		}
+
+		private void OnScannerOpened(object sender, OpenedScannerEventArgs e)
+		{
+			AppStartup.Config.CurrentSource = e.TwainSource;
+			AppStartup.SaveProgramSettings();
+		}
+
+		private void OnWrongScannerConfiguration(object sender, WrongConfigureScannerEventArgs e)
+		{
+			MessageBox.Show(e.Message);
+		}
+
+		public void FormScan_Load(System.Object eventSender, System.EventArgs eventArgs)
+		{
+		}
+
+		private int InvokeScanner(DocumentProcessor uploader, IntPtr e)
+		{
+			var iResult = 0;
+			do
+			{
+				int pageCount = scannerController.TwainAcquireToGdPictureImage(e);
+				if (pageCount != 0)
+				{
+					if (bDeleteBlankPages && PageChecker.DetectEmptyPage(docScan, pageCount))
+					{
+						ImageReleaser.DeleteCurrentPage(docScan, pageCount);
+					}
+					else
+					{
+						if (bDeskewImages)
+						{
+							ImageWriter.DeskewImage(docScan, pageCount);
+						}
+
+						iResult += 1;
+						uploader.AddPage(pageCount);
+					}
+				}
+			} while ((int)docScan.TwainGetState() >= StaticDataAccess.IntAt(3));
+
+			return iResult;
+		}
+
+		private int invokeScanner(ScanCallback getNext, DocumentProcessor uploader, IntPtr e)
+		{
+			int iResult = 0;
+			while (true)
+			{
+				bool enable = scannerController.SetupScanner(e, false);
+				int pageCount = scannerController.TwainAcquireToGdPictureImage(e);
+
+				if (pageCount != 0)
+				{
+					if (bDeleteBlankPages && PageChecker.DetectEmptyPage(docScan, pageCount))
+					{
+						ImageReleaser.DeleteCurrentPage(docScan, pageCount);
+					}
+					else
+					{
+						if (bDeskewImages)
+						{
+							ImageWriter.DeskewImage(docScan, pageCount);
+						}
+
+						iResult += 1;
+						uploader.AddPage(pageCount);
+					}
+				}
+
+				if (getNext() != DialogResult.OK)
+				{
+					break;
+				}
+			}
+
+			return iResult;
+		}
+
+		public void BackgroundWorker_ProgressChanged(System.Object sender, System.ComponentModel.ProgressChangedEventArgs e)
+		{
+
+		}
+
+		internal void RunScanWorkflow(DocumentProcessor paperDocApi)
+		{
+			if (!AppStartup.Config.SignDocuments || CertificateHelper.LoadSigningCertificate() != null)
+			{
+				if (!backgroundWorker.IsBusy)
+				{
+					SelfHolder227.Invoke(this);
+
+					ConfigureTwainSource();
+
+					// Run code on another thread
+					var args = new ScanJob(License, paperDocApi, new ScanCallback(DoManualScan));
+					backgroundWorker.RunWorkerAsync(args);
+				}
+				else
+				{
+					//Abort if background processing
+					MessageBox.Show(Resources.GetString62());
+				}
+			}
+			else
+			{
+				MessageBox.Show(Resources.GetString90() + Resources.GetString116(), Resources.GetString63(), MessageBoxButtons.OK, (MessageBoxIcon)StaticDataAccess.IntAt(27));
+			}
+		}
+
+		private DialogResult DoManualScan()
+		{
+			using (FormFlatbedScan panelList = new FormFlatbedScan())
+			{
+				return panelList.ShowDialog();
+			}
+		}
+
+		private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			OnScanCompleted();
+		}
+
+		private void OnScanCompleted()
+		{
+			EventHandler handler = ScanCompleted;
+			if (handler != null)
+			{
+				handler(this, EventArgs.Empty);
+			}
+		}
+
+		private void ConfigureTwainSource()
+		{
+			string source = null;
+			if (twainCheckBox.Checked)
+			{
+				source = StringResolver.LookupString(55851);
+			}
+
+			scannerController.SetupTwain(twainCheckBox.Checked, source);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			try
+			{
+				if (disposing && (components != null))
+				{
+					components.Dispose();
+				}
+			}
+			finally
+			{
+				base.Dispose(disposing);
+			}
+		}
+
+		private partial class ScanJob
+		{
+			private PaperCMDLicense license;
+
+			private DocumentProcessor source;
+
+			private ScanCallback callback;
+
+			internal PaperCMDLicense GetLicense()
+			{
+				return license;
+			}
+
+			private void SetLicense(PaperCMDLicense value)
+			{
+				license = value;
+			}
+
+			internal DocumentProcessor GetSource()
+			{
+				return source;
+			}
+
+			private void SetSource(DocumentProcessor value)
+			{
+				source = value;
+			}
+
+			internal ScanCallback GetCallback()
+			{
+				return callback;
+			}
+
+			internal void SetCallback(ScanCallback value)
+			{
+				callback = value;
+			}
+		}
+
+		private delegate DialogResult ScanCallback();
+	}
+}

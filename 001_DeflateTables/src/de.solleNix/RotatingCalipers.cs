@@ -263,6 +263,16 @@ namespace de.solleNix.paperCMD
                 mPoints[mMainIndexes[3]].X, mPoints[mMainIndexes[3]].Y, -dy, dx);
         }
 
+        /// <summary>
+        /// The vector from a hull point to the next one
+        /// </summary>
+        private void GetEdgeVector(out float dx, out float dy, int index)
+        {
+            int next = (index + 1) % mNumPoints;
+            dx = mPoints[next].X - mPoints[index].X;
+            dy = mPoints[next].Y - mPoints[index].Y;
+        }
+
         private bool IntersectLines(float ax1, float ay1, float ax2, float ay2,
                                     float bx1, float by1, float bx2, float by2,
                                     ref PointF point)

@@ -4,7 +4,6 @@ namespace paperCMD
   using de.solleNix.paperCMD;
   using EloOfficeSharp;
   using GdPicture14;
-  using Message;
   /// <summary>
   /// Ein einzelnes Dokument, das beim Trennen eines gescannten Stapels entsteht.
   /// </summary>

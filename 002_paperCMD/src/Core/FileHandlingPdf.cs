@@ -14,7 +14,7 @@ namespace paperCMD
     {
         private GdPicturePDF m_Pdf;
 
-        public FileHandlingPdf(GdPictureImaging GdPI, string FullFileName, FileSubType SubType = FileSubType.None, int Resolution = 300, int BitsPerPixel = 24, bool needsSignature = false, bool needsFulltextOCR = false, string filingName = "", int threshold = 170) : base(GdPI, FullFileName, FileType.Pdf, SubType, Resolution, BitsPerPixel, needsSignature, needsFulltextOCR, filingName, threshold)
+        public FileHandlingPdf(GdPictureImaging GdPI, string FullFileName, FileSubType SubType = FileSubType.None, int Resolution = 300, int BitsPerPixel = 24, bool needsSignature = false, bool needsFulltextOCR = false, string filingName = "", int threshold = 170) : base(GdPI, FullFileName, FileType.PDF, SubType, Resolution, BitsPerPixel, needsSignature, needsFulltextOCR, filingName, threshold)
         {
         }
 
@@ -703,11 +703,11 @@ namespace paperCMD
             }
             if (signatureCount > 0)
             {
-                OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.Warning, false));
+                OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.Invalid, false));
             }
             else
             {
-                OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.NoSignature, false));
+                OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.None, false));
             }
         }
         #region Helper functions
@@ -729,7 +729,7 @@ namespace paperCMD
                 return;
             }
             PreparePdf();
-            m_Type = FileType.Pdf;
+            m_Type = FileType.PDF;
             m_Pdf = new GdPicturePDF();
             if (m_Pdf.LoadFromFile(path, loadInMemory) == GdPictureStatus.OK)
             {

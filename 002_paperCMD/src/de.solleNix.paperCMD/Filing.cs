@@ -32,7 +32,7 @@ namespace paperCMD
 
 		public Filing()
 		{
-			Type = FilingType.Archive;
+			Type = FilingType.Folder;
 		}
 		/// <summary>
 		/// Creates empty filing instance of known type.
@@ -52,7 +52,7 @@ namespace paperCMD
 		public Filing(FilingType Type, string destination)
 			: this(Type)
 		{
-			if (Type == FilingType.Archive)
+			if (Type == FilingType.Folder)
 			{
 				TargetFolder = destination;
 			}
@@ -80,7 +80,7 @@ namespace paperCMD
 		/// </summary>
 		/// <param name="es">The ELOSetting <see cref="ELOSetting"/> instance.</param>
 		public Filing(ELOSetting es)
-			: this(FilingType.ELOFolder)
+			: this(FilingType.ELO)
 		{
 			ELOSetting = es;
 		}
@@ -116,11 +116,11 @@ namespace paperCMD
 		}
 		internal bool IsFolderMode()
 		{
-			return (this.Type == FilingType.Archive);
+			return (this.Type == FilingType.Folder);
 		}
 		internal bool IsEloMode()
 		{
-			return (this.Type == FilingType.ELOFolder);
+			return (this.Type == FilingType.ELO);
 		}
 		internal bool IsProFileMode()
 		{
@@ -210,12 +210,12 @@ namespace paperCMD
 				reason = Properties.Resources.GetString69();
 				return true;
 			}
-			if (f.Type == FilingType.Archive && f.TargetFolder == TargetFolder)
+			if (f.Type == FilingType.Folder && f.TargetFolder == TargetFolder)
 			{
 				reason = Properties.Resources.GetString74();
 				return true;
 			}
-			if (f.Type != FilingType.ELOFolder)
+			if (f.Type != FilingType.ELO)
 			{
 				return false;
 			}

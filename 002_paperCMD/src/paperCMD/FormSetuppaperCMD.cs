@@ -30,7 +30,7 @@ namespace paperCMD
 			this.currentArea = 0;
 			this.helpProvider.HelpNamespace = AppStartup.GetLogFileName();
 			this.groupBoxArea.Text = string.Format(Resources.GetString209(), this.currentArea + 1);
-			this.comboBoxFileType.Items.Add(FileType.TIF);
+			this.comboBoxFileType.Items.Add(FileType.Tiff);
 			this.comboBoxFileType.Items.Add(FileType.PDF);
 			this.comboBoxFileType.SelectedIndex = 0;
 			this.UpdateCompressionList(FileType.PDF);
@@ -377,21 +377,21 @@ namespace paperCMD
 			this.comboBoxCompression.Items.Clear();
 			if (fileType == FileType.PDF)
 			{
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_JBIG2);
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_CCITT4);
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_JPEG);
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_JPEG2000);
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_FLATE);
-				this.comboBoxCompression.Items.Add(FileSubType.PDF_MRC);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFJBIGCompression);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFCompressionCCITT4);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFJPEGCompression);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFCompressionJPEG2000);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFCompressionFlate);
+				this.comboBoxCompression.Items.Add(FileSubType.PDFCompressionMRC);
 				this.comboBoxCompression.SelectedIndex = 0;
 			}
-			if (fileType == FileType.TIF)
+			if (fileType == FileType.Tiff)
 			{
-				this.comboBoxCompression.Items.Add(FileSubType.TIF_NONE);
-				this.comboBoxCompression.Items.Add(FileSubType.TIF_LZW);
-				this.comboBoxCompression.Items.Add(FileSubType.TIF_CCITT3);
-				this.comboBoxCompression.Items.Add(FileSubType.TIF_CCITT4);
-				this.comboBoxCompression.Items.Add(FileSubType.TIF_JPEG);
+				this.comboBoxCompression.Items.Add(FileSubType.TiffUncompressed);
+				this.comboBoxCompression.Items.Add(FileSubType.TiffLZWCompression);
+				this.comboBoxCompression.Items.Add(FileSubType.TiffCCITT3Compression);
+				this.comboBoxCompression.Items.Add(FileSubType.TiffCCITT4Compression);
+				this.comboBoxCompression.Items.Add(FileSubType.TiffJPEGCompression);
 				this.comboBoxCompression.SelectedIndex = 0;
 			}
 		}

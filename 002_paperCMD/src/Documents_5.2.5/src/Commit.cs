@@ -59,7 +59,7 @@ namespace paperCMD
 
                     string documentFile = Path.Combine(m_Directory, m_Name + m_Extension);
                     string documentType = ProFileWrapper.documentMainType;
-                    if (FileType.Tif == Type)
+                    if (FileType.Tiff == Type)
                     {
                         documentType = "TIF";
                     }
@@ -111,7 +111,7 @@ namespace paperCMD
 
         private void CertFileProcess()
         {
-            if (NeedsFulltextOcr && FileType.Tif == m_Type)
+            if (NeedsFulltextOcr && FileType.Tiff == m_Type)
             {
                 using (var txtFP = new StreamWriter(Path.Combine(m_Directory, m_Name + ".txt"), false, System.Text.Encoding.UTF8))
                 {

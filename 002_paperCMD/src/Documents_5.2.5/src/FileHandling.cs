@@ -183,12 +183,12 @@ namespace paperCMD
                 Type = GuessFileType(FullFileName, Type, out SubType);
             }
 
-            if (FileType.Tif == Type)
+            if (FileType.Tiff == Type)
             {
                 return new FileHandlingTif(GdPI, FullFileName, SubType, Resolution, BitsPerPixel, needsSignature, needsFulltextOCR, filingName, threshold);
             }
 
-            if (FileType.Pdf == Type)
+            if (FileType.PDF == Type)
             {
                 return new FileHandlingPdf(GdPI, FullFileName, SubType, Resolution, BitsPerPixel, needsSignature, needsFulltextOCR, filingName, threshold);
             }
@@ -298,19 +298,19 @@ namespace paperCMD
                 {
                     case ".tif":
                     case ".tiff":
-                        m_Type = FileType.Tif;
-                        m_SubType = FileSubType.Raw;
+                        m_Type = FileType.Tiff;
+                        m_SubType = FileSubType.TiffAutoCompression;
                         break;
                     case ".pdf":
-                        m_Type = FileType.Pdf;
-                        m_SubType = FileSubType.Native;
+                        m_Type = FileType.PDF;
+                        m_SubType = FileSubType.None;
                         break;
                 }
 
-                if (FileType.Pdf != m_Type && FileType.Tif != m_Type)
+                if (FileType.PDF != m_Type && FileType.Tiff != m_Type)
                 {
-                    m_Type = FileType.Tif;
-                    m_SubType = FileSubType.Raw;
+                    m_Type = FileType.Tiff;
+                    m_SubType = FileSubType.TiffAutoCompression;
                 }
                 break;
             }
@@ -328,21 +328,21 @@ namespace paperCMD
 
             if (".tif" == FileExtension || ".tiff" == FileExtension)
             {
-                Type = FileType.Tif;
-                SubType = FileSubType.Raw;
+                Type = FileType.Tiff;
+                SubType = FileSubType.TiffAutoCompression;
             }
 
             if (".pdf".Equals(FileExtension))
             {
-                Type = FileType.Pdf;
-                SubType = FileSubType.Native;
+                Type = FileType.PDF;
+                SubType = FileSubType.None;
             }
 
             if (FileType.None != Type)
                 return Type;
 
-            Type = FileType.Tif;
-            SubType = FileSubType.Raw;
+            Type = FileType.Tiff;
+            SubType = FileSubType.TiffAutoCompression;
 
             return Type;
         }

@@ -40,7 +40,13 @@ namespace paperCMD
         PDFUnCompressed,
         PDFCompressionFlate,
         PDFCompressionCCITT4,
-        PDFCompressionJPEG2000
+        PDFCompressionJPEG2000,
+        /// <summary>Tiff container with CCITT G3 compression (ITU-T Facsimile specification)</summary>
+        TiffCCITT3Compression,
+        /// <summary>PDF with mixed raster content compression</summary>
+        PDFCompressionMRC,
+        /// <summary>Sub types that FormFilingEditView offers: e-mail formats, and how a TIFF is separated</summary>
+        EMAIL, EML, MSG, PDF, RTF, TXT, File, Page, Barcode, BlankPage, PatchCode
     }
     /// <summary>File container</summary>
     public enum FileType
@@ -49,7 +55,9 @@ namespace paperCMD
         ///<summary>TIFF container</summary>
         Tiff,
         /// <summary>PDF container</summary>
-        PDF
+        PDF,
+        /// <summary>E-mail, a type that FormFilingEditView offers</summary>
+        EMAIL
     }
     /// <summary>Filing type</summary>
     public enum FilingType

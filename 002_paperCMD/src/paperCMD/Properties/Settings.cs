@@ -41,7 +41,7 @@ namespace paperCMD
         public BatchSettings() :this("default") { }
         public bool SinglePageDocOnly;
         public bool SearchForDocReference;
-        public OcrSpeed OcrSpeed = OcrSpeed.Sehr_Langsam;
+        public OcrSpeed OcrSpeed = OcrSpeed.Slow;
 
         public BatchSettings(string name)
         {
@@ -52,9 +52,9 @@ namespace paperCMD
             }
             pathTemplate = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "templates.tif");
             EraseMarker = false;
-            FileFormat = FileType.TIFF;
+            FileFormat = FileType.Tiff;
 
-            FileCompression = FileSubType.CCITT4;
+            FileCompression = FileSubType.TiffCCITT4Compression;
 
             EmailCachePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),"paperCMD", Properties.Resources.GetString57());
 

@@ -80,7 +80,7 @@ namespace paperCMD
             InitializeComponent();
             this.DialogResult = DialogResult.Cancel;
             this.comboBoxFilingEditedType.Items.Add(FileType.EMAIL);
-            this.comboBoxFilingEditedType.Items.Add(FileType.TIF);
+            this.comboBoxFilingEditedType.Items.Add(FileType.Tiff);
             this.comboBoxFilingEditedType.SelectedIndex = 0;
             this.FilingUserInterfaceBuilder(FileType.EMAIL);
             this.helpProviderFilingTextRegEx.HelpNamespace = AppStartup.GetLogFileName();
@@ -99,7 +99,7 @@ namespace paperCMD
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.TXT);
                 this.comboBoxFilingEditedSubType.SelectedIndex = 0;
             }
-            else if (FileType.TIF == filingType)
+            else if (FileType.Tiff == filingType)
             {
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.File);
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.Page);

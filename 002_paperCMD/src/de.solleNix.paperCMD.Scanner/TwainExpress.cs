@@ -182,7 +182,7 @@ namespace paperCMD
 
       if (showRetryDialog && MessageBox.Show(Properties.Resources.GetString10(), Properties.Resources.GetString9(), MessageBoxButtons.YesNo) == DialogResult.Yes)
       {
-        SetupScanner(false, true, true);
+        SetupScanner(IntPtr.Zero, true);
         _gdPictureImaging.TwainShowSetupDialogSource(IntPtr.Zero);
       }
 

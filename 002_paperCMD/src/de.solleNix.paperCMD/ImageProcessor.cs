@@ -60,5 +60,25 @@ namespace de.solleNix.paperCMD
         {
             m_Imaging.ReleaseGdPictureImage(ImageID);
         }
+
+        public GdPictureStatus Barcode1DReaderDoScan(int ImageID, Barcode1DReaderType Types, Rectangle Area)
+        {
+            return m_Imaging.Barcode1DReaderDoScan(ImageID, Types, Area);
+        }
+
+        public int Barcode1DReaderGetBarcodeCount()
+        {
+            return m_Imaging.Barcode1DReaderGetBarcodeCount();
+        }
+
+        public string Barcode1DReaderGetBarcodeValue(int Index)
+        {
+            return m_Imaging.Barcode1DReaderGetBarcodeValue(Index);
+        }
+
+        public void Barcode1DReaderClear()
+        {
+            m_Imaging.Barcode1DReaderClear();
+        }
     }
 }

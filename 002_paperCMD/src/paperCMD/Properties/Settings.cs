@@ -28,7 +28,7 @@ namespace paperCMD
         public FileSubType FileCompression;
         public bool EraseMarker;
 
-        public float DetectionFillRatio=20;
+        public float DetectionFillRatio=0.75f;
         public int ColorTolerance=10;
 
         public string MarkerDocument="";

@@ -18,6 +18,13 @@ namespace paperCMD
             InitializeComponent();
         }
 
+        private void btn_ok_Click(object sender, EventArgs e)
+        {
+            this.NewFormat = this.tb_newFormat.Text;
+            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.Close();
+        }
+
         private void btn_abbrechen_Click(object sender, EventArgs e)
         {
             this.DialogResult = System.Windows.Forms.DialogResult.Cancel;

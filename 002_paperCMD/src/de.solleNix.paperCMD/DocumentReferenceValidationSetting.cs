@@ -6,9 +6,7 @@ namespace de.solleNix.paperCMD
         /// <summary>The text holds a keyword</summary>
         Keyword,
         /// <summary>The text matches a regular expression</summary>
-        Regex,
-        /// <summary>The text matches the custom regular expression</summary>
-        MatchRegex
+        Regex
     }
 
     /// <summary>What happens when the document reference is not found</summary>

@@ -56,6 +56,29 @@ namespace paperCMD
             }
             this.comboBoxFormat.SelectedItem = item;
         }
+        private void BindDateTimeFormats()
+        {
+            this.comboBoxFormat.DisplayMember = "Format";
+            this.comboBoxFormat.DataSource = this.DateTimeFormats;
+        }
+        private void buttonAdd_Click(object c, EventArgs e)
+        {
+            using(FormAddNewOutputFormat formAddNewOutputFormat = new FormAddNewOutputFormat()) {
+                if(formAddNewOutputFormat.ShowDialog(this) != DialogResult.OK || string.IsNullOrWhiteSpace(formAddNewOutputFormat.NewFormat)) {
+                    return;
+                }
+                DateTimeFormat format = new DateTimeFormat(formAddNewOutputFormat.NewFormat.Trim());
+                this.DateTimeFormats.Add(format);
+                this.comboBoxFormat.DataSource = null;
+                this.BindDateTimeFormats();
+                this.comboBoxFormat.SelectedItem = format;
+            }
+        }
+        private void buttonCancel_Click(object c, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
         private void buttonDelete_Click(object c, EventArgs e)
         {
             var a = this.SelectedDateTimeFormat;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using PresentationControls;
 using de.solleNix.paperCMD;
 using de.solleNix.paperCMD.Api;
@@ -655,6 +656,236 @@ namespace paperCMD
 				AppStartup.BatchConfig.areas[this.currentArea].ValidationSetting = (DocumentReferenceValidationSetting)formValidationSetup.ValidationSetting;
 				AppStartup.SaveProgramSettings();
 			}
+		}
+
+		/// <summary>
+		/// Selects the current area: its title, its shortcut, the filings its markers and the batch's filings can choose.
+		/// </summary>
+		private void InitializeAreaControls()
+		{
+			this.groupBoxArea.Text = string.Format(Resources.GetString209(), this.currentArea + 1);
+			if (!this.filingsLoaded)
+			{
+				foreach (CheckBoxComboBox comboBox in new CheckBoxComboBox[] { this.checkBoxComboBoxMarker1, this.checkBoxComboBoxMarker2, this.checkBoxComboBoxMarker3, this.checkBoxComboBoxBarcode })
+				{
+					comboBox.Items.Clear();
+					comboBox.Items.Add("");
+				}
+				this.comboBoxNotRecognizedFiling.Items.Clear();
+				this.comboBoxEmailFiling.Items.Clear();
+				foreach (Filing filing in AppStartup.Config.Filings)
+				{
+					foreach (CheckBoxComboBox comboBox in new CheckBoxComboBox[] { this.checkBoxComboBoxMarker1, this.checkBoxComboBoxMarker2, this.checkBoxComboBoxMarker3, this.checkBoxComboBoxBarcode })
+					{
+						comboBox.Items.Add(filing.FilingName);
+					}
+					this.comboBoxNotRecognizedFiling.Items.Add(filing.FilingName);
+					if (filing.IsRecipientMode())
+					{
+						this.comboBoxEmailFiling.Items.Add(filing.FilingName);
+					}
+				}
+				this.filingsLoaded = true;
+			}
+			this.UpdatePreview();
+		}
+
+		private Button[] ShortcutButtons
+		{
+			get
+			{
+				return new Button[] { this.buttonShortcut1, this.buttonShortcut2, this.buttonShortcut3, this.buttonShortcut4, this.buttonShortcut5, this.buttonShortcut6, this.buttonShortcut7, this.buttonShortcut8, this.buttonShortcut9 };
+			}
+		}
+
+		/// <summary>
+		/// Shows on the page's shortcuts which areas are set and which is the current one, and the file name the template gives.
+		/// </summary>
+		private void UpdatePreview()
+		{
+			Button[] buttons = this.ShortcutButtons;
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i].Font = new Font(buttons[i].Font, AppStartup.BatchConfig.areas[i].isSet ? FontStyle.Bold : FontStyle.Regular);
+				buttons[i].BackColor = i == this.currentArea ? SystemColors.Highlight : SelfHolder056.dmc();
+				buttons[i].ForeColor = i == this.currentArea ? SystemColors.HighlightText : SelfHolder134.dsd();
+			}
+			AreaSetting area = AppStartup.BatchConfig.areas[this.currentArea];
+			string preview = this.textBoxFilenameTemplate.Text
+				.Replace(Resources.GetString165(), DateTime.Now.ToString(area.SelectedDateFormat))
+				.Replace(Resources.GetString168(), DateTime.Now.ToString(area.SelectedTimeFormat))
+				.Replace(Resources.GetString164(), "1");
+			this.toolTip.SetToolTip(this.textBoxFilenameTemplate, preview);
+		}
+
+		private void buttonShortcut_Click(object sender, EventArgs e)
+		{
+			int area = Array.IndexOf(this.ShortcutButtons, sender);
+			if (area < 0)
+			{
+				return;
+			}
+			this.ReadControlsIntoSettings();
+			this.currentArea = area;
+			this.InitializeAreaControls();
+			this.WriteSettingsToControls();
+		}
+
+		/// <summary>
+		/// Takes the values of the controls into the batch, keeps the marker colours' tables and writes the settings;
+		/// a name in the settings box that no batch has yet saves them as a new batch.
+		/// </summary>
+		private void SaveSettings()
+		{
+			bool tablesChanged = AppStartup.BatchConfig.ColorTolerance != (int)this.numericUpDownColorTolerance.Value || AppStartup.BatchConfig.GreyDistance != (int)this.numericUpDownGreyDistance.Value;
+			this.ReadControlsIntoSettings();
+			AppStartup.Config.DeleteBlankPages = this.checkBoxDeleteBlankPages.Checked;
+			AppStartup.Config.DeskewImages = this.checkBoxDeskewImages.Checked;
+			string name = this.comboBoxSettings.Text.Trim();
+			if (name.Length > 0 && !AppStartup.Config.Settings.Any(setting => setting.SettingName == name))
+			{
+				XmlSerializer serializer = new XmlSerializer(typeof(BatchSettings));
+				StringWriter writer = new StringWriter();
+				serializer.Serialize(writer, AppStartup.BatchConfig);
+				BatchSettings batch = (BatchSettings)serializer.Deserialize(new StringReader(writer.ToString()));
+				batch.SettingName = name;
+				batch.MarkerColors = AppStartup.BatchConfig.MarkerColors.ConvertAll(color => new ColorDefinition(Color.FromArgb(color.BaseColorR, color.BaseColorG, color.BaseColorB)) { Accel = color.Accel });
+				AppStartup.Config.Settings.Add(batch);
+				AppStartup.BatchConfig = batch;
+				this.comboBoxSettings.Items.Add(name);
+			}
+			AppStartup.Config.CurrentSetting = AppStartup.BatchConfig.SettingName;
+			if (tablesChanged)
+			{
+				foreach (ColorDefinition color in AppStartup.BatchConfig.MarkerColors)
+				{
+					this.BuildColorTable(color);
+				}
+			}
+			AppStartup.ApplyMarkerColors();
+			AppStartup.SaveProgramSettings();
+		}
+
+		private void BuildColorTable(ColorDefinition color)
+		{
+			Cursor cursor = this.Cursor;
+			this.Cursor = Cursors.WaitCursor;
+			color.Accel.GenerateFromRGB(Color.FromArgb(color.BaseColorR, color.BaseColorG, color.BaseColorB), AppStartup.BatchConfig.ColorTolerance, progress => { }, AppStartup.BatchConfig.GreyDistance);
+			this.Cursor = cursor;
+		}
+
+		/// <summary>
+		/// Takes a colour for a marker: its group shows it, and its table is built from it.
+		/// </summary>
+		private void ApplyMarkerColor(Control markerGroup, ColorDefinition markerColor, Color color)
+		{
+			markerGroup.BackColor = color;
+			markerColor.BaseColorR = color.R;
+			markerColor.BaseColorG = color.G;
+			markerColor.BaseColorB = color.B;
+			this.BuildColorTable(markerColor);
+		}
+
+		private void ShowDetectionHelp()
+		{
+			MessageBox.Show(this, "paperCMD looks for strokes of the three marker colours in the nine areas of a page (three rows of three). "
+				+ "What a stroke of a marker means in an area is set in that area: the filings the document goes to and its file name template. "
+				+ "A stroke counts when its length, thickness, ratio of length to thickness and fill ratio lie within the detection values; "
+				+ "its colour may differ from the marker colour by the colour tolerance, and colours nearer to grey than the grey distance never count. "
+				+ "Calibrate scans a page with a stroke of each marker and takes their colours.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void buttonDetectionHelp_Click(object sender, EventArgs e)
+		{
+			this.ShowDetectionHelp();
+		}
+
+		private void buttonDetection1_Click(object sender, EventArgs e)
+		{
+			this.ShowDetectionHelp();
+		}
+
+		/// <summary>
+		/// The detection values of a new batch
+		/// </summary>
+		private void buttonDetection2_Click(object sender, EventArgs e)
+		{
+			this.numericUpDownMaxLength.Value = StaticDataAccess.IntAt(51);
+			this.numericUpDownMinLength.Value = StaticDataAccess.IntAt(47);
+			this.numericUpDownMaxThickness.Value = StaticDataAccess.IntAt(45);
+			this.numericUpDownMinThickness.Value = StaticDataAccess.IntAt(10);
+			this.numericUpDownAspectRatio.Value = StaticDataAccess.IntAt(10);
+			this.numericUpDownGreyDistance.Value = StaticDataAccess.IntAt(53);
+			this.numericUpDownColorTolerance.Value = StaticDataAccess.IntAt(75);
+			this.numericUpDownFillRatio.Value = StaticDataAccess.IntAt(72) / 100m;
+		}
+
+		private void buttonBarcode_Click(object sender, EventArgs e)
+		{
+			ColorSetting barcode = AppStartup.BatchConfig.areas[this.currentArea].barcode;
+			if (barcode.BarCodeSetup == null)
+			{
+				barcode.BarCodeSetup = new BarCodeSetting();
+			}
+			using (FormSetupBarcode formSetupBarcode = new FormSetupBarcode(barcode.BarCodeSetup))
+			{
+				if (formSetupBarcode.ShowDialog(this) == DialogResult.OK)
+				{
+					barcode.BarCodeSetup.Type = formSetupBarcode.BarcodeType;
+					barcode.BarCodeSetup.Region = formSetupBarcode.Region;
+					barcode.BarCodeSetup.DeletePageWithCode = formSetupBarcode.DeletePageWithCode;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The filings setup; the lists of filings follow it.
+		/// </summary>
+		private void buttonShortcutSetup_Click(object sender, EventArgs e)
+		{
+			this.ReadControlsIntoSettings();
+			new FormSetupFilings().ShowDialog(this);
+			this.filingsLoaded = false;
+			this.InitializeAreaControls();
+			this.WriteSettingsToControls();
+		}
+
+		private void UpdateNotRecognizedFiling()
+		{
+			AppStartup.BatchConfig.NotRecognizedPath = this.comboBoxNotRecognizedFiling.Text;
+		}
+
+		/// <summary>
+		/// Lets the user pick the ELO folder, then the mask with its keyword values.
+		/// </summary>
+		private void EditEloSetting(ref ELOSetting setting)
+		{
+			using (ELOFolderSelect folderSelect = new ELOFolderSelect(this.eloWrapper))
+			{
+				if (folderSelect.ShowDialog(this) != DialogResult.OK || folderSelect.selectedID == 0)
+				{
+					return;
+				}
+				setting.folder = folderSelect.selectedID;
+			}
+			using (ELOMaskSelect maskSelect = new ELOMaskSelect(this.eloWrapper))
+			{
+				maskSelect.ShowDialog(setting.mask, setting.xDate, setting.values, setting.shortDesc, setting.additionalText);
+				if (maskSelect.getMask() < 0)
+				{
+					return;
+				}
+				setting.mask = maskSelect.getMask();
+				setting.values = maskSelect.getKeywords();
+				setting.shortDesc = maskSelect.getShortDesc();
+				setting.additionalText = maskSelect.getAdditionalText();
+				setting.xDate = maskSelect.getXDate();
+			}
+		}
+
+		private string setTargetPathFromELO(ELOSetting setting)
+		{
+			return this.eloWrapper.GetPath(setting.folder) ?? "";
 		}
 	}
 }

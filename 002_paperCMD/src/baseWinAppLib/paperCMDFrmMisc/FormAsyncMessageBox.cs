@@ -14,10 +14,29 @@ namespace paperCMD
     {
         public bool DontShowAgain;
 
+        #region "Konstruktoren"
+        /// <summary>
+        /// A message with a colour swatch; a transparent colour shows none and offers "don't show again" instead.
+        /// </summary>
+        public FormAsyncMessageBox(string message, Color color)
+        {
+            InitializeComponent();
+            _lblMessage.Text = message;
+            picIcon.BackColor = color;
+        }
+        #endregion
+
         #region "UI-Ereignisse"
         void chkDontShowAgain_CheckedChanged(object sender, EventArgs e)
         {
             DontShowAgain = chkDontShowAgain.Checked;
+        }
+
+        void FormAsyncMessageBox_Load(object sender, EventArgs e)
+        {
+            picIcon.Visible = picIcon.BackColor.A != 0;
+            chkDontShowAgain.Visible = !picIcon.Visible;
+            chkDontShowAgain.Checked = DontShowAgain;
         }
         #endregion
 
@@ -41,7 +60,7 @@ namespace paperCMD
         #endregion
 
         #region "Controls and InitializeComponent"
-        private System.Windows.Forms.IContainer components;
+        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label _lblMessage;
         private System.Windows.Forms.PictureBox picIcon;
         private System.Windows.Forms.Button _cmdOK;

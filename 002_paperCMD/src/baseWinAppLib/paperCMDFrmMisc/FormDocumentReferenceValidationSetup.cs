@@ -35,6 +35,10 @@ namespace paperCMD
             }
             ValidationSetting.FilingName = newValue;
         }
+        private void cboValidationActionFor_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            ValidationSetting.OCRValidationType = (OCRValidator)((sender as ComboBox).SelectedValue);
+        }
         private void cboOCRValidationType_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ValidationSetting.ValidationActionFor = (OCRValidationAction)((sender as ComboBox).SelectedValue);
@@ -49,12 +53,30 @@ namespace paperCMD
         private void cmdSave_Click(object sender, System.EventArgs e)
         {
             OCRValidator vType = this.ValidationSetting.OCRValidationType;
-            if (vType.Equals(OCRValidator.MatchRegex))
+            if (vType.Equals(OCRValidator.Regex))
             {
                 this.ValidationSetting.CustomValidator = txtCustomValidator.Text;
             }
             DialogResult = DialogResult.OK;
             Close();
+        }
+        #endregion
+
+        #region Listen
+        private void FillFilingComboBox()
+        {
+            cboFiling.DisplayMember = "Display";
+            cboFiling.ValueMember = "Value";
+            cboFiling.DataSource = _cboFilingList;
+        }
+        private void FillValidationComboBoxes()
+        {
+            cboValidationActionFor.DisplayMember = "Display";
+            cboValidationActionFor.ValueMember = "Value";
+            cboValidationActionFor.DataSource = _OCRValidationTypesList;
+            cboOCRValidationType.DisplayMember = "Display";
+            cboOCRValidationType.ValueMember = "Value";
+            cboOCRValidationType.DataSource = _OCRValidationActionForList;
         }
         #endregion
 

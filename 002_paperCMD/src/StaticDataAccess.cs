@@ -23,7 +23,7 @@ internal static class StaticDataAccess
         { 18, 6 },       // tab index
         { 19, 100 },     // wait between save retries in milliseconds
         { 24, 128 },     // long side of a thumbnail; colour channel of the marker colours and of "no colour" grey
-        { 25, 2 },       // decimal places of the fill ratio value
+        { 25, 131072 },  // decimal flags of the fill ratio value: two decimal places (scale 2 in bits 16-23)
         { 27, 64 },      // MessageBoxIcon.Information; '@', not allowed in a filing name
         { 35, 90 },      // short side of a thumbnail (A4 proportions)
         { 39, 150 },     // width of the wizard's step list
@@ -36,7 +36,7 @@ internal static class StaticDataAccess
         { 61, '\\' },    // not allowed in a filing name
         { 68, 55 },      // IPTC record 2 dataset "Date Created"
         { 69, 60 },      // IPTC record 2 dataset "Time Created"
-        { 70, 2 },       // decimal places of the detection value steps
+        { 70, 131072 },  // decimal flags of the detection value steps: two decimal places (scale 2 in bits 16-23)
         { 71, 50 },      // progress after signing in percent
         { 72, 75 },      // progress after saving in percent; fill ratio default (0.75)
         { 73, 2 },       // ELO document type of a PDF

@@ -60,7 +60,7 @@ namespace PresentationControls
 
 		public CheckBoxComboBoxItem this[string text]
 		{
-			get { return Items.First(item => item.Text == text); }
+			get { return Items.Skip(1).First(item => item.Text == text); }
 		}
 
 		/// <summary>The check boxes brought in line with the items; a check box keeps its state while its text stays</summary>

@@ -483,7 +483,7 @@ namespace paperCMD
 			this.buttonRetest.Name = StringResolver.LookupString(58434);
 			this.helpProvider.SetShowHelp(this.buttonRetest, ((bool)(resources.GetObject(StringResolver.LookupString(60402)))));
 			this.buttonRetest.UseVisualStyleBackColor = true;
-			this.buttonRetest.Click += new System.EventHandler(this.buttonRetest_Click);
+			this.buttonRetest.Click += new System.EventHandler(this.markerDocumentTest_Click);
 			// 
 			// buttonCalibrate
 			// 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using PresentationControls;
 using de.solleNix.paperCMD;
-using de.solleNix.paperCMD.Api;
 using de.solleNix.paperCMD.UI.Blinking;
 using GdPicture14;
 using paperCMD.Properties;
@@ -34,7 +33,7 @@ namespace paperCMD
 			this.comboBoxFileType.Items.Add(FileType.Tiff);
 			this.comboBoxFileType.Items.Add(FileType.PDF);
 			this.comboBoxFileType.SelectedIndex = 0;
-			this.UpdateCompressionList(FileType.PDF);
+			this.UpdateCompressionList(FileType.Tiff);
 			this.checkBoxDeleteBlankPages.Checked = AppStartup.Config.DeleteBlankPages;
 			this.checkBoxDeskewImages.Checked = AppStartup.Config.DeskewImages;
 			this.InitializeAreaControls();

@@ -8,7 +8,15 @@ internal sealed class CertificateHelper
     {
         System.Security.Cryptography.X509Certificates.X509Store store;
         store = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(10), StoreLocation.CurrentUser);
-        store.Open((System.Security.Cryptography.X509Certificates.OpenFlags)StaticDataAccess.IntAt(3));
+        try
+        {
+            store.Open((System.Security.Cryptography.X509Certificates.OpenFlags)StaticDataAccess.IntAt(3));
+        }
+        catch (CryptographicException)
+        {
+            // No such store yet (mono makes a user's store at its first certificate): no certificate.
+            return null;
+        }
         System.Security.Cryptography.X509Certificates.X509Certificate2Collection q;
         q = store.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByThumbprint, AppStartup.Config.SignatureCertificateThumbPrint, false);
 

@@ -160,13 +160,14 @@ namespace GdPicture14
 
 		#region IPTC
 
-		/// <summary>Sets an IPTC dataset (replacing one with the same number); the text is stored in the default encoding.</summary>
+		/// <summary>Sets an IPTC dataset (replacing one with the same number); the text is stored one byte a character (ISO-8859-1,
+		/// as Windows' ANSI code page would; mono's default encoding is UTF-8, which would not give back binary values).</summary>
 		public GdPictureStatus IPTCAddTag(int ImageID, IPTCTags Tag, string Value)
 		{
 			return Do(ImageID, p =>
 			{
 				p.Iptc.RemoveAll(entry => entry.Key == Tag);
-				p.Iptc.Add(new KeyValuePair<IPTCTags, byte[]>(Tag, Encoding.Default.GetBytes(Value)));
+				p.Iptc.Add(new KeyValuePair<IPTCTags, byte[]>(Tag, Encoding.GetEncoding(28591).GetBytes(Value)));
 			});
 		}
 
@@ -197,7 +198,7 @@ namespace GdPicture14
 
 		public string IPTCGetValueString(int ImageID, int Index)
 		{
-			return Query(ImageID, p => Encoding.Default.GetString(p.Iptc[Index - 1].Value));
+			return Query(ImageID, p => Encoding.GetEncoding(28591).GetString(p.Iptc[Index - 1].Value));
 		}
 
 		public int GetIPTCTagCount(int ImageID)

@@ -1,5 +1,5 @@
 // Stand-in for GdPicture14's OCR and signature members of GdPicturePDF: OCR through Debian's tesseract
-// (text per page, and an invisible text layer laid over each page), signatures read from the AcroForm.
+// (text per page, and an invisible text layer laid over each page), signatures read from the AcroForm and made by PDFsharp.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
+using PdfSharp.Pdf.Signatures;
 
 namespace GdPicture14
 {
@@ -141,6 +142,20 @@ namespace GdPicture14
 		}
 
 		#region Signatures
+
+		/// <summary>Signs the document with the certificate's private key (a PKCS#7 signature over the whole file, no visible mark),
+		/// writes it to the file and goes on with the signed document.</summary>
+		public GdPictureStatus SignToFile(string FilePath, X509Certificate2 Certificate, string AppName)
+		{
+			return Do(() =>
+			{
+				DigitalSignatureHandler.ForDocument(m_Document, new PdfSharpDefaultSigner(Certificate, PdfMessageDigestType.SHA256), new DigitalSignatureOptions { AppName = AppName });
+				MemoryStream stream = new MemoryStream();
+				m_Document.Save(stream, false);
+				File.WriteAllBytes(FilePath, stream.ToArray());
+				Open(stream.ToArray());
+			});
+		}
 
 		/// <summary>The signed signature fields of the AcroForm (with their kids).</summary>
 		private List<PdfDictionary> Signatures()

@@ -141,18 +141,22 @@ namespace GdPicture14
 			return Index >= 0 && Index < m_Items.Count && m_Items[Index].Selected;
 		}
 
-		/// <summary>Selects an item; without MultiSelect the others are unselected. Each change is reported.</summary>
+		/// <summary>Selects an item; without MultiSelect the others are unselected first. Each change is reported.</summary>
 		public void SelectItem(int Index)
 		{
 			if (Index < 0 || Index >= m_Items.Count)
 				return;
 			for (int i = 0; i < m_Items.Count; i++)
 			{
-				bool selected = i == Index || (MultiSelect && m_Items[i].Selected);
-				if (m_Items[i].Selected == selected)
+				if (i == Index || MultiSelect || !m_Items[i].Selected)
 					continue;
-				m_Items[i].Selected = selected;
-				ItemSelectionChanged?.Invoke(i, selected);
+				m_Items[i].Selected = false;
+				ItemSelectionChanged?.Invoke(i, false);
+			}
+			if (!m_Items[Index].Selected)
+			{
+				m_Items[Index].Selected = true;
+				ItemSelectionChanged?.Invoke(Index, true);
 			}
 			Invalidate();
 		}

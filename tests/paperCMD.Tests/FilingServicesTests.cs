@@ -12,14 +12,14 @@ using Xunit;
 
 public class FilingServicesTests
 {
-	private static string NewFolder()
+	internal static string NewFolder()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "papercmd-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		return folder;
 	}
 
-	private static int FreePort()
+	internal static int FreePort()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -29,7 +29,7 @@ public class FilingServicesTests
 	}
 
 	// Starts a python3 server and waits until it listens on the port.
-	private static Process StartServer(string arguments, int port)
+	internal static Process StartServer(string arguments, int port)
 	{
 		Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", arguments) { UseShellExecute = false });
 		for (int i = 0; i < 100; i++)

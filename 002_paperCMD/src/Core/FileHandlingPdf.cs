@@ -166,10 +166,16 @@ namespace paperCMD
             foreach (FileHandling childDocument in m_ChildDocuments)
             {
                 childDocument.OpenFile(m_TempFile);
-                childDocument.EloSettings = new List<ELOSetting>();
-                childDocument.EloSettings.Add(m_ELOSetting);
-                childDocument.ProFileSettings = new List<ProFileSetting>();
-                childDocument.ProFileSettings.Add(m_ProFileSetting);
+                if (m_ELOSetting != null)
+                {
+                    childDocument.EloSettings = new List<ELOSetting>();
+                    childDocument.EloSettings.Add(m_ELOSetting);
+                }
+                if (m_ProFileSetting != null)
+                {
+                    childDocument.ProFileSettings = new List<ProFileSetting>();
+                    childDocument.ProFileSettings.Add(m_ProFileSetting);
+                }
             }
             FinishPendingWork(false);
             for (int pos = 1; pos <= m_Pdf.GetPageCount(); pos++)
@@ -475,7 +481,7 @@ namespace paperCMD
             FinishPendingWork(false);
             if (m_Opened)
             {
-                ThreadPool.QueueUserWorkItem(DeferredLoader);
+                DeferredLoader.Start();
             }
         }
         public override int RotatePage(int pageNumber, int degreesClockwise)
@@ -708,6 +714,92 @@ namespace paperCMD
             else
             {
                 OnSignatureChanged(new UpdateSignatureEventArgs(SignatureState.None, false));
+            }
+        }
+        public override void ClearSignatures()
+        {
+            if (!m_Opened)
+            {
+                FinishPendingWork(true);
+                if (!m_Opened)
+                {
+                    return;
+                }
+            }
+            for (int i = m_Pdf.GetSignatureCount() - 1; i >= 0; i--)
+            {
+                m_Pdf.RemoveSignature(i);
+            }
+            NeedsStorage = true;
+            SaveChanges();
+            VerifySignature();
+        }
+        /// <summary>Signs the document's file with the signing certificate of the current user.</summary>
+        internal override void FlushBuffers()
+        {
+            m_Cert = CertificateHelper.LoadSigningCertificate();
+            if (m_Cert == null)
+            {
+                return;
+            }
+            if (!m_Opened)
+            {
+                FinishPendingWork(true);
+                if (!m_Opened)
+                {
+                    return;
+                }
+            }
+            string path = Path.Combine(m_Directory, m_Name + m_Extension);
+            GdPictureStatus status = m_Pdf.SignToFile(path, m_Cert, Resources.GetString84());
+            if (status != GdPictureStatus.OK)
+            {
+                FileLogger.Warn(string.Format(Resources.GetString95(), path, status.ToString()));
+            }
+            m_Pdf.CloseDocument();
+            m_Opened = false;
+        }
+        internal override void SaveChanges()
+        {
+            if (!m_Opened || m_Pdf == null)
+            {
+                return;
+            }
+            string path = Path.Combine(m_Directory, m_Name + m_Extension);
+            if (m_Pdf.SaveToFile(path) != GdPictureStatus.OK)
+            {
+                FileLogger.Warn(string.Format(Resources.GetString95(), path, m_Pdf.GetStat().ToString()));
+            }
+        }
+        protected override void SaveToTempFile()
+        {
+            m_TempFile = GetTempFileName(m_Extension);
+            if (m_Pdf.SaveToFile(m_TempFile) != GdPictureStatus.OK)
+            {
+                FileLogger.Warn(string.Format(Resources.GetString95(), m_TempFile, m_Pdf.GetStat().ToString()));
+            }
+        }
+        /// <summary>Gives the document a temporary file to work in.</summary>
+        private void PreparePdf()
+        {
+            if (string.IsNullOrEmpty(m_TempFile))
+            {
+                m_TempFile = GetTempFileName();
+            }
+        }
+        /// <summary>The turn of an image by the given degrees counter-clockwise, which undoes a page rotation.</summary>
+        private static System.Drawing.RotateFlipType ToRotateFlipType(int degrees)
+        {
+            switch ((degrees % 360 + 360) % 360)
+            {
+                case 90:
+                    return System.Drawing.RotateFlipType.Rotate270FlipNone;
+                case 180:
+                    return System.Drawing.RotateFlipType.Rotate180FlipNone;
+                case 270:
+                    return System.Drawing.RotateFlipType.Rotate90FlipNone;
+                default:
+                    return System.Drawing.RotateFlipType.RotateNoneFlipNone;
             }
         }
         #region Helper functions

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using de.solleNix.paperCMD;
-using de.solleNix.paperCMD.Api;
 using de.solleNix.paperCMD.HCL;
 using GdPicture14;
 using paperCMD;
@@ -42,6 +41,70 @@ internal static class AppStartup
     public static Object SyncRoot;
 
     private static string Startupdir;
+
+    [STAThread]
+    public static void Main()
+    {
+        AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
+        var logConfig = new NLog.Config.LoggingConfiguration();
+        logConfig.AddRuleForAllLevels(new NLog.Targets.FileTarget("paperCMD") { FileName = Path.Combine(GetLoggingPath(), GetLogFileName()) });
+        LogManager.Configuration = logConfig;
+
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+
+        Start();
+
+        MainView = new FormMainView();
+        Application.Run(MainView);
+    }
+
+    /// <summary>
+    /// Sets up what the program holds: imaging, settings (defaults written at the first start), program data, marker colours.
+    /// </summary>
+    internal static void Start()
+    {
+        SyncRoot = new Object();
+        Resources = new System.Resources.ResourceManager(typeof(FormMainView));
+        LastFilePath = string.Empty;
+        ColorIndexes = new Int32[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+        Imaging = new GdPictureImaging();
+
+        Startupdir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+        PrepareProgramDataSettingsPath(Environment.SpecialFolder.LocalApplicationData, Path.Combine(Startupdir, "images"));
+        FileHandling.TempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), paperCMD.Properties.Resources.Qulwf, "paperCMD", "temp");
+        Directory.CreateDirectory(FileHandling.TempFilePath);
+
+        LoadProgramSettings();
+        var firstStart = Config == null;
+        if (firstStart)
+        {
+            Config = new ProgramSettings();
+            Config.Settings = new List<BatchSettings> { new BatchSettings("default") };
+            Config.CurrentSetting = Config.Settings[0].SettingName;
+            Config.Filings = new List<Filing>();
+        }
+        BatchConfig = Config.Settings.FirstOrDefault(s => s.SettingName == Config.CurrentSetting) ?? Config.Settings[0];
+
+        if (Config.UseELO)
+        {
+            try
+            {
+                EloBridge = new ELOWrapper();
+            }
+            catch (InvalidOperationException ex)
+            {
+                LogException(ex);
+            }
+        }
+
+        ProcessMarkerColors();
+        if (firstStart)
+        {
+            ApplyMarkerColors();
+            SaveProgramSettings();
+        }
+    }
 
     public static string GetLogFileName()
     {

@@ -129,6 +129,37 @@ namespace paperCMD
         {
             mDocumentView = documentView;
         }
+
+        /// <summary>
+        /// Creates a new instance of <see cref="ProcessingItem"/> for a document to be filed.
+        /// </summary>
+        /// <param name="fileHandling">The document.</param>
+        public ProcessingItem(FileHandling fileHandling)
+        {
+            FileHandling = fileHandling;
+            DocName = fileHandling.PreviewName != "" ? fileHandling.PreviewName : fileHandling.Name;
+            Progress = new ProgressBarValue("", 0);
+            Filing = new ProgressBarValue("", 0);
+            IsReadyForProcessing = true;
+
+            fileHandling.FileHandlingProcessingChanged += new EventHandler<FileHandlingProcessingChangedEventArgs>(FileHandling_FileHandlingProcessingChanged);
+            fileHandling.FileHandlingProcessingFinished += new EventHandler(FileHandling_FileHandlingProcessingFinished);
+        }
+
+        /// <summary>
+        /// Files the document into its filings (in the background); a document that is not ready yet is left for later.
+        /// </summary>
+        public void Process()
+        {
+            IsNotCommitable = !FileHandling.IsCommitable();
+            if (IsNotCommitable)
+            {
+                return;
+            }
+
+            IsProcessing = true;
+            FileHandling.commitParent();
+        }
         
         /// <summary>
         /// Gets a flag indicating whether / if this document cannot be committed (anymore).
@@ -146,6 +177,14 @@ namespace paperCMD
 
 
         #region Events
+
+        void FileHandling_FileHandlingProcessingChanged(object sender, FileHandlingProcessingChangedEventArgs e)
+        {
+            Progress.Label = e.CurrentActionText;
+            Progress.Progress = e.CurrentFilingprogress;
+            Filing.Label = e.CurrentFilingName;
+            Filing.Progress = e.OverallFilingProgress;
+        }
 
         void FileHandling_FileHandlingProcessingFinished(object sender, EventArgs e)
         {

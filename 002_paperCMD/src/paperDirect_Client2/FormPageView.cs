@@ -12,6 +12,17 @@ namespace paperCMD
 
     public RectangleF Region;
 
+    public FormPageView()
+    {
+      InitializeComponent();
+    }
+
+    public void displayFromImage(int imageID)
+    {
+      displayedPageID = imageID;
+      viewer.DisplayFromGdPictureImage(imageID);
+    }
+
     public void displayAndSelectRegion(RectangleF oldRegion)
     {
       Region = oldRegion;

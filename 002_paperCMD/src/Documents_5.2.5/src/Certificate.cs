@@ -35,6 +35,9 @@ namespace paperCMD
             return "";
         }
 
+        /// <summary>Removes the document's signatures and shows it unsigned.</summary>
+        public abstract void ClearSignatures();
+
         public bool HasCert()
         {
             return null != m_Cert;
@@ -58,7 +61,7 @@ namespace paperCMD
             }
         }
 
-        private void OnTaskFinished(GdPictureStatus ResultingStatus)
+        protected void OnTaskFinished(GdPictureStatus ResultingStatus)
         {
             ((EventWaitHandle)m_OCRCompletedEvent[0]).Set();
             OcrResultCode = 0;

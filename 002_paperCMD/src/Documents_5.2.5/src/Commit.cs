@@ -20,6 +20,7 @@ namespace paperCMD
             }
 
             m_Directory = Path.GetDirectoryName(FileName);
+            System.IO.Directory.CreateDirectory(m_Directory);
 
             if (FileName.EndsWith(".initialize"))
             {
@@ -109,6 +110,13 @@ namespace paperCMD
             CertFileProcess();
         }
 
+        /// <summary>The document is now its copy: the OCR text, the e-mail and the upload go with that file.</summary>
+        private void CopyTempFileToOcrFile(string targetFile)
+        {
+            m_Directory = Path.GetDirectoryName(targetFile);
+            m_Name = Path.GetFileNameWithoutExtension(targetFile);
+        }
+
         private void CertFileProcess()
         {
             if (NeedsFulltextOcr && FileType.Tiff == m_Type)
@@ -143,6 +151,11 @@ namespace paperCMD
         private string GetDocName_ECM(string filename, int index)
         {
             return filename.Replace(Resources.odeNS, string.Format(Resources.cDzuW, index));
+        }
+
+        private void ArchiveCopy(string filename)
+        {
+            PrepareTempFileForProcessing(filename, GetCurrentNumberOfDocuments(filename), GetDocName_ECM);
         }
 
         private void NormalCopy(string filename)

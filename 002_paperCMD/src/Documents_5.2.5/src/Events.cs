@@ -13,6 +13,13 @@ namespace paperCMD
 
         public event EventHandler DocumentClosed;
 
+        public event EventHandler FileHandlingClosing;
+        protected void OnFileHandlingClosing()
+        {
+            EventHandler handler = FileHandlingClosing;
+            if (handler != null) handler(this, null);
+        }
+
         public event EventHandler<PageDeletedEventArgs> PageDeleted;
         protected void OnPageDeleted(PageDeletedEventArgs e)
         {

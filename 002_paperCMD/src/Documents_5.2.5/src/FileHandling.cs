@@ -95,14 +95,11 @@ namespace paperCMD
         public abstract void Process();
 
         internal abstract void FinishPendingWork(bool Visible = false);
-        internal abstract void DeterminePageAmount(int Amount, int First = -1, bool InitialLoad = false);
         protected abstract void DeferredLoaderFunction();
         internal abstract void OpenFile(string FileName);
-        internal abstract int CountVisibleImages(bool Selected = true);
         internal abstract int DeletePages(int First, int Amount = 1);
         public abstract bool LoadPageViewer(GdViewer viewer, int pageNumber);
         public abstract int GetPageImageID(int pageNumber);
-        internal abstract void CreateThumbnails();
         protected abstract void SaveToTempFile();
         public abstract int RotatePage(int PageNum, int DegreesClockwise);
         internal abstract void SaveChanges();

@@ -43,19 +43,27 @@ namespace paperCMD
                 string path = "";
                 if (m_ProFileSetting.fields != null)
                 {
-                    foreach (var field in m_ProFileSetting.fields)
+                    foreach (var @field in m_ProFileSetting.fields)
                     {
-                        if (field.value != "")
+                        if (@field.value != "")
                         {
-                            if ("" != field.name)
-                                path = path + field.name;
+                            if ("" != @field.name)
+                                path = path + @field.name;
                             else
-                                path = path + field.url;
-                            path = string.Concat(path, "[", field.value, "]");
+                                path = path + @field.url;
+                            path = string.Concat(path, "[", @field.value, "]");
                         }
                     }
                 }
                 return path;
+            }
+        }
+        public string ELOPath
+        {
+            get
+            {
+                if (m_ELOSetting == null) return "";
+                return string.Concat(AppStartup.EloBridge.GetPath(m_ELOSetting.folder), "/", m_ELOSetting.shortDesc);
             }
         }
         public string Extension { get { return m_Extension; } }

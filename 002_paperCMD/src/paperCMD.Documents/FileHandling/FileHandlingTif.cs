@@ -20,7 +20,7 @@ namespace paperCMD {
 		}
 		#endregion
 
-		internal override int ReleaseImages(bool includeChildren = true) {
+		internal override int CloseDocument(bool includeChildren = true) {
 			StorageSyncEvents.ExitThreadEvent.Set();
 			m_ThumbnailSyncEvents.ExitThreadEvent.Set();
 
@@ -30,7 +30,7 @@ namespace paperCMD {
 
 			if (includeChildren) {
 				foreach (FileHandling child in m_ChildDocuments) {
-					child.ReleaseImages(true);
+					child.CloseDocument(true);
 				}
 			}
 			return 0;
@@ -101,6 +101,105 @@ namespace paperCMD {
 			return 0;
 		}
 
+		/// <summary>Hands every page to the child documents (one a filing), with the text recognised on the pages
+		/// where a child asks for it, and commits each child.</summary>
+		public override void CommitParentToChildren(object state) {
+			FinishPendingWork(false);
+
+			if (!m_Opened) {
+				OnFileHandlingProcessingFinished();
+				return;
+			}
+
+			NeedsFulltextOcr = m_ChildDocuments.Exists(child => child.NeedsFulltextOcr);
+
+			if (NeedsFulltextOcr) {
+				OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33832), StaticDataAccess.IntAt(60), "", 0));
+				OcrText = RecognizeText();
+
+				foreach (FileHandling child in m_ChildDocuments) {
+					child.OcrText = OcrText;
+				}
+			}
+
+			foreach (FileHandling child in m_ChildDocuments) {
+				if (m_ELOSetting != null)
+					child.EloSettings = new List<ELOSetting> { m_ELOSetting };
+				if (m_ProFileSetting != null)
+					child.ProFileSettings = new List<ProFileSetting> { m_ProFileSetting };
+			}
+
+			for (int page = 1; page <= m_PageCount; page++) {
+				GdPicture14.GdPictureStatus status = m_GdPI.TiffSelectPage(m_MultiPageImageID, page);
+
+				if (status != GdPicture14.GdPictureStatus.OK) {
+					Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + status.ToString());
+					continue;
+				}
+
+				int pageImageID = (page == 1 && m_FirstPageOriginalCopy != 0) ? m_FirstPageOriginalCopy : m_MultiPageImageID;
+
+				foreach (FileHandling child in m_ChildDocuments) {
+					while (child.StorageQueue.Count > StaticDataAccess.IntAt(7)) {
+						WaitHandle.WaitAny(child.StorageSyncEvents.RemovedAndExitEventArray);
+					}
+
+					int clonedImageID = m_GdPI.CreateClonedGdPictureImage(pageImageID);
+
+					if (clonedImageID > 0) {
+						child.AddImages(new int[] { clonedImageID }, true, page - 1, false, false);
+					}
+				}
+			}
+
+			if (m_FirstPageOriginalCopy != 0) {
+				m_GdPI.ReleaseGdPictureImage(m_FirstPageOriginalCopy);
+			}
+
+			CloseDocument(false);
+
+			foreach (FileHandling child in m_ChildDocuments) {
+				m_CurrentFilingActionCount = child.TotalActionCount();
+				child.FileHandlingProcessingChanged += child_FileHandlingProcessingChanged;
+				child.CommitReady = true;
+				child.Commit(child.DocumentTitle, child.EloSettings, child.ProFileSettings);
+				m_ProcessedFilings++;
+				child.CloseDocumentAndView();
+				child.FileHandlingProcessingChanged -= child_FileHandlingProcessingChanged;
+			}
+
+			OnFileHandlingProcessingFinished();
+			IOSupport.DeleteFile(Path.Combine(m_Directory, m_Name) + m_Extension);
+		}
+
+		/// <summary>The text of all pages, recognised as a PDF document of them is.</summary>
+		private string RecognizeText() {
+			StringBuilder text = new StringBuilder(StaticDataAccess.IntAt(74));
+
+			using (GdPicture14.GdPicturePDF pdf = new GdPicture14.GdPicturePDF()) {
+				pdf.NewPDF((GdPicture14.PdfConformance)0);
+
+				for (int page = 1; page <= m_PageCount; page++) {
+					m_GdPI.TiffSelectPage(m_MultiPageImageID, page);
+					pdf.AppendPageFromGdPictureImage(m_MultiPageImageID, (GdPicture14.PdfAdvancedImageCompression)0);
+				}
+
+				((EventWaitHandle)m_OCRCompletedEvent[0]).Reset();
+				pdf.OcrPagesDone += OnTaskFinished;
+				pdf.OcrPages(StringResolver.LookupString(33812), 1, paperCMD.Properties.Resources.GetString143(), Path.Combine(System.Windows.Forms.Application.StartupPath, StringResolver.LookupString(33810)), "", m_Resolution);
+				WaitHandle.WaitAny(m_OCRCompletedEvent);
+				pdf.OcrPagesDone -= OnTaskFinished;
+
+				for (int page = 1; page <= pdf.GetPageCount(); page++) {
+					if (pdf.SelectPage(page) == GdPicture14.GdPictureStatus.OK) {
+						text.Append(pdf.GetPageText());
+					}
+				}
+			}
+
+			return text.ToString();
+		}
+
 		internal override void OpenFile(string fileName) {
 			m_Opened = true;
 		}
@@ -156,7 +255,7 @@ namespace paperCMD {
 			StorageSyncEvents.ExitThreadEvent.Reset();
 		}
 
-		internal override void DeleteFiles() {
+		internal override void DeleteDocument() {
 			OnDocumentDeleting();
 			m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
 
@@ -379,11 +478,12 @@ namespace paperCMD {
 			string oid = CryptoConfig.MapNameToOID(StringResolver.LookupString(35788));
 			byte[] signature = rsa.SignHash(hash, oid);
 
-			string signatureText = Encoding.Default.GetString(signature);
+			// ISO-8859-1 keeps every byte of the binary values; Encoding.Default is UTF-8 under mono.
+			string signatureText = Encoding.GetEncoding(28591).GetString(signature);
 			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(77), signatureText);
 
 			byte[] certData = m_Cert.Export(X509ContentType.Cert);
-			string certText = Encoding.Default.GetString(certData);
+			string certText = Encoding.GetEncoding(28591).GetString(certData);
 			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(78), certText);
 
 			m_GdPI.TiffSaveMultiPageToFile(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, GetTiffCompression());
@@ -470,7 +570,7 @@ namespace paperCMD {
 
 		#endregion Private functions
 
-		internal override void InsertPageImage(int imageID, int position = -1, bool insert = false) {
+		internal override void AddImage(int imageID, int position = -1, bool insert = false) {
 			GdPicture14.GdPictureStatus status = GdPicture14.GdPictureStatus.OK;
 
 			if (!m_Opened) {
@@ -571,6 +671,65 @@ namespace paperCMD {
 			m_Type = GuessFileType();
 		}
 
+		/// <summary>The first page of a TIFF file as an image of its own (0 when the file cannot be read).</summary>
+		internal static int LoadFirstImage(GdPicture14.GdPictureImaging gdPI, string fileName) {
+			int multiPageImageID = gdPI.TiffCreateMultiPageFromFile(fileName);
+
+			if (multiPageImageID == 0)
+				return 0;
+
+			gdPI.TiffSelectPage(multiPageImageID, 1);
+			int imageID = gdPI.CreateClonedGdPictureImage(multiPageImageID);
+			gdPI.ReleaseGdPictureImage(multiPageImageID);
+			return imageID;
+		}
+
+		/// <summary>The TIFF compression of the document's sub type.</summary>
+		private GdPicture14.TiffCompression GetTiffCompression() {
+			switch (m_SubType) {
+				case FileSubType.TiffJPEGCompression:
+					return GdPicture14.TiffCompression.TiffCompressionJPEG;
+				case FileSubType.TiffLZWCompression:
+					return GdPicture14.TiffCompression.TiffCompressionLZW;
+				case FileSubType.TiffCCITT4Compression:
+					return GdPicture14.TiffCompression.CompressionCCITT4;
+				case FileSubType.TiffUncompressed:
+					return GdPicture14.TiffCompression.TiffCompressionNONE;
+				default:
+					return GdPicture14.TiffCompression.TiffCompressionAUTO;
+			}
+		}
+
+		protected override void SaveToTempFile() {
+			m_TempFile = GetTempFileName(m_Extension);
+			m_GdPI.TiffSaveMultiPageToFile(m_MultiPageImageID, m_TempFile, GetTiffCompression());
+		}
+
+		internal override void SaveChanges() {
+			if (!m_Opened)
+				return;
+
+			GdPicture14.GdPictureStatus status = m_GdPI.TiffSaveMultiPageToFile(m_MultiPageImageID, Path.Combine(m_Directory, m_Name) + m_Extension, GetTiffCompression());
+
+			if (status != GdPicture14.GdPictureStatus.OK) {
+				Trace.WriteLine(string.Format(paperCMD.Properties.Resources.GetString95(), Path.Combine(m_Directory, m_Name + m_Extension), status.ToString()));
+			}
+		}
+
+		public override void ClearSignatures() {
+			if (!m_Opened) {
+				FinishPendingWork(true);
+
+				if (!m_Opened)
+					return;
+			}
+
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(77), "");
+			m_GdPI.IPTCAddTag(m_MultiPageImageID, (GdPicture14.IPTCTags)StaticDataAccess.IntAt(78), "");
+			SaveChanges();
+			VerifySignature();
+		}
+
 		public override void VerifySignature() {
 			byte[] hash = null;
 
@@ -613,7 +772,7 @@ namespace paperCMD {
 			CreatedAt = m_Cert.NotBefore;
 			ModifiedAt = m_Cert.NotAfter;
 			ArchiveName = m_Cert.Subject;
-			ArchiveIndex = m_Cert.Thumbprint;
+			ArchiveIndex = m_Cert.Version;
 			IsLocked = m_Cert.Verify();
 
 			hash = ComputeImageHash(m_MultiPageImageID);

@@ -31,7 +31,7 @@ namespace paperCMD.Properties
         internal static string GetString182() { return "Select certificate"; }
         internal static string GetString183() { return "Select the certificate that signs the documents."; }
         internal static string GetString191() { return "Sign document"; }
-        internal static string GetString192() { return "Signer: {0}\r\n{1}\r\n{2}\r\n{3}\r\nSigned: {4}\r\nSignature valid: {5}\r\nCertificate trusted: {6}\r\nIssuer: {7}\r\nSerial number: {8}\r\nValid from: {9}\r\nValid to: {10}\r\nName: {11}\r\nThumbprint: {12}"; }
+        internal static string GetString192() { return "Signer: {0}\r\n{1}\r\n{2}\r\n{3}\r\nSigned: {4}\r\nSignature valid: {5}\r\nCertificate trusted: {6}\r\nIssuer: {7}\r\nSerial number: {8}\r\nValid from: {9}\r\nValid to: {10}\r\nName: {11}\r\nCertificate version: {12}"; }
         internal static string GetString193() { return "Signature"; }
         internal static string GetString200() { return "\r\n\r\nThe certificate is not trusted."; }
         internal static string GetString135() { return "no"; }

@@ -38,7 +38,8 @@ namespace paperCMD
         public string WrongMarkerPath = "";
         public string NotRecognizedPath="";
         public string EmailCachePath="";
-        public BatchSettings() :this("default") { }
+        // XmlSerializer adds the stored marker colours to the list it finds: it finds an empty one
+        public BatchSettings() :this("default") { MarkerColors.Clear(); }
         public bool SinglePageDocOnly;
         public bool SearchForDocReference;
         public OcrSpeed OcrSpeed = OcrSpeed.Slow;
@@ -66,21 +67,21 @@ namespace paperCMD
         }
         internal string ResolveEmailCachePath()
         {
-            string s = AppStartup.Config.CacheFolderPath(EmailCachePath);
+            string s = AppStartup.Config.GetFilingAbsolutePath(EmailCachePath);
             if (s == "")
                 s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "paperCMD", Properties.Resources.GetString57());
             return s;
         }
         internal string ResolveWrongMarkerPath()
         {
-            string s = AppStartup.Config.CacheFolderPath(WrongMarkerPath);
+            string s = AppStartup.Config.GetFilingAbsolutePath(WrongMarkerPath);
             if (s == "")
                 s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "paperCMD", Properties.Resources.GetString207() );
             return s;
         }
         internal string ResolveNotRecognizedPath()
         {
-            string s = AppStartup.Config.CacheFolderPath(NotRecognizedPath);
+            string s = AppStartup.Config.GetFilingAbsolutePath(NotRecognizedPath);
             if (s == "")
             {
                 s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "paperCMD", Properties.Resources.GetString141());

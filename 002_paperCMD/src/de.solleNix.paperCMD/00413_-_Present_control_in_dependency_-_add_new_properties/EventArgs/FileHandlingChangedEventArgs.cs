@@ -9,6 +9,14 @@ namespace paperCMD
         private string name;
         private string directory;
 
+        /// <summary>Initializes a new instance of the <see cref="FileHandlingChangedEventArgs" /> class.</summary>
+        public FileHandlingChangedEventArgs(int pageCount, string name, string directory)
+        {
+            PageCount = pageCount;
+            Name = name;
+            Directory = directory;
+        }
+
         /// <summary>Gets the PageCount.</summary>
         public int PageCount
         {

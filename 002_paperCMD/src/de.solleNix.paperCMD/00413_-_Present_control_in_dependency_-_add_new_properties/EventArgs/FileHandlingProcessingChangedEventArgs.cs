@@ -10,6 +10,15 @@ namespace paperCMD
         private string currentFilingName;
         private int overallFilingProgress;
 
+        /// <summary>Initializes a new instance of the <see cref="FileHandlingProcessingChangedEventArgs" /> class.</summary>
+        public FileHandlingProcessingChangedEventArgs(string currentActionText, int currentFilingProgress, string currentFilingName, int overallFilingProgress)
+        {
+            CurrentActionText = currentActionText;
+            CurrentFilingprogress = currentFilingProgress;
+            CurrentFilingName = currentFilingName;
+            OverallFilingProgress = overallFilingProgress;
+        }
+
         /// <summary>Gets the description of the current action.</summary>
         public string CurrentActionText
         {

@@ -104,7 +104,7 @@ namespace paperCMD {
             this.m_thumbnailViewer.ThumbnailBackColor = System.Drawing.SystemColors.Window;
             this.m_thumbnailViewer.ThumbnailBorder = false;
             this.m_thumbnailViewer.ThumbnailForeColor = System.Drawing.Color.Black;
-            this.m_thumbnailViewer.ThumbnailSize = new System.Drawing.Size(24, 24);
+            this.m_thumbnailViewer.ThumbnailSize = new System.Drawing.Size(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24));
             this.m_thumbnailViewer.ThumbnailSpacing = new System.Drawing.Size(0, 0);
             this.m_thumbnailViewer.VerticalTextAlignment = GdPicture14.TextAlignment.TextAlignmentCenter;
             this.m_thumbnailViewer.ItemDoubleClicked += new GdPicture14.ThumbnailEx.ItemDoubleClickedEventHandler(this.m_thumbnailViewer_ItemDoubleClicked);

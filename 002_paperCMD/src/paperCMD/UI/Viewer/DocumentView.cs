@@ -71,6 +71,16 @@ namespace paperCMD
             FileHandling = fileHandling;
             imageID = fileHandling.ImageID;
 
+            FileHandling.DocumentDeleting += new EventHandler(m_FileHandling_DocumentDeleting);
+            FileHandling.FileHandlingChanged += new EventHandler<FileHandlingChangedEventArgs>(m_FileHandling_FileHandlingChanged);
+            FileHandling.FileHandlingClosing += new EventHandler(m_FileHandling_FileHandlingClosing);
+            FileHandling.PageCountChanged += new EventHandler<PageCountEventArgs>(m_FileHandling_FileHandlingChanged);
+            FileHandling.PageDeleted += new EventHandler<PageDeletedEventArgs>(m_FileHandling_FileHandlingChanged);
+            FileHandling.SignatureChanged += new EventHandler<UpdateSignatureEventArgs>(m_FileHandling_FileHandlingChanged);
+            FileHandling.ThumbnailChanged += new EventHandler<RefreshThumbnailEventArgs>(m_FileHandling_FileHandlingChanged);
+            contextMenuViewer.Opening += new CancelEventHandler(contextMenuViewer_Opening);
+            toolStripMenuItem1.DropDown = contextMenuStrip1;
+
             m_FileHandling_FileHandlingChanged();
             if (hideContextMenue)
                 m_thumbnailViewer.ContextMenuStrip = null;
@@ -139,6 +149,19 @@ namespace paperCMD
         void m_FileHandling_FileHandlingChanged(FileHandling sender)
         {
 
+        }
+
+        void m_FileHandling_FileHandlingChanged(int pageCount, string name, string directory)
+        {
+            if (InvokeRequired)
+            {
+                NameChangeHandler handler = new NameChangeHandler(m_FileHandling_FileHandlingChanged);
+                BeginInvoke(handler, new object[] { pageCount, name, directory });
+                return;
+            }
+
+            m_PageCount = pageCount;
+            m_FileHandling_FileHandlingChanged(name, directory);
         }
 
         void m_FileHandling_FileHandlingChanged(string name="",string directory="")
@@ -391,12 +414,64 @@ namespace paperCMD
             foreach (string docName in AppStartup.MainView.getAllDocNames())
             {
                 if (docName != doc)
-                    contextMenuStrip1.Items.Add(docName);
+                    contextMenuStrip1.Items.Add(docName, null, contextMenuStrip1_Click);
             }
         }
 
         private void contextMenuStrip1_Click(object sender, EventArgs e)
         {
+            ToolStripItem item = sender as ToolStripItem;
+            if (item == null || Parent == null || SelectedImageIndex < 0)
+                return;
+
+            foreach (Control control in Parent.Controls)
+            {
+                DocumentView target = control as DocumentView;
+                if (target != null && target != this && target.doc == item.Text)
+                {
+                    target.FileHandling.MoveImagesFromFile(FileHandling, SelectedImageIndex + 1, target.FileHandling.PageCount);
+                    return;
+                }
+            }
+        }
+
+        private void m_deletePages_Click(object sender, EventArgs e)
+        {
+            for (int i = m_thumbnailViewer.ItemCount - 1; i >= 0; i--)
+            {
+                if (m_thumbnailViewer.GetItemSelectState(i))
+                    FileHandling.DeletePages(i + 1);
+            }
+        }
+
+        private void m_saveAsTiff_Click(object sender, EventArgs e)
+        {
+            SaveAs(FileType.Tiff, "TIFF (*.tif)|*.tif");
+        }
+
+        private void m_saveAsPdf_Click(object sender, EventArgs e)
+        {
+            SaveAs(FileType.PDF, "PDF (*.pdf)|*.pdf");
+        }
+
+        /// <summary>
+        /// Commits the document into a file of the type, with the batch's compression where the batch writes that type.
+        /// </summary>
+        private void SaveAs(FileType type, string filter)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = filter;
+                dialog.FileName = Path.GetFileNameWithoutExtension(FileHandling.Name);
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+
+                Filing filing = new Filing(FilingType.Folder, Path.GetDirectoryName(dialog.FileName));
+                filing.FileFormat = type;
+                filing.FileCompression = AppStartup.BatchConfig.FileFormat == type ? AppStartup.BatchConfig.FileCompression
+                    : type == FileType.Tiff ? FileSubType.TiffAutoCompression : FileSubType.PDFJPEGCompression;
+                ((FormMainView)ParentForm).CommitDocument(this, filing, dialog.FileName);
+            }
         }
 
         private void m_thumbnailViewer_Scroll(object sender, System.Windows.Forms.ScrollEventArgs e)
@@ -405,6 +480,45 @@ namespace paperCMD
 
         void m_thumbnailViewer_ItemSelectionChanged(int nrHundert, int eigens, int nrZehner, int richtig, int Nr)
         {
+        }
+
+        private void OnSignatureValid(bool hasValidCertificate)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new FlagHandler(OnSignatureValid), new object[] { hasValidCertificate });
+                return;
+            }
+
+            m_checkBoxCommit.Checked = true;
+            m_checkBoxCommit.Text = "Signed";
+            m_checkBoxCommit.ForeColor = hasValidCertificate ? Color.DarkGreen : Color.DarkOrange;
+        }
+
+        private void OnSignatureInvalid()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new SimpleHandler(OnSignatureInvalid));
+                return;
+            }
+
+            m_checkBoxCommit.Checked = false;
+            m_checkBoxCommit.Text = "Invalid";
+            m_checkBoxCommit.ForeColor = Color.Red;
+        }
+
+        private void OnSignatureNone()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new SimpleHandler(OnSignatureNone));
+                return;
+            }
+
+            m_checkBoxCommit.Checked = false;
+            m_checkBoxCommit.Text = "Signed";
+            m_checkBoxCommit.ForeColor = SystemColors.ControlText;
         }
 
         private void m_signatureInfo_Click(object sender, EventArgs e)
@@ -684,5 +798,21 @@ namespace paperCMD
         }
 
         #endregion Scan2Image
+    }
+
+    /// <summary>
+    /// A document view and its selected page, as DocumentView.Selected reports them.
+    /// </summary>
+    public class SelectedEventArgs : EventArgs
+    {
+        public SelectedEventArgs(DocumentView view, int index)
+        {
+            View = view;
+            Index = index;
+        }
+
+        public DocumentView View { get; private set; }
+
+        public int Index { get; private set; }
     }
 }

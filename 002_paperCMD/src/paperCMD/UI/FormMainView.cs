@@ -1,0 +1,274 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using de.solleNix.paperCMD.UI.DataGridView;
+using GdPicture14;
+
+namespace paperCMD
+{
+    /// <summary>
+    /// The main window: the menu, one DocumentView per open document and the list of documents being filed.
+    /// </summary>
+    public class FormMainView : Form
+    {
+        private readonly FlowLayoutPanel m_Documents;
+        private readonly DataGridView m_Filings;
+        private readonly ToolStripMenuItem m_CommitMenu;
+        private DocumentView m_CurrentView;
+
+        public FormMainView()
+        {
+            Text = "paperCMD";
+            ClientSize = new Size(1000, 700);
+
+            m_Documents = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+
+            m_Filings = new DataGridView { Dock = DockStyle.Bottom, Height = 150, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
+            m_Filings.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            m_Filings.Columns.Add("Document", "Document being filed");
+            m_Filings.Columns.Add(new DataGridViewProgressColumn { HeaderText = "Action" });
+            m_Filings.Columns.Add(new DataGridViewProgressColumn { HeaderText = "Filings" });
+
+            ToolStripMenuItem file = new ToolStripMenuItem("&File");
+            file.DropDownItems.Add("&Open...", null, (sender, e) => OpenFiles());
+            file.DropDownItems.Add(new ToolStripSeparator());
+            file.DropDownItems.Add("E&xit", null, (sender, e) => Close());
+
+            ToolStripMenuItem document = new ToolStripMenuItem("&Document");
+            m_CommitMenu = new ToolStripMenuItem("&Commit to");
+            m_CommitMenu.DropDownItems.Add("-");
+            m_CommitMenu.DropDownOpening += (sender, e) => ListFilings();
+            document.DropDownItems.Add(m_CommitMenu);
+            document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
+
+            MenuStrip menu = new MenuStrip();
+            menu.Items.Add(file);
+            menu.Items.Add(document);
+
+            Controls.Add(m_Documents);
+            Controls.Add(m_Filings);
+            Controls.Add(menu);
+            MainMenuStrip = menu;
+        }
+
+        public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            if (InvokeRequired)
+            {
+                return (DialogResult)Invoke(new Func<DialogResult>(() => ShowMessageBox(text, caption, buttons, icon)));
+            }
+
+            return MessageBox.Show(this, text, caption, buttons, icon);
+        }
+
+        private void OpenFiles()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "TIFF and PDF documents|*.tif;*.tiff;*.pdf|All files|*.*";
+                dialog.Multiselect = true;
+                if (AppStartup.LastFilePath.Length > 0)
+                {
+                    dialog.InitialDirectory = AppStartup.LastFilePath;
+                }
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+
+                AppStartup.LastFilePath = Path.GetDirectoryName(dialog.FileName);
+                foreach (string fileName in dialog.FileNames)
+                {
+                    OpenFile(fileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a copy of a TIFF or PDF file as a document; the file itself stays as it is.
+        /// </summary>
+        internal void OpenFile(string fileName)
+        {
+            DocumentFormat format = GdPictureDocumentUtilities.GetDocumentFormat(fileName);
+            if (format != DocumentFormat.DocumentFormatTIFF && format != DocumentFormat.DocumentFormatPDF)
+            {
+                ShowMessageBox(string.Format("{0} is no TIFF or PDF document.", fileName), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            string name = Path.GetFileNameWithoutExtension(fileName);
+            string workFile = Path.Combine(FileHandling.TempFilePath, Path.GetFileName(fileName));
+            for (int i = 2; File.Exists(workFile); i++)
+            {
+                workFile = Path.Combine(FileHandling.TempFilePath, string.Format("{0} ({1}){2}", name, i, Path.GetExtension(fileName)));
+            }
+            File.Copy(fileName, workFile);
+            AddDocument(workFile);
+        }
+
+        /// <summary>
+        /// Shows the document in a new view and loads its pages.
+        /// </summary>
+        private void AddDocument(string workFile)
+        {
+            FileHandling fileHandling = FileHandling.Create(AppStartup.Imaging, workFile);
+            DocumentView view = new DocumentView(Path.GetDirectoryName(workFile), Path.GetFileName(workFile), fileHandling, false);
+            view.Selected += (sender, e) => SelectView(e.View);
+            m_Documents.Controls.Add(view);
+            IntPtr handle = view.Handle; // the view stays hidden until its pages come; with its handle the workers can reach it
+            fileHandling.Process();
+        }
+
+        private void SelectView(DocumentView view)
+        {
+            if (m_CurrentView != null && m_CurrentView != view)
+            {
+                m_CurrentView.RemoveSelected();
+            }
+            m_CurrentView = view;
+        }
+
+        public void viewer_DoubleClick(object sender, MouseEventArgs e)
+        {
+            SelectView(sender as DocumentView ?? ((Control)sender).Parent as DocumentView);
+        }
+
+        public List<string> getAllDocNames()
+        {
+            List<string> names = new List<string>();
+            foreach (Control control in m_Documents.Controls)
+            {
+                names.Add(((DocumentView)control).doc);
+            }
+            return names;
+        }
+
+        public void tabContextMenuViewer_Closed(DocumentView view)
+        {
+            m_Documents.Controls.Remove(view);
+            if (m_CurrentView == view)
+            {
+                m_CurrentView = null;
+            }
+        }
+
+        private void ListFilings()
+        {
+            m_CommitMenu.DropDownItems.Clear();
+            foreach (Filing filing in AppStartup.Config.Filings)
+            {
+                Filing target = filing;
+                m_CommitMenu.DropDownItems.Add(filing.FilingName, null, (sender, e) => { if (m_CurrentView != null) CommitDocument(m_CurrentView, target, null); });
+            }
+            if (m_CommitMenu.DropDownItems.Count == 0)
+            {
+                m_CommitMenu.DropDownItems.Add("(no filings set up)").Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Files the document of the view into the filing: as a child document in the filing's format, written to documentTitle
+        /// or, without one, into the filing's folder (folder filings) or the e-mail cache folder.
+        /// </summary>
+        internal void CommitDocument(DocumentView view, Filing filing, string documentTitle)
+        {
+            FileHandling document = view.FileHandling;
+            FileType type = filing.FileFormat == FileType.PDF ? FileType.PDF : FileType.Tiff;
+            string extension = type == FileType.PDF ? ".pdf" : ".tif";
+            FileHandling child = FileHandling.Create(AppStartup.Imaging, FileHandling.GetTempFileName(extension), type, filing.FileCompression,
+                filing.Resolution, filing.BitsPerPixel, filing.SignDocuments, filing.FulltextOCR, filing.FilingName, filing.Threshold);
+            child.DocumentTitle = documentTitle ?? Path.Combine(filing.IsFolderMode() ? filing.AbsolutePath : AppStartup.BatchConfig.ResolveEmailCachePath(),
+                Path.GetFileNameWithoutExtension(view.doc) + extension);
+            if (filing.IsRecipientMode())
+            {
+                child.EmailRecipient = filing.RecipientAdress;
+            }
+            if (filing.IsEloMode())
+            {
+                child.EloSettings = new List<ELOSetting> { filing.ELOSetting };
+            }
+            if (filing.IsProFileMode())
+            {
+                child.ProFileSettings = new List<ProFileSetting> { filing.ProFileSetting };
+            }
+            document.AddChild(child);
+            if (document.PreviewName == "")
+            {
+                document.PreviewName = Path.GetFileNameWithoutExtension(view.doc);
+            }
+
+            ProcessingItem item = new ProcessingItem(view);
+            int row = m_Filings.Rows.Add(item.DocName, item.Progress, item.Filing);
+            item.PropertyChanged += (sender, e) => BeginInvoke(new MethodInvoker(() => m_Filings.InvalidateRow(row)));
+            item.ProcessingFinished += (sender, e) => BeginInvoke(new MethodInvoker(item.Dispose));
+            item.Process();
+            if (item.IsNotCommitable)
+            {
+                ShowMessageBox(string.Format("{0} is not ready to be filed yet.", item.DocName), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        private void RenameDocument()
+        {
+            if (m_CurrentView == null)
+            {
+                return;
+            }
+
+            FileHandling document = m_CurrentView.FileHandling;
+            string name = Prompt("Rename document", Path.GetFileNameWithoutExtension(document.Name));
+            if (string.IsNullOrEmpty(name))
+            {
+                return;
+            }
+
+            string renamed = Path.Combine(document.Directory, name + document.Extension);
+            if (File.Exists(renamed))
+            {
+                ShowMessageBox(string.Format("A document named {0} is open already.", name), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            document.Rename(renamed);
+            m_CurrentView.UnhookFileHandling(true);
+            AddDocument(renamed);
+        }
+
+        private string Prompt(string caption, string text)
+        {
+            using (Form form = new Form { Text = caption, ClientSize = new Size(320, 68), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
+            {
+                TextBox box = new TextBox { Text = text, Location = new Point(8, 8), Width = 304 };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(156, 38) };
+                Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(237, 38) };
+                form.Controls.AddRange(new Control[] { box, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                return form.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+            }
+        }
+
+        /// <summary>Scans pages into the document after the index (the scanning issue wires it).</summary>
+        public void ScanToDocument(FileHandling fileHandling, int index)
+        {
+        }
+
+        // The fast-start wizard's steps (its issue wires them to the setup dialogs).
+        public void btt()
+        {
+        }
+
+        public void btt(bool flag)
+        {
+        }
+
+        public void btu()
+        {
+        }
+
+        public void bts(bool first, bool second)
+        {
+        }
+    }
+}

@@ -1,0 +1,350 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using GdPicture14;
+using paperCMD;
+using Xunit;
+
+// Documents opened, edited and filed through FileHandling as the main window drives it: a document (the parent)
+// gets one child a filing and commitParent hands it its pages and files it.
+public class DocumentsTests : IDisposable
+{
+	private readonly string m_Folder = FilingServicesTests.NewFolder();
+	private readonly GdPictureImaging m_Imaging = new GdPictureImaging();
+
+	public DocumentsTests()
+	{
+		FileHandling.TempFilePath = Directory.CreateDirectory(Path.Combine(m_Folder, "temp")).FullName;
+		AppStartup.Config = new ProgramSettings();
+	}
+
+	public void Dispose()
+	{
+		Directory.Delete(m_Folder, true);
+	}
+
+	/// <summary>A TIFF or PDF of pages 300 x 200, 200 x 300, ... pixels at 100 dpi, each with a black bar.</summary>
+	private string NewDocument(string name, int pages, string text = null)
+	{
+		string file = Path.Combine(m_Folder, name);
+		GdPicturePDF pdf = new GdPicturePDF();
+		pdf.NewPDF(PdfConformance.PDF);
+		int first = 0;
+		for (int page = 0; page < pages; page++)
+		{
+			Bitmap bitmap = new Bitmap(page % 2 == 0 ? 300 : 200, page % 2 == 0 ? 200 : 300);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(Color.White);
+				graphics.FillRectangle(Brushes.Black, 10, 10, 40 + 20 * page, 20);
+				if (text != null)
+					graphics.DrawString(text, new Font(FontFamily.GenericSansSerif, 16, FontStyle.Bold), Brushes.Black, 10, 60);
+			}
+			string png = Path.Combine(m_Folder, "page.png");
+			bitmap.Save(png);
+			int image = m_Imaging.CreateGdPictureImageFromFile(png);
+			m_Imaging.SetHorizontalResolution(image, 100);
+			m_Imaging.SetVerticalResolution(image, 100);
+			if (name.EndsWith(".pdf"))
+				pdf.AppendPageFromGdPictureImage(image, PdfAdvancedImageCompression.PdfAdvancedImageCompressionNone);
+			else if (page == 0)
+				m_Imaging.SaveAsTIFF(first = image, file, TiffCompression.TiffCompressionNONE);
+			else
+				m_Imaging.TiffAppendPageFromGdPictureImage(first, image, TiffCompression.TiffCompressionNONE);
+			if (image != first)
+				m_Imaging.ReleaseGdPictureImage(image);
+		}
+		if (name.EndsWith(".pdf"))
+			pdf.SaveToFile(file);
+		m_Imaging.ReleaseGdPictureImage(first);
+		pdf.Dispose();
+		return file;
+	}
+
+	private FileHandling NewFiling(FileType type, FileSubType compression, string title, bool sign = false, bool ocr = false)
+	{
+		FileHandling child = FileHandling.Create(m_Imaging, FileHandling.GetTempFileName(type == FileType.Tiff ? ".tif" : ".pdf"), type, compression, 100, 24, sign, ocr, "Filing");
+		child.DocumentTitle = title;
+		return child;
+	}
+
+	/// <summary>Commits the document to its filings, as the main window's commit does, and waits until they are filed.</summary>
+	private static void CommitToFilings(FileHandling document, params FileHandling[] filings)
+	{
+		foreach (FileHandling filing in filings)
+			document.AddChild(filing);
+		ManualResetEvent finished = new ManualResetEvent(false);
+		document.FileHandlingProcessingFinished += (sender, e) => finished.Set();
+		document.commitParent();
+		Assert.True(finished.WaitOne(60000), "the filings did not finish");
+	}
+
+	private static void WaitUntil(Func<bool> condition)
+	{
+		for (int i = 0; i < 200 && !condition(); i++)
+			Thread.Sleep(50);
+		Assert.True(condition());
+	}
+
+	private int[] PageWidths(string tiff, out TiffCompression compression)
+	{
+		int image = m_Imaging.TiffCreateMultiPageFromFile(tiff);
+		int[] widths = new int[m_Imaging.TiffGetPageCount(image)];
+		for (int page = 1; page <= widths.Length; page++)
+		{
+			m_Imaging.TiffSelectPage(image, page);
+			widths[page - 1] = m_Imaging.GetWidth(image);
+		}
+		compression = m_Imaging.GetTiffCompression(image);
+		m_Imaging.ReleaseGdPictureImage(image);
+		return widths;
+	}
+
+	[Fact]
+	public void DocumentIsCommittedToFoldersAsLzwTiffAndJpegPdf()
+	{
+		FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.tif", 3));
+		string tiff = Path.Combine(m_Folder, "out", "letter.tif"), pdf = Path.Combine(m_Folder, "out", "letter.pdf");
+
+		CommitToFilings(document, NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff), NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf));
+
+		TiffCompression compression;
+		Assert.Equal(new[] { 300, 200, 300 }, PageWidths(tiff, out compression));
+		Assert.Equal(TiffCompression.TiffCompressionLZW, compression);
+		GdPicturePDF filed = new GdPicturePDF();
+		Assert.Equal(GdPictureStatus.OK, filed.LoadFromFile(pdf, false));
+		Assert.Equal(3, filed.GetPageCount());
+		Assert.Contains("/DCTDecode", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
+		filed.Dispose();
+	}
+
+	[Fact]
+	public void PdfIsMailedAsTiffWithItsOcrTextBesideAndAttached()
+	{
+		string mailbox = Path.Combine(m_Folder, "mail");
+		int port = FilingServicesTests.FreePort();
+		Process server = FilingServicesTests.StartServer(string.Format("-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox \"{1}\"", port, mailbox), port);
+		try
+		{
+			AppStartup.Config.MailServer = "127.0.0.1";
+			AppStartup.Config.MailPort = port;
+			AppStartup.Config.MailSenderAdress = "scanner@example.org";
+			FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.pdf", 1, "INVOICE 4711"));
+			FileHandling filing = NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, Path.Combine(m_Folder, "out", "invoice.tif"), ocr: true);
+			filing.EmailRecipient = "office@example.org";
+
+			CommitToFilings(document, filing);
+
+			Assert.Contains("INVOICE 4711", File.ReadAllText(Path.Combine(m_Folder, "out", "invoice.txt")));
+			string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(mailbox, "new")).Single());
+			Assert.Contains("To: office@example.org", mail);
+			Assert.Contains("filename=invoice.tif", mail);
+			Assert.Contains("filename=invoice.txt", mail);
+		}
+		finally
+		{
+			server.Kill();
+		}
+	}
+
+	[Fact]
+	public void DocumentIsFiledIntoEloWithItsIndexValues()
+	{
+		string archive = Path.Combine(m_Folder, "archive");
+		Directory.CreateDirectory(Path.Combine(archive, "Invoices"));
+		File.WriteAllText(Path.Combine(archive, "masks.txt"), "Free entry\nInvoice; Number\n");
+		Environment.SetEnvironmentVariable("PAPERCMD_ELO_ARCHIVE", archive);
+		AppStartup.EloBridge = new ELOWrapper();
+		ELOSetting setting = new ELOSetting { folder = AppStartup.EloBridge.GetFolderIndex("Invoices"), mask = 1, shortDesc = "Invoice 4711", additionalText = "", values = new List<string> { "4711" }, xDate = "" };
+		FileHandling filing = NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, null);
+		filing.EloSettings = new List<ELOSetting> { setting };
+
+		CommitToFilings(FileHandling.Create(m_Imaging, NewDocument("scan.pdf", 2)), filing);
+
+		string index = Directory.GetFiles(Path.Combine(archive, "Invoices"), "*.index.txt").Single();
+		Assert.Contains("Number: 4711", File.ReadAllText(index));
+		TiffCompression compression;
+		Assert.Equal(2, PageWidths(index.Replace(".index.txt", ".tif"), out compression).Length);
+		Assert.Equal("Invoices/Invoice 4711", filing.ELOPath);
+	}
+
+	[Fact]
+	public void DocumentIsUploadedToProFile()
+	{
+		string store = Path.Combine(m_Folder, "profile");
+		int port = FilingServicesTests.FreePort();
+		string script = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(script, "stubs", "ProFileServer", "profile_server.py")))
+			script = Path.GetDirectoryName(script.TrimEnd(Path.DirectorySeparatorChar));
+		Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(script, "stubs", "ProFileServer", "profile_server.py"), port, store), port);
+		try
+		{
+			ProFileSetting setting = new ProFileSetting { server = "127.0.0.1", port = port, tenant = "office", user = "anna" };
+			setting.fields.Add(new ProFileFieldSetting { url = "DOCNO", name = "Document number", value = "4711" });
+			FileHandling filing = NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, Path.Combine(m_Folder, "out", "letter.pdf"));
+			filing.ProFileSettings = new List<ProFileSetting> { setting };
+			Thread answer = AnswerPasswordDialog("secret");
+
+			CommitToFilings(FileHandling.Create(m_Imaging, NewDocument("scan.tif", 2)), filing);
+
+			answer.Join();
+			string stored = Directory.GetFiles(Path.Combine(store, "office", ProFileWrapper.documentMainType), "*letter.pdf").Single();
+			Assert.StartsWith("%PDF", File.ReadAllText(stored));
+			Assert.Contains("\"DOCNO\": \"4711\"", File.ReadAllText(stored + ".fields.json"));
+		}
+		finally
+		{
+			server.Kill();
+		}
+	}
+
+	/// <summary>Types the password into the password dialog when it shows, and confirms it.</summary>
+	private static Thread AnswerPasswordDialog(string password)
+	{
+		Thread answer = new Thread(() =>
+		{
+			for (int i = 0; i < 400; i++, Thread.Sleep(50))
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Password" && form.Visible);
+				if (dialog == null)
+					continue;
+				dialog.Invoke((Action)(() =>
+				{
+					dialog.Controls.OfType<TextBox>().Single().Text = password;
+					dialog.DialogResult = DialogResult.OK;
+				}));
+				return;
+			}
+		});
+		answer.Start();
+		return answer;
+	}
+
+	/// <summary>Puts a new signing certificate with its private key into the user's store (mono keeps the key apart, under
+	/// the hash of the certificate's signed part) and names it in the settings.</summary>
+	private X509Certificate2 InstallSigningCertificate(out RSACryptoServiceProvider rsa)
+	{
+		string key = Path.Combine(m_Folder, "key.pem"), cert = Path.Combine(m_Folder, "cert.pem"), pfx = Path.Combine(m_Folder, "cert.pfx");
+		Process.Start(new ProcessStartInfo("openssl", string.Format("req -x509 -newkey rsa:2048 -nodes -keyout \"{0}\" -out \"{1}\" -days 30 -subj /CN=paperCMD-test", key, cert)) { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
+		Process.Start(new ProcessStartInfo("openssl", string.Format("pkcs12 -export -in \"{0}\" -inkey \"{1}\" -out \"{2}\" -passout pass: -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", cert, key, pfx)) { UseShellExecute = false }).WaitForExit();
+		X509Certificate2 certificate = new X509Certificate2(pfx, "", X509KeyStorageFlags.Exportable);
+		X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+		store.Open(OpenFlags.ReadWrite);
+		store.Add(certificate);
+		store.Close();
+		byte[] raw = certificate.RawData;
+		int length = raw[6] << 8 | raw[7];
+		byte[] signedPart = raw.Skip(4).Take(length + 4).ToArray();
+		rsa = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = string.Concat(SHA256.Create().ComputeHash(signedPart).Select(b => b.ToString("X2"))) });
+		rsa.ImportParameters(((RSA)certificate.PrivateKey).ExportParameters(true));
+		rsa.PersistKeyInCsp = true;
+		AppStartup.Config.SignatureCertificateThumbPrint = certificate.Thumbprint;
+		return certificate;
+	}
+
+	private static SignatureState Verify(FileHandling document)
+	{
+		List<SignatureState> states = new List<SignatureState>();
+		document.SignatureChanged += (sender, e) => states.Add(e.SignatureState);
+		document.VerifySignature();
+		return states.Single();
+	}
+
+	[Fact]
+	public void SignedTiffAndPdfAreVerifiedAndAChangedTiffRejected()
+	{
+		RSACryptoServiceProvider key;
+		X509Certificate2 certificate = InstallSigningCertificate(out key);
+		try
+		{
+			string tiff = Path.Combine(m_Folder, "out", "signed.tif"), pdf = Path.Combine(m_Folder, "out", "signed.pdf");
+			CommitToFilings(FileHandling.Create(m_Imaging, NewDocument("scan.pdf", 2)), NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff, sign: true),
+				NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf, sign: true));
+
+			FileHandling signed = FileHandling.Create(m_Imaging, tiff);
+			Assert.Equal(SignatureState.Valid, Verify(signed));
+			Assert.Equal(certificate.Subject, signed.ExtraText);
+			Assert.Equal(SignatureState.Valid, Verify(FileHandling.Create(m_Imaging, pdf)));
+
+			int image = m_Imaging.TiffCreateMultiPageFromFile(tiff);
+			m_Imaging.TiffSelectPage(image, 2);
+			m_Imaging.RotateFlip(image, RotateFlipType.RotateNoneFlipX);
+			m_Imaging.TiffSaveMultiPageToFile(image, tiff, TiffCompression.TiffCompressionLZW);
+			m_Imaging.ReleaseGdPictureImage(image);
+			Assert.Equal(SignatureState.Invalid, Verify(FileHandling.Create(m_Imaging, tiff)));
+		}
+		finally
+		{
+			X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+			store.Open(OpenFlags.ReadWrite);
+			store.Remove(certificate);
+			store.Close();
+			key.PersistKeyInCsp = false;
+			key.Clear();
+		}
+	}
+
+	[Fact]
+	public void PagesAreRotatedDeletedAndMovedInTheirFiles()
+	{
+		string tiff = NewDocument("first.tif", 3), pdf = NewDocument("second.pdf", 1);
+		FileHandling source = FileHandling.Create(m_Imaging, tiff), target = FileHandling.Create(m_Imaging, pdf);
+		List<int> deleted = new List<int>();
+		int loaded = 0;
+		source.PageDeleted += (sender, e) => deleted.Add(e.PageNumber);
+		source.SignatureChanged += (sender, e) => Interlocked.Increment(ref loaded);
+		target.SignatureChanged += (sender, e) => Interlocked.Increment(ref loaded);
+		source.Process();
+		target.Process();
+		WaitUntil(() => loaded == 2);
+		TiffCompression compression;
+
+		source.RotatePage(0, 90);
+		Assert.Equal(new[] { 200, 200, 300 }, PageWidths(tiff, out compression));
+		target.RotatePage(0, 270);
+
+		source.DeletePages(2);
+		Assert.Equal(new[] { 2 }, deleted);
+		Assert.Equal(new[] { 200, 300 }, PageWidths(tiff, out compression));
+
+		target.MoveImagesFromFile(source, 2, target.PageCount);
+		GdPicturePDF filed = new GdPicturePDF();
+		WaitUntil(() => filed.LoadFromFile(pdf, false) == GdPictureStatus.OK && filed.GetPageCount() == 2);
+		filed.SelectPage(1);
+		Assert.Equal(270, filed.GetPageRotation());
+		filed.SelectPage(2);
+		Assert.Equal(new[] { 300, 200 }, new[] { filed.GetPageWidth(), filed.GetPageHeight() }.Select(points => (int)Math.Round(points * 100 / 72)));
+		filed.Dispose();
+		Assert.Equal(new[] { 200 }, PageWidths(tiff, out compression));
+	}
+
+	[Fact]
+	public void UnsupportedTypesAndTemporaryPathsAreRefused()
+	{
+		Assert.Throws<ArgumentException>(() => FileHandling.Create(m_Imaging, Path.Combine(m_Folder, "mail.eml"), FileType.EMAIL));
+		Assert.Throws<ArgumentException>(() => FileHandling.TempFilePath = "");
+		Assert.Throws<ArgumentException>(() => FileHandling.TempFilePath = new string('x', 200));
+	}
+
+	[Fact]
+	public void FilingToAMissingEloFolderLeavesTheArchiveAlone()
+	{
+		string archive = Path.Combine(m_Folder, "archive");
+		Environment.SetEnvironmentVariable("PAPERCMD_ELO_ARCHIVE", archive);
+		AppStartup.EloBridge = new ELOWrapper();
+		FileHandling filing = NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, null);
+		filing.EloSettings = new List<ELOSetting> { new ELOSetting { folder = 999, mask = 0, shortDesc = "Letter", additionalText = "", values = new List<string>(), xDate = "" } };
+
+		CommitToFilings(FileHandling.Create(m_Imaging, NewDocument("scan.tif", 1)), filing);
+
+		Assert.Empty(Directory.GetFiles(archive, "*", SearchOption.AllDirectories).Where(file => !file.EndsWith(".txt")));
+	}
+}

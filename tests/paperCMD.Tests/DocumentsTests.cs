@@ -111,14 +111,15 @@ public class DocumentsTests : IDisposable
 	[Fact]
 	public void DocumentIsCommittedToFoldersAsLzwTiffAndJpegPdf()
 	{
-		FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.tif", 3));
+		FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.tif", 3, "LETTER 42"));
 		string tiff = Path.Combine(m_Folder, "out", "letter.tif"), pdf = Path.Combine(m_Folder, "out", "letter.pdf");
 
-		CommitToFilings(document, NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff), NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf));
+		CommitToFilings(document, NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff, ocr: true), NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf));
 
 		TiffCompression compression;
 		Assert.Equal(new[] { 300, 200, 300 }, PageWidths(tiff, out compression));
 		Assert.Equal(TiffCompression.TiffCompressionLZW, compression);
+		Assert.Contains("LETTER 42", File.ReadAllText(Path.Combine(m_Folder, "out", "letter.txt")));
 		GdPicturePDF filed = new GdPicturePDF();
 		Assert.Equal(GdPictureStatus.OK, filed.LoadFromFile(pdf, false));
 		Assert.Equal(3, filed.GetPageCount());

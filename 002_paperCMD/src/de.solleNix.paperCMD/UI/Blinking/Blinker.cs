@@ -31,7 +31,10 @@ namespace de.solleNix.paperCMD.UI.Blinking
             {
                 timer.Stop();
                 timer.Dispose();
-                control.BackColor = backColor;
+                if (control.BackColor == color)
+                {
+                    control.BackColor = backColor;
+                }
                 control.Click -= clicked;
                 Queue<IBlinkingControl> queue = ((IBlinkingControl)control).BlinkQueue;
                 if (queue != null && queue.Count > 0)

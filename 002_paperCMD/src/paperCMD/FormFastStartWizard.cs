@@ -28,6 +28,11 @@ namespace paperCMD
             }
         }
 
+        public FormFastStartWizard()
+        {
+            InitializeComponent();
+        }
+
         public FormFastStartWizard(FormMainView view)
             : this()
         {

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using de.solleNix.paperCMD;
 
 namespace paperCMD
@@ -15,6 +18,32 @@ namespace paperCMD
             Value = OCRLanguageToStringConverter.Convert(fileNameWithoutExtension);
             Display = Enum.GetName(typeof(OCRLanguage), Value);
         }
+
+        /// <summary>
+        /// The languages of the installed tesseract data files
+        /// </summary>
+        public static List<OcrLanguageDisplayValue> GetList()
+        {
+            string folder = TessdataFolder();
+            return (Directory.Exists(folder) ? Directory.GetFiles(folder, "*.traineddata") : new string[0])
+                .Select(file => new OcrLanguageDisplayValue(Path.GetFileNameWithoutExtension(file)))
+                .Where(language => language.Value != OCRLanguage.None).OrderBy(language => language.Display).ToList();
+        }
+
+        /// <summary>
+        /// The tessdata folder beside the program, else the one of the installed tesseract (TESSDATA_PREFIX or its package's folder)
+        /// </summary>
+        public static string TessdataFolder()
+        {
+            string name = StringResolver.LookupString(33810);
+            string folder = Path.Combine(Application.StartupPath, name);
+            string prefix = Environment.GetEnvironmentVariable("TESSDATA_PREFIX");
+            if (!Directory.Exists(folder) && !string.IsNullOrEmpty(prefix))
+                folder = prefix;
+            if (!Directory.Exists(folder) && Directory.Exists("/usr/share/tesseract-ocr"))
+                folder = Directory.GetDirectories("/usr/share/tesseract-ocr").Select(version => Path.Combine(version, name)).Where(Directory.Exists).DefaultIfEmpty(folder).Max();
+            return folder;
+        }
     }
 
     public static class OCRLanguageToStringConverter
@@ -25,6 +54,7 @@ namespace paperCMD
             {"sqi", OCRLanguage.Albanian},
             {"amh", OCRLanguage.Amharic},
             {"eng", OCRLanguage.English},
+            {"deu", OCRLanguage.German},
             {"ara", OCRLanguage.Arabic},
             {"hye", OCRLanguage.Armenian},
             {"asm", OCRLanguage.Assamese},
@@ -242,6 +272,14 @@ namespace paperCMD
                     return value;
             }
             return OCRLanguage.None;
+        }
+
+        /// <summary>
+        /// The data file name (without extension) of a language
+        /// </summary>
+        public static string ConvertBack(OCRLanguage language)
+        {
+            return toEnum.FirstOrDefault(pair => pair.Value == language).Key;
         }
     }
 }

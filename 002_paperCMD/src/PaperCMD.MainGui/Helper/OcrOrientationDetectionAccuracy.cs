@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using paperCMD.Properties;
 
 namespace paperCMD
@@ -22,6 +24,14 @@ namespace paperCMD
                     break;
             }
             Value = accuracy;
+        }
+
+        /// <summary>
+        /// The accuracies from 1 (fast) to 45 (accurate)
+        /// </summary>
+        public static List<OcrOrientationDetectionAccuracy> GetList()
+        {
+            return Enumerable.Range(1, 45).Select(accuracy => new OcrOrientationDetectionAccuracy(accuracy)).ToList();
         }
     }
 }

@@ -17,6 +17,12 @@ namespace paperCMD
         public string BlackList { get; set; }
         public OCRLanguage OcrLanguage { get; set; }
         public OCRMode OcrMode { get; set; }
+        public string Axis { get; set; }
+        public string RegionSearch { get; set; }
+        public bool RecCodeScrambled { get; set; }
+        public bool IgnoreLowerCase { get; set; }
+        public bool CharSizeSmallerCaseIgnored { get; set; }
+        public float MinimalOcrHeight { get; set; }
 
         public OcrSetting()
         {
@@ -29,6 +35,9 @@ namespace paperCMD
             WhiteList = string.Empty;
             BlackList = string.Empty;
             OcrLanguage = OCRLanguage.None;
+            Axis = string.Empty;
+            RegionSearch = string.Empty;
+            MinimalOcrHeight = 8;
         }
 
         /// <summary>
@@ -48,6 +57,40 @@ namespace paperCMD
             BlackList = setting.BlackList;
             OcrLanguage = setting.OcrLanguage;
             OcrMode = setting.OcrMode;
+            Axis = setting.GetAxis();
+            RegionSearch = setting.GetRegionSearch();
+            RecCodeScrambled = setting.GetRecCodeScrambled();
+            IgnoreLowerCase = setting.GetCapSensitive();
+            CharSizeSmallerCaseIgnored = setting.GetCharSizeSmallerCaseIgnored();
+            MinimalOcrHeight = setting.GetMinimalOcrHeight();
+        }
+
+        public string GetAxis() { return Axis; }
+        public void SetAxis(string axis) { Axis = axis; }
+        public string GetRegionSearch() { return RegionSearch; }
+        public void SetRegionSearch(string regionSearch) { RegionSearch = regionSearch; }
+        public bool GetRecCodeScrambled() { return RecCodeScrambled; }
+        public void SetRecCodeScrambled(bool recCodeScrambled) { RecCodeScrambled = recCodeScrambled; }
+        public bool GetCapSensitive() { return IgnoreLowerCase; }
+        public void SetIgnoreLowerCase(bool ignoreLowerCase) { IgnoreLowerCase = ignoreLowerCase; }
+        public bool GetCharSizeSmallerCaseIgnored() { return CharSizeSmallerCaseIgnored; }
+        public void SetCharSizeSmallerCaseIgnored(bool ignored) { CharSizeSmallerCaseIgnored = ignored; }
+        public float GetMinimalOcrHeight() { return MinimalOcrHeight; }
+        public void SetMinimalOcrHeight(float height) { MinimalOcrHeight = height; }
+        public OCRTextReplacements GetOCRTextReplacements() { return OcrTextReplacements; }
+        public void SetOCRTextReplacements(OCRTextReplacements replacements) { OcrTextReplacements = replacements; }
+        public char GetSplitChar() { return IlligalPathCharsReplacement; }
+        public void SetSplitChar(char splitChar) { IlligalPathCharsReplacement = splitChar; }
+        public OCRMode GetOcrMode() { return OcrMode; }
+        public void SetOcrMode(OCRMode mode) { OcrMode = mode; }
+        public void SetOcrLanguage(OCRLanguage language) { OcrLanguage = language; }
+
+        /// <summary>
+        /// The language the OCR runs with: the one set, else the default language
+        /// </summary>
+        public OCRLanguage GetOcrLanguage()
+        {
+            return OcrLanguage != OCRLanguage.None ? OcrLanguage : OCRLanguageToStringConverter.Convert(Resources.GetString143());
         }
     }
 }

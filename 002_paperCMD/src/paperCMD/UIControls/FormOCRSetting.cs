@@ -163,6 +163,33 @@ namespace paperCMD
             }
         }
 
+        /// <summary>
+        /// Fills the combo boxes: the installed OCR languages, the OCR modes, the minimal heights and the split characters
+        /// </summary>
+        private void InitializeComboBoxes()
+        {
+            InitializeComboBox(comboBoxOcrLanguage, "Display", lstLanguages);
+            InitializeComboBox(comboBoxOcrMode, "Display", lstOcrMode);
+            InitializeComboBox(comboBoxMinimalOcrHeight, "Key", new[] { 6f, 8f, 10f, 12f, 14f, 16f, 20f, 24f }.Select(height => new KeyValuePair<string, float>(height.ToString(), height)).ToList());
+            InitializeComboBox(cbxSplitChar, "Display", lstComboboxChars);
+        }
+
+        private static void InitializeComboBox(ComboBox comboBox, string displayMember, object dataSource)
+        {
+            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBox.DisplayMember = displayMember;
+            comboBox.ValueMember = "Value";
+            comboBox.DataSource = dataSource;
+        }
+
+        /// <summary>
+        /// The texts that name values known at run time: where the OCR languages come from
+        /// </summary>
+        private void InitializeTexts()
+        {
+            this.helpProvider.SetHelpString(this.comboBoxOcrLanguage, string.Format("The languages of the OCR data installed in {0}", OcrLanguageDisplayValue.TessdataFolder()));
+        }
+
         #region Events
 
         /// <summary>

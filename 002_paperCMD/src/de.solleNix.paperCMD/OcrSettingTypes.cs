@@ -16,6 +16,26 @@ namespace de.solleNix.paperCMD
         string BlackList { get; set; }
         OCRLanguage OcrLanguage { get; set; }
         OCRMode OcrMode { get; set; }
+        string GetAxis();
+        void SetAxis(string axis);
+        string GetRegionSearch();
+        void SetRegionSearch(string regionSearch);
+        bool GetRecCodeScrambled();
+        void SetRecCodeScrambled(bool recCodeScrambled);
+        bool GetCapSensitive();
+        void SetIgnoreLowerCase(bool ignoreLowerCase);
+        bool GetCharSizeSmallerCaseIgnored();
+        void SetCharSizeSmallerCaseIgnored(bool ignored);
+        float GetMinimalOcrHeight();
+        void SetMinimalOcrHeight(float height);
+        OCRTextReplacements GetOCRTextReplacements();
+        void SetOCRTextReplacements(OCRTextReplacements replacements);
+        char GetSplitChar();
+        void SetSplitChar(char splitChar);
+        OCRMode GetOcrMode();
+        void SetOcrMode(OCRMode mode);
+        OCRLanguage GetOcrLanguage();
+        void SetOcrLanguage(OCRLanguage language);
     }
 
     /// <summary>How far characters that a file name cannot hold are replaced in OCR text</summary>

@@ -146,7 +146,7 @@ namespace paperCMD
                 OcrResultCode = 1;
                 OnPageCountChanged(new PageCountEventArgs(m_PageCount));
                 OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33832), StaticDataAccess.IntAt(60), "", 0));
-                m_Pdf.OcrPages(StringResolver.LookupString(33812), threadCount, Resources.GetString143(), Path.Combine(Application.StartupPath, StringResolver.LookupString(33810)), "", m_Resolution);
+                m_Pdf.OcrPages(StringResolver.LookupString(33812), threadCount, OCRLanguageToStringConverter.ConvertBack(AppStartup.Config.OCRSetting.GetOcrLanguage()), Path.Combine(Application.StartupPath, StringResolver.LookupString(33810)), "", m_Resolution);
                 WaitHandle.WaitAny(m_OCRCompletedEvent);
                 StringBuilder stringBuilder = new StringBuilder(StaticDataAccess.IntAt(74));
                 for (int i = 1; i <= m_Pdf.GetPageCount(); i++)

@@ -54,6 +54,11 @@ namespace paperCMD
             controller.btu();
         }
 
+        private void brn(object sender, WizardPageConfirmEventArgs e)
+        {
+            controller.Scan();
+        }
+
         private void wizardPage4_Commit(object sender, WizardPageConfirmEventArgs e)
         {
             controller.btt(StaticDataAccess.IntAt(1) != 0);

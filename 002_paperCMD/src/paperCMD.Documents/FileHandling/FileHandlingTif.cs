@@ -186,7 +186,7 @@ namespace paperCMD {
 
 				((EventWaitHandle)m_OCRCompletedEvent[0]).Reset();
 				pdf.OcrPagesDone += OnTaskFinished;
-				pdf.OcrPages(StringResolver.LookupString(33812), 1, paperCMD.Properties.Resources.GetString143(), Path.Combine(System.Windows.Forms.Application.StartupPath, StringResolver.LookupString(33810)), "", m_Resolution);
+				pdf.OcrPages(StringResolver.LookupString(33812), 1, OCRLanguageToStringConverter.ConvertBack(AppStartup.Config.OCRSetting.GetOcrLanguage()), Path.Combine(System.Windows.Forms.Application.StartupPath, StringResolver.LookupString(33810)), "", m_Resolution);
 				WaitHandle.WaitAny(m_OCRCompletedEvent);
 				pdf.OcrPagesDone -= OnTaskFinished;
 

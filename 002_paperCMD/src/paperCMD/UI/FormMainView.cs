@@ -43,14 +43,54 @@ namespace paperCMD
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
+            ToolStripMenuItem settings = new ToolStripMenuItem("&Settings");
+            settings.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
+
+            ToolStripMenuItem help = new ToolStripMenuItem("&Help");
+            help.DropDownItems.Add("&About paperCMD...", null, (sender, e) => { using (FormAbout about = new FormAbout()) about.ShowDialog(this); });
+
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
+            menu.Items.Add(settings);
+            menu.Items.Add(help);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            Shown += (sender, e) => { if (!AppStartup.Config.DontShowQuickStart) ShowFastStartWizard(); };
+        }
+
+        /// <summary>
+        /// The fast-start wizard; "don't show again" keeps it from showing at the next start.
+        /// </summary>
+        internal void ShowFastStartWizard()
+        {
+            using (FormFastStartWizard wizard = new FormFastStartWizard(this))
+            {
+                wizard.ShowDialog(this);
+                if (wizard.DontShowAgain)
+                {
+                    AppStartup.Config.DontShowQuickStart = true;
+                    AppStartup.SaveProgramSettings();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The OCR settings; OK keeps them in the settings file, where commit and document processing read them.
+        /// </summary>
+        internal void EditOcrSettings()
+        {
+            using (FormOcrSetting form = new FormOcrSetting(AppStartup.Config.OCRSetting))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    AppStartup.Config.OCRSetting = (OcrSetting)form.OcrSetting;
+                    AppStartup.SaveProgramSettings();
+                }
+            }
         }
 
         public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -254,20 +294,26 @@ namespace paperCMD
         {
         }
 
-        // The fast-start wizard's steps (its issue wires them to the setup dialogs).
-        public void btt()
+        // The fast-start wizard's steps, each opening the dialog its page guides to (wired as the setup and scan dialogs join the build):
+        // btt() the batch setup, btu() the filings setup with its add button blinking, Scan() a scan,
+        // btt(true) the batch setup with its calibrate button blinking, bts(false, true) the batch setup with its shortcut button blinking.
+        public virtual void btt()
         {
         }
 
-        public void btt(bool flag)
+        public virtual void btt(bool flag)
         {
         }
 
-        public void btu()
+        public virtual void btu()
         {
         }
 
-        public void bts(bool first, bool second)
+        public virtual void Scan()
+        {
+        }
+
+        public virtual void bts(bool first, bool second)
         {
         }
     }

@@ -21,6 +21,7 @@ public class StartTests
 		try
 		{
 			File.Delete(settings);
+			AppStartup.Config = null; // other tests leave their settings behind
 
 			AppStartup.Start();
 			Assert.True(File.Exists(settings));

@@ -20,6 +20,38 @@ namespace paperCMD {
 
         private static int numKeywordFields = StaticDataAccess.IntAt(60);
 
+        /// <summary>
+        /// Offers the archive's masks; the chosen mask's keyword fields are filled on the third page.
+        /// </summary>
+        public ELOMaskSelect(ELOWrapper elo) {
+            InitializeComponent();
+            this.eloWrapper = elo;
+            this.maskNames = elo.GetMaskNames();
+            this.keywordControls = new Control[numKeywordFields, 2];
+            this.lbMasks.Items.AddRange(this.maskNames);
+        }
+
+        private void lbMasks_SelectedIndexChanged(object sender, System.EventArgs e) {
+            this.selected_mask = System.Array.IndexOf(this.maskNames, this.lbMasks.SelectedItem);
+            this.tabPage3.Controls.Clear();
+            this.keywordControls = new Control[numKeywordFields, 2];
+            if (this.selected_mask < 0)
+                return;
+            string[] fields = this.eloWrapper.GetMaskFields(this.selected_mask);
+            for (int i = 0; i < fields.Length && i < numKeywordFields; i++) {
+                Label label = new Label();
+                label.Text = fields[i];
+                label.SetBounds(6, 9 + i * 26, 110, 20);
+                TextBox textBox = new TextBox();
+                textBox.SetBounds(120, 6 + i * 26, 200, 20);
+                textBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                this.keywordControls[i, 0] = label;
+                this.keywordControls[i, 1] = textBox;
+                this.tabPage3.Controls.Add(label);
+                this.tabPage3.Controls.Add(textBox);
+            }
+        }
+
         public string getXDate() {
             return this.dtXDate.Text;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
@@ -54,9 +55,96 @@ namespace paperCMD
             }
         }
 
+        private void tb_FilingName_Validating(object sender, CancelEventArgs e)
+        {
+            string errorMsg;
+            if (!checkFilingNameValue(tb_FilingName.Text, out errorMsg))
+            {
+                e.Cancel = true;
+                tb_FilingName.Select(0, tb_FilingName.Text.Length);
+                errorProvider.SetError(tb_FilingName, errorMsg);
+            }
+        }
+
         private void btn_RemoveFiling_Click(object sender, EventArgs e)
         {
-            ((FormSetupFilings)this.FindForm()).ShowFiling(this);
+            this.Parent.Controls.Remove(this);
+        }
+
+        private void btn_FilingOptions_Click(object sender, EventArgs e)
+        {
+            FormFilingEditView edit = new FormFilingEditView();
+            edit.EditedFiling = GetFiling();
+            if (edit.ShowDialog(FindForm()) == DialogResult.OK)
+                tb_FilingName.Text = edit.EditedFiling.FilingName;
+        }
+
+        /// <summary>
+        /// Shows a filing of the settings.
+        /// </summary>
+        public void CreateFromFiling(Filing f)
+        {
+            originalFilingName = f.FilingName;
+            tb_FilingName.Text = f.FilingName;
+            ShowFilingType(f.Type).SetFiling(f);
+        }
+
+        /// <summary>
+        /// Sets up a new folder filing.
+        /// </summary>
+        public bool IsExpandedFilingsValid()
+        {
+            ShowFilingType(FilingType.Folder);
+            return true;
+        }
+
+        /// <summary>
+        /// Sets up a new e-mail filing.
+        /// </summary>
+        public bool IsCollapsedFilingsValid()
+        {
+            ShowFilingType(FilingType.Email);
+            return true;
+        }
+
+        /// <summary>
+        /// Sets up a new ELO filing, where there is an archive.
+        /// </summary>
+        public bool IsExpandOneFilingValid()
+        {
+            ShowFilingType(FilingType.ELO);
+            return AppStartup.EloBridge != null;
+        }
+
+        /// <summary>
+        /// Sets up a new ProFile filing.
+        /// </summary>
+        public bool IsMoveTopValid()
+        {
+            ShowFilingType(FilingType.ProFile);
+            return true;
+        }
+
+        /// <summary>
+        /// Puts the view of the filing type into the type-specific panel; the filing view takes its height.
+        /// </summary>
+        private FilingBaseView ShowFilingType(FilingType filingType)
+        {
+            FilingBaseView view;
+            type = filingType;
+            if (filingType == FilingType.Email)
+                view = new FilingEmailView();
+            else if (filingType == FilingType.ELO)
+                view = new FilingELOView();
+            else if (filingType == FilingType.ProFile)
+                view = new FilingProFileView();
+            else
+                view = new FilingFolderView();
+            this.Height += view.Height - panel_filingTypeSpecific.Height;
+            view.Dock = DockStyle.Fill;
+            panel_filingTypeSpecific.Controls.Clear();
+            panel_filingTypeSpecific.Controls.Add(view);
+            return view;
         }
 
         public string FilingName

@@ -238,9 +238,9 @@ namespace paperCMD
 			{
 				return false;
 			}
-			if (f.ELOPath.values.Length == ELOSetting.values.Length)
+			if (f.ELOPath.values.Count == ELOSetting.values.Count)
 			{
-				for (int i = 0; i < f.ELOPath.values.Length; i++)
+				for (int i = 0; i < f.ELOPath.values.Count; i++)
 				{
 					if (f.ELOPath.values[i] != ELOSetting.values[i])
 					{

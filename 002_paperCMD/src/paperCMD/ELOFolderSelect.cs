@@ -1,4 +1,3 @@
-using de.lorneVel.ApplicationHelper;
 using paperCMD.Properties;
 using System;
 using System.ComponentModel;
@@ -8,6 +7,8 @@ using System.Windows.Forms;
 
 namespace paperCMD
 {
+    using TreeNode = System.Windows.Forms.TreeNode;
+
     public class SelectedEventArgs : EventArgs
     {
 	    /// <summary>
@@ -44,6 +45,17 @@ namespace paperCMD
         private Button btnOK;
         private Button btnCancel;
         private HelpProvider helpProvider;
+
+        /// <summary>
+        /// Shows the archive's folder tree from its root folder.
+        /// </summary>
+        public ELOFolderSelect(ELOWrapper elo)
+        {
+            InitializeComponent();
+            this.elo = elo;
+            int root = elo.GetFolderIndex("");
+            this.treeELO.Nodes.Add(root.ToString(), elo.GetName(root)).Nodes.Add("dummy", Resources.GetString128());
+        }
 
         /// <summary>
         /// Populates the tree.

@@ -70,6 +70,29 @@ namespace paperCMD
 
 
 
+		/// <summary>
+		/// The archive path of the setting's folder ("/" the root), "" when it has none.
+		/// </summary>
+		private string ELOPathString(ELOSetting setting)
+		{
+			if (ELOControl == null)
+				return setting.folder.ToString();
+			string path = ELOControl.GetPath(setting.folder);
+			return path == null ? "" : "/" + path;
+		}
+
+		/// <summary>
+		/// Lets the user pick the setting's folder in the archive.
+		/// </summary>
+		private void ELOPathString(ref ELOSetting setting)
+		{
+			using (ELOFolderSelect select = new ELOFolderSelect(ELOControl))
+			{
+				if (select.ShowDialog(this) == DialogResult.OK && select.selectedID != 0)
+					setting.folder = select.selectedID;
+			}
+		}
+
 		private void textboxFolder_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			string reason;

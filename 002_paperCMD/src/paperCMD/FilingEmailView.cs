@@ -63,6 +63,7 @@ namespace paperCMD
 		{
 			string error = errorProvider1.GetError(filedlgFiling);
 			errorProvider1.SetError(filedlgFiling, "");
+			ViewedFiling.Recipient = filedlgFiling.Text;
 		}
 
 		/// <summary>

@@ -3,10 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using de.solleNix.paperCMD.BusinessLayer;
+using System.Linq;
 using paperCMD.Properties;
-using de.solleNix.paperCMD.UI.Service;
-using de.solleNix.paperCMD.BusinessLayer.Saving;
 
 namespace paperCMD
 {
@@ -49,6 +47,30 @@ namespace paperCMD
 			btAdd.SetTextString("btAdd");
 		}
 
+		private void btAdd_Click(object sender, EventArgs e)
+		{
+			contextMenuStrip1.Show(btAdd, 0, btAdd.Height);
+		}
+
+		/// <summary>
+		/// A filing's new name was accepted: which filings are compared depends on the names, so every filing's target is checked again.
+		/// </summary>
+		internal void renameFiling()
+		{
+			foreach(FilingView filing in panel.Controls.OfType<FilingView>())
+				foreach(Panel typeSpecific in filing.Controls.OfType<Panel>())
+					foreach(FilingBaseView view in typeSpecific.Controls.OfType<FilingBaseView>())
+						view.ValidateChildren();
+		}
+
+		/// <summary>
+		/// A name was accepted in the filing's edit dialog.
+		/// </summary>
+		internal void LoadNextFiling()
+		{
+			renameFiling();
+		}
+
 		private void expandSubfilings(object sender, EventArgs e)
 		{
 			FilingView f = new FilingView();
@@ -85,7 +107,7 @@ namespace paperCMD
 		internal bool FindConflictingFiling(FilingBaseView c, out string nameWithError)
 		{
 			nameWithError = "";
-			foreach(FilingBaseView v in panel.Controls)
+			foreach(FilingBaseView v in panel.Controls.OfType<FilingBaseView>())
 			{
 				if(v != c)
 				{
@@ -99,7 +121,7 @@ namespace paperCMD
 		internal bool FindDuplicateFilingName(FilingBaseView c, out string nameWithError)
 		{
 			nameWithError = "";
-			foreach(FilingBaseView v in panel.Controls)
+			foreach(FilingBaseView v in panel.Controls.OfType<FilingBaseView>())
 			{
 				if(v.GetFiling().FilingName != c.GetFiling().FilingName)
 					if(v.GetFiling().ValidateAgainst(c.GetFiling(), out nameWithError))
@@ -116,7 +138,7 @@ namespace paperCMD
 			int i;
 			
 			AppStartup.Config.Filings.Clear();
-			foreach(FilingView f in panel.Controls)
+			foreach(FilingView f in panel.Controls.OfType<FilingView>())
 			{
 				AppStartup.Config.Filings.Add(f.GetFiling());
 				
@@ -127,24 +149,24 @@ namespace paperCMD
 						areas = fs.areas;
 						for(i = 0; i < areas.Length; i++)
 						{
-							if(areas[i].marker1.Paths.ContainsKey(f.originalName))
+							if(areas[i].marker1.Paths.Contains(f.originalName))
 							{
-								areas[i].marker1.Paths.Add(f.FilingName, areas[i].marker1.Paths[f.originalName]);
+								areas[i].marker1.Paths.Insert(areas[i].marker1.Paths.IndexOf(f.originalName), f.FilingName);
 								areas[i].marker1.Paths.Remove(f.originalName);
 							}
-							if(areas[i].marker2.Paths.ContainsKey(f.originalName))
+							if(areas[i].marker2.Paths.Contains(f.originalName))
 							{
-								areas[i].marker2.Paths.Add(f.FilingName, areas[i].marker2.Paths[f.originalName]);
+								areas[i].marker2.Paths.Insert(areas[i].marker2.Paths.IndexOf(f.originalName), f.FilingName);
 								areas[i].marker2.Paths.Remove(f.originalName);
 							}
-							if(areas[i].marker3.Paths.ContainsKey(f.originalName))
+							if(areas[i].marker3.Paths.Contains(f.originalName))
 							{
-								areas[i].marker3.Paths.Add(f.FilingName, areas[i].marker3.Paths[f.originalName]);
+								areas[i].marker3.Paths.Insert(areas[i].marker3.Paths.IndexOf(f.originalName), f.FilingName);
 								areas[i].marker3.Paths.Remove(f.originalName);
 							}
-							if(areas[i].barcode.Paths.ContainsKey(f.originalName))
+							if(areas[i].barcode.Paths.Contains(f.originalName))
 							{
-								areas[i].barcode.Paths.Add(f.FilingName, areas[i].barcode.Paths[f.originalName]);
+								areas[i].barcode.Paths.Insert(areas[i].barcode.Paths.IndexOf(f.originalName), f.FilingName);
 								areas[i].barcode.Paths.Remove(f.originalName);
 							}
 						}
@@ -228,6 +250,7 @@ namespace paperCMD
 			this.btAdd.MouseMove += new System.Windows.Forms.MouseEventHandler(this.btAdd_MouseEnter);
 			this.btAdd.MouseEnter += new System.EventHandler(this.btAdd_MouseEnter);
 			this.btAdd.MouseLeave += new System.EventHandler(this.btAdd_MouseLeave);
+			this.btAdd.Click += new System.EventHandler(this.btAdd_Click);
 			// 
 			// btSave
 			// 

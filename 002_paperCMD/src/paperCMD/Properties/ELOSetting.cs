@@ -17,7 +17,7 @@ namespace paperCMD
         /// <summary>
         /// DocumentValueName. Value Name der Datei, in die der Wert rein kommt.
         /// </summary>
-        public List<string> values;
+        public List<string> values = new List<string>();
         public string xDate;
         // Methode aus Interface System.ICloneable
         object System.ICloneable.Clone()

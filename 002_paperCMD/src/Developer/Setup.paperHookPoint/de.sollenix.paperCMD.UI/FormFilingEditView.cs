@@ -1,5 +1,4 @@
 using de.solleNix.paperCMD;
-using de.solleNix.paperCMD.NetFax;
 using de.solleNix.paperCMD.UI;
 using System;
 using System.Collections.Generic;
@@ -120,15 +119,16 @@ namespace paperCMD
             }
             this.comboBoxSelectedOcrLanguage.SelectedIndexChanged -= new EventHandler(comboBoxSelectedOcrLanguage_SelectedIndexChanged);
             this.comboBoxSelectedOcrLanguage.DataSource = _ocrLanguageSource;
-            this.comboBoxSelectedOcrLanguage.DisplayMember = "DisplayString";
+            this.comboBoxSelectedOcrLanguage.DisplayMember = "Display";
             this.comboBoxSelectedOcrLanguage.ValueMember = "Value";
             this.comboBoxSelectedOcrLanguage.SelectedIndexChanged += new EventHandler(comboBoxSelectedOcrLanguage_SelectedIndexChanged);
-            this.comboBoxSelectedOcrLanguage.SelectedItem = this.EditedSelectedOcrLanguage;
+            this.comboBoxSelectedOcrLanguage.SelectedValue = this.EditedSelectedOcrLanguage;
         }
 
         private void comboBoxSelectedOcrLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.EditedSelectedOcrLanguage = (OCRLanguage)this.comboBoxSelectedOcrLanguage.SelectedItem;
+            if (this.comboBoxSelectedOcrLanguage.SelectedValue != null)
+                this.EditedSelectedOcrLanguage = (OCRLanguage)this.comboBoxSelectedOcrLanguage.SelectedValue;
         }
 
         private void comboBoxFilingEditedType_SelectedIndexChanged(object sender, EventArgs e)
@@ -197,6 +197,54 @@ namespace paperCMD
 
         private void OnPropertyChanged(object sender, EventArgs e)
         {
+            if (EditedFiling == null)
+                return;
+            filingTextRegEx.Text = EditedFiling.FilingName;
+            if (comboBoxFilingEditedType.Items.Contains(EditedFiling.FileFormat))
+                comboBoxFilingEditedType.SelectedItem = EditedFiling.FileFormat;
+            if (comboBoxFilingEditedSubType.Items.Contains(EditedFiling.FileCompression))
+                comboBoxFilingEditedSubType.SelectedItem = EditedFiling.FileCompression;
+            checkBoxFilingDetails.Checked = EditedFiling.FulltextOCR;
+            checkBox1.Checked = EditedFiling.SignDocuments;
+            checkBoxDocumentType.Checked = EditedFiling.TopDown;
+            checkBoxDocumentType_CheckedChanged(this, EventArgs.Empty);
+            numericUpDownPriority.Value = Math.Max(numericUpDownPriority.Minimum, Math.Min(numericUpDownPriority.Maximum, EditedFiling.Resolution));
+            comboBoxDocumentType.SelectedIndex = Array.IndexOf(BitsPerPixelOfDocumentType, EditedFiling.BitsPerPixel);
+            EditedSelectedOcrLanguage = EditedFiling.OcrLanguage;
+            getOcrLanguagesFromInstalledTesseractLanguagesDirectory();
+        }
+
+        /// <summary>
+        /// The colour depth of each document type offered: black and white, grey, colour.
+        /// </summary>
+        private static readonly int[] BitsPerPixelOfDocumentType = { 1, 8, 24 };
+
+        private void UpdateDocumentType()
+        {
+            if (EditedFiling != null && comboBoxDocumentType.SelectedIndex >= 0)
+                EditedFiling.BitsPerPixel = BitsPerPixelOfDocumentType[comboBoxDocumentType.SelectedIndex];
+        }
+
+        private void checkBoxDocumentType_CheckedChanged(object sender, EventArgs e)
+        {
+            comboBoxDocumentType.Enabled = checkBoxDocumentType.Checked;
+            numericUpDownPriority.Enabled = checkBoxDocumentType.Checked;
+        }
+
+        private void buttonOK_Click(object sender, EventArgs e)
+        {
+            if (!ValidateChildren())
+                return;
+            EditedFiling.FilingName = filingTextRegEx.Text;
+            EditedFiling.FileFormat = (FileType)comboBoxFilingEditedType.SelectedItem;
+            EditedFiling.FileCompression = (FileSubType)comboBoxFilingEditedSubType.SelectedItem;
+            EditedFiling.FulltextOCR = checkBoxFilingDetails.Checked;
+            EditedFiling.SignDocuments = checkBox1.Checked;
+            EditedFiling.TopDown = checkBoxDocumentType.Checked;
+            EditedFiling.Resolution = (int)numericUpDownPriority.Value;
+            EditedFiling.OcrLanguage = EditedSelectedOcrLanguage;
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         private void comboBoxDocumentType_SelectedIndexChanged(object sender, EventArgs e)
@@ -259,6 +307,8 @@ namespace paperCMD
             this.helpProviderFilingTextRegEx.SetHelpNavigator(this.filingTextRegEx, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("filingTextRegEx.HelpNavigator"))));
             resources.ApplyResources(this.filingTextRegEx, "filingTextRegEx");
             this.filingTextRegEx.Name = "filingTextRegEx";
+            this.filingTextRegEx.Validating += new System.ComponentModel.CancelEventHandler(this.FilingRegExTypingValidating);
+            this.filingTextRegEx.Validated += new System.EventHandler(this.TextBoxFilingRegExSetupFilings_Validated);
             this.helpProviderFilingTextRegEx.SetShowHelp(this.filingTextRegEx, ((bool)(resources.GetObject("filingTextRegEx.ShowHelp"))));
             // 
             // labelFilingTextRegEx

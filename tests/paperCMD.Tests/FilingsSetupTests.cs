@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using paperCMD;
+using Xunit;
+
+public class FilingsSetupTests
+{
+	private static string NewFolder()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "papercmd-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		return folder;
+	}
+
+	// Opens the filings setup over settings that hold the batches and filings, as the main window's menu does.
+	private static FormSetupFilings Open(List<BatchSettings> batches, params Filing[] filings)
+	{
+		AppStartup.Config = new ProgramSettings { Filings = filings.ToList(), Settings = batches };
+		FormSetupFilings form = new FormSetupFilings();
+		form.Show();
+		return form;
+	}
+
+	private static Control Find(Control parent, string name)
+	{
+		return parent.Controls.Find(name, true).First();
+	}
+
+	private static FilingView View(FormSetupFilings form, string filingName)
+	{
+		return Find(form, "panel").Controls.OfType<FilingView>().First(view => view.FilingName == filingName);
+	}
+
+	// A filing view as the form's Load builds one, for a filing that is not saved yet.
+	private static FilingView Add(FormSetupFilings form, Filing filing)
+	{
+		FilingView view = new FilingView();
+		view.CreateFromFiling(filing);
+		Find(form, "panel").Controls.Add(view);
+		return view;
+	}
+
+	private static string NameError(FilingView view, string name)
+	{
+		Find(view, "tb_FilingName").Text = name;
+		view.ValidateChildren();
+		ErrorProvider errors = (ErrorProvider)typeof(FilingView).GetField("errorProvider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+		return errors.GetError(Find(view, "tb_FilingName"));
+	}
+
+	[Fact]
+	public void SecondFilingWithSameNameOrTargetIsRefused()
+	{
+		string folder = NewFolder();
+		using (FormSetupFilings form = Open(new List<BatchSettings>(), new Filing(FilingType.Folder, folder, "Archive"),
+			new Filing(FilingType.Email, "office@example.org", "Office"), new Filing(new ELOSetting { folder = 2 }, "Invoices")))
+		{
+			string message;
+			FilingView sameName = Add(form, new Filing(FilingType.Folder, NewFolder(), "Archive"));
+			Assert.True(form.FindConflictingFiling(sameName, out message));
+			Assert.Equal("A filing with this name already exists.", message);
+			Assert.False(form.FindDuplicateFilingName(sameName, out message));
+
+			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, folder, "Archive 2")), out message));
+			Assert.Equal("A filing for this folder already exists.", message);
+			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Email, "office@example.org", "Office 2")), out message));
+			Assert.Equal("A filing for this recipient already exists.", message);
+			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 2 }, "Invoices 2")), out message));
+			Assert.Equal("A filing for this ELO folder already exists.", message);
+
+			// A folder, a recipient and an ELO folder of no other filing are taken.
+			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, NewFolder(), "Letters")), out message));
+			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss")), out message));
+			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 3 }, "Orders")), out message));
+			Assert.False(form.FindConflictingFiling(View(form, "Letters"), out message));
+		}
+	}
+
+	[Fact]
+	public void FilingNameIsCheckedWhenLeft()
+	{
+		using (FormSetupFilings form = Open(new List<BatchSettings>(), new Filing(FilingType.Folder, NewFolder(), "Archive")))
+		{
+			FilingView view = Add(form, new Filing(FilingType.Folder, NewFolder(), "Letters"));
+			Assert.Equal("Please enter a filing name.", NameError(view, ""));
+			Assert.Equal("The filing name contains a character that is not allowed.", NameError(view, "Letters/2024"));
+			Assert.Equal("The filing name contains a character that is not allowed.", NameError(view, "Letters@home"));
+			Assert.Equal("A filing with this name already exists.", NameError(view, "Archive"));
+			Assert.Equal("", NameError(view, "Letters 2024"));
+		}
+	}
+
+	[Fact]
+	public void SavingKeepsFilingsAndRenamesThemInEveryBatch()
+	{
+		string folder = NewFolder();
+		BatchSettings batch = new BatchSettings("Office");
+		batch.areas[0].marker1.Paths.AddRange(new[] { "Office", "Archive", "Other" });
+		batch.areas[8].barcode.Paths.Add("Archive");
+		batch.NotRecognizedPath = "Archive";
+		using (FormSetupFilings form = Open(new List<BatchSettings> { batch }, new Filing(FilingType.Folder, folder, "Archive"),
+			new Filing(FilingType.Email, "office@example.org", "Office")))
+		{
+			Assert.Equal(new[] { "Archive", "Office" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+			Find(View(form, "Archive"), "tb_FilingName").Text = "Letters";
+			((Button)Find(View(form, "Office"), "btn_RemoveFiling")).PerformClick();
+			Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss"));
+			((Button)Find(form, "btSave")).PerformClick();
+		}
+
+		Assert.Equal(new[] { "Letters", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+		Assert.Equal(folder, AppStartup.Config.GetFilingFromName("Letters").Folder);
+		Assert.Equal("boss@example.org", AppStartup.Config.GetFilingFromName("Boss").Recipient);
+		Assert.Equal(new[] { "Office", "Letters", "Other" }, batch.areas[0].marker1.Paths);
+		Assert.Equal(new[] { "Letters" }, batch.areas[8].barcode.Paths);
+		Assert.Equal("Letters", batch.NotRecognizedPath);
+	}
+}

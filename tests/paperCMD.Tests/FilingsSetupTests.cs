@@ -98,6 +98,7 @@ public class FilingsSetupTests
 	public void SavingKeepsFilingsAndRenamesThemInEveryBatch()
 	{
 		string folder = NewFolder();
+		AppStartup.ColorIndexes = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 		BatchSettings batch = new BatchSettings("Office");
 		batch.areas[0].marker1.Paths.AddRange(new[] { "Office", "Archive", "Other" });
 		batch.areas[8].barcode.Paths.Add("Archive");
@@ -112,6 +113,10 @@ public class FilingsSetupTests
 			((Button)Find(form, "btSave")).PerformClick();
 		}
 
+		// the settings beside the exe hold the saved filings and areas
+		AppStartup.Config = null;
+		AppStartup.LoadProgramSettings();
+		batch = AppStartup.Config.Settings[0];
 		Assert.Equal(new[] { "Letters", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
 		Assert.Equal(folder, AppStartup.Config.GetFilingFromName("Letters").Folder);
 		Assert.Equal("boss@example.org", AppStartup.Config.GetFilingFromName("Boss").Recipient);

@@ -43,9 +43,13 @@ namespace paperCMD
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
+            ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
+            setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
+
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
+            menu.Items.Add(setup);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
@@ -115,7 +119,7 @@ namespace paperCMD
         {
             FileHandling fileHandling = FileHandling.Create(AppStartup.Imaging, workFile);
             DocumentView view = new DocumentView(Path.GetDirectoryName(workFile), Path.GetFileName(workFile), fileHandling, false);
-            view.Selected += (sender, e) => SelectView(e.View);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
             m_Documents.Controls.Add(view);
             IntPtr handle = view.Handle; // the view stays hidden until its pages come; with its handle the workers can reach it
             fileHandling.Process();

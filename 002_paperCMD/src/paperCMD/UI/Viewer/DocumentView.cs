@@ -799,20 +799,4 @@ namespace paperCMD
 
         #endregion Scan2Image
     }
-
-    /// <summary>
-    /// A document view and its selected page, as DocumentView.Selected reports them.
-    /// </summary>
-    public class SelectedEventArgs : EventArgs
-    {
-        public SelectedEventArgs(DocumentView view, int index)
-        {
-            View = view;
-            Index = index;
-        }
-
-        public DocumentView View { get; private set; }
-
-        public int Index { get; private set; }
-    }
 }

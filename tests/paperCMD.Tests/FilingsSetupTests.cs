@@ -104,9 +104,9 @@ public class FilingsSetupTests
 		batch.areas[8].barcode.Paths.Add("Archive");
 		batch.NotRecognizedPath = "Archive";
 		using (FormSetupFilings form = Open(new List<BatchSettings> { batch }, new Filing(FilingType.Folder, folder, "Archive"),
-			new Filing(FilingType.Email, "office@example.org", "Office")))
+			new Filing(FilingType.Email, "office@example.org", "Office"), new Filing(new ProFileSetting { server = "127.0.0.1", port = 8091, user = "scanner" }, "Contracts")))
 		{
-			Assert.Equal(new[] { "Archive", "Office" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+			Assert.Equal(new[] { "Archive", "Office", "Contracts" }, AppStartup.Config.Filings.Select(f => f.FilingName));
 			Find(View(form, "Archive"), "tb_FilingName").Text = "Letters";
 			((Button)Find(View(form, "Office"), "btn_RemoveFiling")).PerformClick();
 			Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss"));
@@ -117,7 +117,9 @@ public class FilingsSetupTests
 		AppStartup.Config = null;
 		AppStartup.LoadProgramSettings();
 		batch = AppStartup.Config.Settings[0];
-		Assert.Equal(new[] { "Letters", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+		Assert.Equal(new[] { "Letters", "Contracts", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+		Assert.Equal(8091, AppStartup.Config.GetFilingFromName("Contracts").ProFilePath.port);
+		Assert.Equal("scanner", AppStartup.Config.GetFilingFromName("Contracts").ProFilePath.user);
 		Assert.Equal(folder, AppStartup.Config.GetFilingFromName("Letters").Folder);
 		Assert.Equal("boss@example.org", AppStartup.Config.GetFilingFromName("Boss").Recipient);
 		Assert.Equal(new[] { "Office", "Letters", "Other" }, batch.areas[0].marker1.Paths);

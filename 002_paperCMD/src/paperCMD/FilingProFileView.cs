@@ -38,12 +38,12 @@ namespace paperCMD
 
 		public override void SetFiling(Filing f)
 		{
-			m_Filing = f;
 			ProFileSetting setting = f.ProFilePath;
 			textboxServer.Text = setting.server;
 			textboxPort.Text = setting.port.ToString();
 			textboxTenant.Text = setting.tenant;
 			textboxUser.Text = setting.user;
+			m_Filing = f;
 			ShowFields(setting.fields, null);
 		}
 

@@ -43,8 +43,9 @@ namespace paperCMD
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
-            ToolStripMenuItem settings = new ToolStripMenuItem("&Settings");
-            settings.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
+            ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
+            setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
+            setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
 
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
             help.DropDownItems.Add("&About paperCMD...", null, (sender, e) => { using (FormAbout about = new FormAbout()) about.ShowDialog(this); });
@@ -52,7 +53,7 @@ namespace paperCMD
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
-            menu.Items.Add(settings);
+            menu.Items.Add(setup);
             menu.Items.Add(help);
 
             Controls.Add(m_Documents);
@@ -155,7 +156,7 @@ namespace paperCMD
         {
             FileHandling fileHandling = FileHandling.Create(AppStartup.Imaging, workFile);
             DocumentView view = new DocumentView(Path.GetDirectoryName(workFile), Path.GetFileName(workFile), fileHandling, false);
-            view.Selected += (sender, e) => SelectView(e.View);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
             m_Documents.Controls.Add(view);
             IntPtr handle = view.Handle; // the view stays hidden until its pages come; with its handle the workers can reach it
             fileHandling.Process();

@@ -15,6 +15,7 @@ namespace paperCMD.Properties
         internal static string GetString83() { return "The scanner is not configured correctly."; }
         internal static string GetString85() { return "The scanner could not be opened (result code {0}, condition code {1})."; }
         internal static string GetString139() { return "No TWAIN source manager could be opened."; }
+        internal static string FormScan_FeederEmpty { get { return "The document feeder is empty. Please load the pages to scan."; } }
 
         // Certificate and signature
         internal static string GetString16() { return "Subject: {0}\r\nIssuer: {1}\r\nSerial number: {2}"; }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using de.solleNix.paperCMD.License;
 using de.solleNix.paperCMD.UI.DataGridView;
 using GdPicture14;
 
@@ -17,6 +18,8 @@ namespace paperCMD
         private readonly DataGridView m_Filings;
         private readonly ToolStripMenuItem m_CommitMenu;
         private DocumentView m_CurrentView;
+        private readonly PaperCMDLicense m_License = new PaperCMDLicense();
+        private FormScan m_FormScan;
 
         public FormMainView()
         {
@@ -33,6 +36,7 @@ namespace paperCMD
 
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open...", null, (sender, e) => OpenFiles());
+            file.DropDownItems.Add("&Scan", null, (sender, e) => ScanForm().RunScanWorkflow(new DocumentProcessor(AddScannedDocument, m_License, false)));
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("E&xit", null, (sender, e) => Close());
 
@@ -40,6 +44,7 @@ namespace paperCMD
             m_CommitMenu = new ToolStripMenuItem("&Commit to");
             m_CommitMenu.DropDownItems.Add("-");
             m_CommitMenu.DropDownOpening += (sender, e) => ListFilings();
+            document.DropDownItems.Add("&Commit", null, (sender, e) => { if (m_CurrentView != null) Process(m_CurrentView); });
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
@@ -198,7 +203,12 @@ namespace paperCMD
             {
                 document.PreviewName = Path.GetFileNameWithoutExtension(view.doc);
             }
+            Process(view);
+        }
 
+        /// <summary>Files the document of the view into its filings (its child documents).</summary>
+        private void Process(DocumentView view)
+        {
             ProcessingItem item = new ProcessingItem(view);
             int row = m_Filings.Rows.Add(item.DocName, item.Progress, item.Filing);
             item.PropertyChanged += (sender, e) => BeginInvoke(new MethodInvoker(() => m_Filings.InvalidateRow(row)));
@@ -249,9 +259,36 @@ namespace paperCMD
             }
         }
 
-        /// <summary>Scans pages into the document after the index (the scanning issue wires it).</summary>
+        /// <summary>Scans pages into the document after the index.</summary>
         public void ScanToDocument(FileHandling fileHandling, int index)
         {
+            ScanForm().RunScanWorkflow(new FileImageReceiver(fileHandling, index));
+        }
+
+        private FormScan ScanForm()
+        {
+            if (m_FormScan == null || m_FormScan.IsDisposed)
+            {
+                m_FormScan = new FormScan(m_License);
+                m_FormScan.Owner = this;
+            }
+            return m_FormScan;
+        }
+
+        /// <summary>Shows a document that the scan's DocumentProcessor has split off (called on the scan's thread).</summary>
+        private DocumentView AddScannedDocument(string file, string folder, FileHandling fileHandling)
+        {
+            if (InvokeRequired)
+            {
+                return (DocumentView)Invoke(new Func<string, string, FileHandling, DocumentView>(AddScannedDocument), file, folder, fileHandling);
+            }
+
+            DocumentView view = new DocumentView(folder, file, fileHandling, false);
+            view.Selected += (sender, e) => SelectView(e.View);
+            m_Documents.Controls.Add(view);
+            // the document's threads update the view: its window is made here, on the window's thread, before they start
+            IntPtr handle = view.Handle;
+            return view;
         }
 
         // The fast-start wizard's steps (its issue wires them to the setup dialogs).

@@ -28,6 +28,11 @@ namespace paperCMD
             }
         }
 
+        public FormFastStartWizard()
+        {
+            InitializeComponent();
+        }
+
         public FormFastStartWizard(FormMainView view)
             : this()
         {
@@ -47,6 +52,11 @@ namespace paperCMD
         private void infoPage_Commit(object sender, WizardPageConfirmEventArgs e)
         {
             controller.btu();
+        }
+
+        private void brn(object sender, WizardPageConfirmEventArgs e)
+        {
+            controller.Scan();
         }
 
         private void wizardPage4_Commit(object sender, WizardPageConfirmEventArgs e)

@@ -19,6 +19,7 @@ public class DocumentsTests : IDisposable
 {
 	private readonly string m_Folder = FilingServicesTests.NewFolder();
 	private readonly GdPictureImaging m_Imaging = new GdPictureImaging();
+	private readonly ProgramSettings m_Config = AppStartup.Config;
 
 	public DocumentsTests()
 	{
@@ -28,6 +29,7 @@ public class DocumentsTests : IDisposable
 
 	public void Dispose()
 	{
+		AppStartup.Config = m_Config;
 		Directory.Delete(m_Folder, true);
 	}
 
@@ -111,14 +113,15 @@ public class DocumentsTests : IDisposable
 	[Fact]
 	public void DocumentIsCommittedToFoldersAsLzwTiffAndJpegPdf()
 	{
-		FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.tif", 3));
+		FileHandling document = FileHandling.Create(m_Imaging, NewDocument("scan.tif", 3, "LETTER 42"));
 		string tiff = Path.Combine(m_Folder, "out", "letter.tif"), pdf = Path.Combine(m_Folder, "out", "letter.pdf");
 
-		CommitToFilings(document, NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff), NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf));
+		CommitToFilings(document, NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, tiff, ocr: true), NewFiling(FileType.PDF, FileSubType.PDFJPEGCompression, pdf));
 
 		TiffCompression compression;
 		Assert.Equal(new[] { 300, 200, 300 }, PageWidths(tiff, out compression));
 		Assert.Equal(TiffCompression.TiffCompressionLZW, compression);
+		Assert.Contains("LETTER 42", File.ReadAllText(Path.Combine(m_Folder, "out", "letter.txt")));
 		GdPicturePDF filed = new GdPicturePDF();
 		Assert.Equal(GdPictureStatus.OK, filed.LoadFromFile(pdf, false));
 		Assert.Equal(3, filed.GetPageCount());

@@ -110,11 +110,12 @@ namespace paperCMD
             CertFileProcess();
         }
 
-        /// <summary>The document is now its copy: the OCR text, the e-mail and the upload go with that file.</summary>
+        /// <summary>The document is now its copy: the OCR text, the e-mail and the upload go with that file, its views show it.</summary>
         private void CopyTempFileToOcrFile(string targetFile)
         {
             m_Directory = Path.GetDirectoryName(targetFile);
             m_Name = Path.GetFileNameWithoutExtension(targetFile);
+            OnFileHandlingChanged(new FileHandlingChangedEventArgs(m_PageCount, Name, Directory));
         }
 
         private void CertFileProcess()

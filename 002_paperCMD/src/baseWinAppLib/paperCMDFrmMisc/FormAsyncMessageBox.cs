@@ -32,6 +32,19 @@ namespace paperCMD
             DontShowAgain = chkDontShowAgain.Checked;
         }
 
+        /// <summary>
+        /// A box shown, hidden and then shown as a dialog (as the calibration does) takes no input under mono
+        /// unless its window is made anew once it is hidden.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && IsHandleCreated && !Modal)
+            {
+                RecreateHandle();
+            }
+        }
+
         void FormAsyncMessageBox_Load(object sender, EventArgs e)
         {
             picIcon.Visible = picIcon.BackColor.A != 0;

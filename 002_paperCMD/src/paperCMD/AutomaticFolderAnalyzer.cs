@@ -29,12 +29,16 @@ namespace paperCMD
         private readonly object _locker = new object();
         private ProcessingItem _currentProcessingItem;
         private List<FileHandling> _fileHandlings = new List<FileHandling>();
+        private volatile bool _running;
+        private string _folder;
+        private string _backupFolder;
+        private readonly HashSet<string> _refusedFiles = new HashSet<string>();
+        private static readonly string[] _errors = { "", "could not be read", "is no TIFF or PDF file", "could not be read", "has blank pages only" };
 
         public AutomaticFolderAnalyzer(PaperCMDLicense license, SearchOption searchOption = SearchOption.TopDirectoryOnly, bool silentProcessing = true, Func<string, string, FileHandling, DocumentView> newFileMethod = null, EventHandler<SplitterChangedEventArgs> splitterChanged = null, EventHandler splitterFinished = null)
         {
 
             _license = license;
-            silentProcessing = false;
             _searchOption = searchOption;
             _silentProcessing = silentProcessing;
             int processors;
@@ -63,7 +67,11 @@ namespace paperCMD
         {
             fileHandling.FileHandlingProcessingFinished += FileHandling_FileHandlingProcessingFinished;
 		    
-            _fileHandlings.Add(fileHandling);
+            lock (_locker)
+            {
+                _fileHandlings.Add(fileHandling);
+                _processingItems.Add(new ProcessingItem(fileHandling));
+            }
 
             return null;
         }
@@ -81,6 +89,7 @@ namespace paperCMD
             {
                 analyzer.SplitterHasFinished(_splitterFinished);
             }
+            analyzer.SplitterHasFinished((sender, e) => SplitterDocumentFinished(sender, (SplitterDocumentFinishedEventArgs)e));
 
 
             return analyzer;
@@ -126,7 +135,10 @@ namespace paperCMD
                 return;
             }
 
-
+            while (Take() == false)
+            {
+                Thread.Sleep(StaticDataAccess.IntAt(4));
+            }
         }
 
         private void FileHandling_FileHandlingProcessingFinished(object sender, EventArgs e)
@@ -358,7 +370,95 @@ namespace paperCMD
 
         private bool CheckForPaperFile(string file)
         {
-            return CheckForTif(file);
+            return CheckForTif(file) || Path.GetExtension(file).ToLower() == ".pdf";
+        }
+
+        /// <summary>
+        /// Starts watching the folder: its TIFF and PDF files are processed one at a time, each copied to the backup folder
+        /// first (when one is given) and removed from the folder when its pages are taken; a file that fails stays and is skipped.
+        /// </summary>
+        public void Start(string folder, string backupFolder)
+        {
+            _folder = folder;
+            _backupFolder = backupFolder;
+            _running = true;
+            Thread thread = new Thread(Run);
+            thread.IsBackground = true;
+            thread.Start();
+            OnChanged(new AutomaticProcessorChangedEventArgs(string.Format("Watching {0}", folder)));
+        }
+
+        public void Stop()
+        {
+            _running = false;
+            OnChanged(new AutomaticProcessorChangedEventArgs("Automatic processing stopped."));
+        }
+
+        private void Run()
+        {
+            while (_running)
+            {
+                string file = null;
+                if (Directory.Exists(_folder))
+                {
+                    file = Directory.GetFiles(_folder, "*", _searchOption).OrderBy(f => f).FirstOrDefault(f => CheckForPaperFile(f) && !_refusedFiles.Contains(f));
+                }
+                if (file == null)
+                {
+                    Thread.Sleep(StaticDataAccess.IntAt(4));
+                    continue;
+                }
+
+                ProcessFile(file);
+                // shown documents: wait until the main window has filed or closed them
+                while (_running && _stopAfterEachFile && _fileHandlings.Count > 0)
+                {
+                    Thread.Sleep(StaticDataAccess.IntAt(4));
+                }
+            }
+        }
+
+        private void ProcessFile(string file)
+        {
+            OnChanged(new AutomaticProcessorChangedEventArgs(string.Format("Processing {0}", file)));
+            int result;
+            try
+            {
+                if (!string.IsNullOrEmpty(_backupFolder))
+                {
+                    File.Copy(file, Path.Combine(_backupFolder, Path.GetFileName(file)), true);
+                }
+                DocumentProcessor processor = NewFileInfo(_stopAfterEachFile ? ShowFile : _newFileTiff);
+                result = ImageAnalyzer_AddImage(file, processor, AppStartup.Config.DeleteBlankPages, AppStartup.Config.DeskewImages);
+                processor.Finish();
+                if (result == 0)
+                {
+                    File.Delete(file);
+                }
+            }
+            catch (Exception ex)
+            {
+                AppStartup.LogException(ex);
+                result = 1;
+            }
+
+            if (result != 0)
+            {
+                _refusedFiles.Add(file);
+                string error = string.Format("{0} {1}.", file, _errors[result]);
+                AppStartup.LogError(error);
+                OnChanged(new AutomaticProcessorChangedEventArgs(error));
+            }
+        }
+
+        private DocumentView ShowFile(string file, string folder, FileHandling fileHandling)
+        {
+            lock (_locker)
+            {
+                _fileHandlings.Add(fileHandling);
+            }
+            fileHandling.DocumentClosed += (sender, e) => { lock (_locker) { _fileHandlings.Remove(fileHandling); } };
+            return _newFileTiff(file, folder, fileHandling);
         }
 
         bool CheckForTif(string file)

@@ -29,6 +29,11 @@ namespace paperCMD
         private TextBox txtActionAutomaticProcessingBackupFolder;
         private Label lblActionAutomaticProcessingBackup;
 
+        public FormSetupAutomaticFolderProcessing()
+        {
+            this.InitializeComponent();
+        }
+
         public FormSetupAutomaticFolderProcessing(ProgramSettings settings)
             : this()
         {
@@ -51,7 +56,10 @@ namespace paperCMD
 
         private void FormSetupAutomaticFolderProcessing_Load(object sender, EventArgs e)
         {
-            this.ccbAutomaticProcessingIncludeSubFolders.SelectedIndex = 0;
+            if (this.ccbAutomaticProcessingIncludeSubFolders.SelectedIndex < 0)
+            {
+                this.ccbAutomaticProcessingIncludeSubFolders.SelectedIndex = 0;
+            }
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -99,6 +107,20 @@ namespace paperCMD
             if (this.SelectFolder(out path))
             {
                 this.txtActionAutomaticProcessingBackupFolder.Text = path;
+            }
+        }
+
+        private bool SelectFolder(out string path)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                path = null;
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return false;
+                }
+                path = dialog.SelectedPath;
+                return true;
             }
         }
 
@@ -230,7 +252,7 @@ namespace paperCMD
             this.ccbAutomaticProcessingIncludeSubFolders.FormattingEnabled = true;
             this.hpProvider.SetHelpKeyword(this.ccbAutomaticProcessingIncludeSubFolders, resources.GetString("ccbAutomaticProcessingIncludeSubFolders.HelpKeyword"));
             this.hpProvider.SetHelpNavigator(this.ccbAutomaticProcessingIncludeSubFolders, (HelpNavigator)resources.GetObject("ccbAutomaticProcessingIncludeSubFolders.HelpNavigator"));
-            this.ccbAutomaticProcessingIncludeSubFolders.Items.AddRange(new object[] { "nein", "ja" });
+            this.ccbAutomaticProcessingIncludeSubFolders.Items.AddRange(new object[] { "no", "yes" });
             resources.ApplyResources(this.ccbAutomaticProcessingIncludeSubFolders, "ccbAutomaticProcessingIncludeSubFolders");
             this.ccbAutomaticProcessingIncludeSubFolders.Name = "ccbAutomaticProcessingIncludeSubFolders";
             this.hpProvider.SetShowHelp(this.ccbAutomaticProcessingIncludeSubFolders, (bool)resources.GetObject("ccbAutomaticProcessingIncludeSubFolders.ShowHelp"));

@@ -457,7 +457,7 @@ namespace paperCMD
             {
                 _fileHandlings.Add(fileHandling);
             }
-            fileHandling.DocumentClosed += (sender, e) => { lock (_locker) { _fileHandlings.Remove(fileHandling); } };
+            fileHandling.FileHandlingClosing += (sender, e) => { lock (_locker) { _fileHandlings.Remove(fileHandling); } };
             return _newFileTiff(file, folder, fileHandling);
         }
 

@@ -33,6 +33,7 @@ namespace paperCMD
         private string _folder;
         private string _backupFolder;
         private readonly HashSet<string> _refusedFiles = new HashSet<string>();
+        private readonly List<DocumentView> _shownViews = new List<DocumentView>();
         private static readonly string[] _errors = { "", "could not be read", "is no TIFF or PDF file", "could not be read", "has blank pages only" };
 
         public AutomaticFolderAnalyzer(PaperCMDLicense license, SearchOption searchOption = SearchOption.TopDirectoryOnly, bool silentProcessing = true, Func<string, string, FileHandling, DocumentView> newFileMethod = null, EventHandler<SplitterChangedEventArgs> splitterChanged = null, EventHandler splitterFinished = null)
@@ -411,7 +412,7 @@ namespace paperCMD
 
                 ProcessFile(file);
                 // shown documents: wait until the main window has filed or closed them
-                while (_running && _stopAfterEachFile && _fileHandlings.Count > 0)
+                while (_running && _shownViews.Any(view => view != null && view.FileHandling != null))
                 {
                     Thread.Sleep(StaticDataAccess.IntAt(4));
                 }
@@ -421,6 +422,7 @@ namespace paperCMD
         private void ProcessFile(string file)
         {
             OnChanged(new AutomaticProcessorChangedEventArgs(string.Format("Processing {0}", file)));
+            _shownViews.Clear();
             int result;
             try
             {
@@ -453,12 +455,9 @@ namespace paperCMD
 
         private DocumentView ShowFile(string file, string folder, FileHandling fileHandling)
         {
-            lock (_locker)
-            {
-                _fileHandlings.Add(fileHandling);
-            }
-            fileHandling.FileHandlingClosing += (sender, e) => { lock (_locker) { _fileHandlings.Remove(fileHandling); } };
-            return _newFileTiff(file, folder, fileHandling);
+            DocumentView view = _newFileTiff(file, folder, fileHandling);
+            _shownViews.Add(view);
+            return view;
         }
 
         bool CheckForTif(string file)

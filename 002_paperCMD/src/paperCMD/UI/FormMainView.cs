@@ -43,9 +43,13 @@ namespace paperCMD
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
+            ToolStripMenuItem automatic = new ToolStripMenuItem("&Automatic processing");
+            automatic.DropDownItems.Add("&Setup...", null, (sender, e) => SetupAutomaticProcessing());
+
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
+            menu.Items.Add(automatic);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
@@ -246,6 +250,17 @@ namespace paperCMD
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
                 return form.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+            }
+        }
+
+        private void SetupAutomaticProcessing()
+        {
+            using (FormSetupAutomaticFolderProcessing form = new FormSetupAutomaticFolderProcessing(AppStartup.Config))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    AppStartup.SaveProgramSettings();
+                }
             }
         }
 

@@ -235,7 +235,7 @@ namespace paperCMD
             this.hpProvider.SetHelpNavigator(this.txtActionAutomaticProcessingBackupFolder, (HelpNavigator)resources.GetObject("txtActionAutomaticProcessingBackupFolder.HelpNavigator"));
             this.txtActionAutomaticProcessingBackupFolder.Name = "txtActionAutomaticProcessingBackupFolder";
             this.hpProvider.SetShowHelp(this.txtActionAutomaticProcessingBackupFolder, (bool)resources.GetObject("txtActionAutomaticProcessingBackupFolder.ShowHelp"));
-            this.txtActionAutomaticProcessingBackupFolder.TextChanged += new EventHandler(this.CheckBackupFolder);
+            this.txtActionAutomaticProcessingBackupFolder.Leave += new EventHandler(this.CheckBackupFolder);
 
             resources.ApplyResources(this.lblActionAutomaticProcessingBackup, "lblActionAutomaticProcessingBackup");
             this.hpProvider.SetHelpKeyword(this.lblActionAutomaticProcessingBackup, resources.GetString("lblActionAutomaticProcessingBackup.HelpKeyword"));

@@ -21,6 +21,7 @@ public class StartTests
 		try
 		{
 			File.Delete(settings);
+			AppStartup.Config = null; // what other tests left: a first start has none
 
 			AppStartup.Start();
 			Assert.True(File.Exists(settings));

@@ -19,6 +19,7 @@ public class DocumentsTests : IDisposable
 {
 	private readonly string m_Folder = FilingServicesTests.NewFolder();
 	private readonly GdPictureImaging m_Imaging = new GdPictureImaging();
+	private readonly ProgramSettings m_Config = AppStartup.Config;
 
 	public DocumentsTests()
 	{
@@ -28,6 +29,7 @@ public class DocumentsTests : IDisposable
 
 	public void Dispose()
 	{
+		AppStartup.Config = m_Config;
 		Directory.Delete(m_Folder, true);
 	}
 

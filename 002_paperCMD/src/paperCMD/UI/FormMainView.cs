@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using de.solleNix.paperCMD.License;
 using de.solleNix.paperCMD.UI.DataGridView;
 using GdPicture14;
 
@@ -17,6 +18,10 @@ namespace paperCMD
         private readonly DataGridView m_Filings;
         private readonly ToolStripMenuItem m_CommitMenu;
         private DocumentView m_CurrentView;
+        private readonly PaperCMDLicense m_License = new PaperCMDLicense();
+        private FormScan m_FormScan;
+        private AutomaticFolderAnalyzer m_Analyzer;
+        private readonly ToolStripStatusLabel m_AutomaticState = new ToolStripStatusLabel();
 
         public FormMainView()
         {
@@ -33,6 +38,7 @@ namespace paperCMD
 
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open...", null, (sender, e) => OpenFiles());
+            file.DropDownItems.Add("&Scan", null, (sender, e) => Scan());
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("E&xit", null, (sender, e) => Close());
 
@@ -40,12 +46,18 @@ namespace paperCMD
             m_CommitMenu = new ToolStripMenuItem("&Commit to");
             m_CommitMenu.DropDownItems.Add("-");
             m_CommitMenu.DropDownOpening += (sender, e) => ListFilings();
+            document.DropDownItems.Add("&Commit", null, (sender, e) => { if (m_CurrentView != null) Process(m_CurrentView); });
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
-            ToolStripMenuItem settings = new ToolStripMenuItem("&Settings");
-            settings.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
-            settings.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
+            ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
+            setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
+            setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
+            setup.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
+
+            ToolStripMenuItem automatic = new ToolStripMenuItem("&Automatic processing");
+            automatic.DropDownItems.Add("&Start", null, (sender, e) => StartAutomaticProcessing());
+            automatic.DropDownItems.Add("S&top", null, (sender, e) => StopAutomaticProcessing());
 
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
             help.DropDownItems.Add("&About paperCMD...", null, (sender, e) => { using (FormAbout about = new FormAbout()) about.ShowDialog(this); });
@@ -53,14 +65,20 @@ namespace paperCMD
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
-            menu.Items.Add(settings);
+            menu.Items.Add(setup);
+            menu.Items.Add(automatic);
             menu.Items.Add(help);
+            StatusStrip status = new StatusStrip();
+            status.Items.Add(m_AutomaticState);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
             Controls.Add(menu);
+            Controls.Add(status);
             MainMenuStrip = menu;
             Shown += (sender, e) => { if (!AppStartup.Config.DontShowQuickStart) ShowFastStartWizard(); };
+            Load += (sender, e) => { if (AppStartup.Config.AutomaticProcessingStartAtStartup) StartAutomaticProcessing(); };
+            FormClosing += (sender, e) => { if (m_Analyzer != null) { m_Analyzer.Changed = null; m_Analyzer.Stop(); m_Analyzer.Close(); } };
         }
 
         /// <summary>
@@ -156,7 +174,7 @@ namespace paperCMD
         {
             FileHandling fileHandling = FileHandling.Create(AppStartup.Imaging, workFile);
             DocumentView view = new DocumentView(Path.GetDirectoryName(workFile), Path.GetFileName(workFile), fileHandling, false);
-            view.Selected += (sender, e) => SelectView(e.View);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
             m_Documents.Controls.Add(view);
             IntPtr handle = view.Handle; // the view stays hidden until its pages come; with its handle the workers can reach it
             fileHandling.Process();
@@ -239,7 +257,12 @@ namespace paperCMD
             {
                 document.PreviewName = Path.GetFileNameWithoutExtension(view.doc);
             }
+            Process(view);
+        }
 
+        /// <summary>Files the document of the view into its filings (its child documents).</summary>
+        private void Process(DocumentView view)
+        {
             ProcessingItem item = new ProcessingItem(view);
             int row = m_Filings.Rows.Add(item.DocName, item.Progress, item.Filing);
             item.PropertyChanged += (sender, e) => BeginInvoke(new MethodInvoker(() => m_Filings.InvalidateRow(row)));
@@ -301,9 +324,60 @@ namespace paperCMD
             }
         }
 
-        /// <summary>Scans pages into the document after the index (the scanning issue wires it).</summary>
+        /// <summary>
+        /// Watches the folder of the settings: each file's documents are filed silently or shown here, as the settings say.
+        /// </summary>
+        private void StartAutomaticProcessing()
+        {
+            if (m_Analyzer != null)
+            {
+                return;
+            }
+            ProgramSettings config = AppStartup.Config;
+            m_Analyzer = new AutomaticFolderAnalyzer(m_License, config.SearchOptions, config.SilentProcessing, AddScannedDocument);
+            m_Analyzer.Changed += (sender, e) => BeginInvoke(new MethodInvoker(() => m_AutomaticState.Text = e.State));
+            m_Analyzer.Start(config.AutomaticProcessingFolder, config.AutomaticProcessingCreateBackup ? config.AutomaticProcessingBackupFolder : null);
+        }
+
+        private void StopAutomaticProcessing()
+        {
+            if (m_Analyzer != null)
+            {
+                m_Analyzer.Stop();
+                m_Analyzer = null;
+            }
+        }
+
+        /// <summary>Scans pages into the document after the index.</summary>
         public void ScanToDocument(FileHandling fileHandling, int index)
         {
+            ScanForm().RunScanWorkflow(new FileImageReceiver(fileHandling, index));
+        }
+
+        private FormScan ScanForm()
+        {
+            if (m_FormScan == null || m_FormScan.IsDisposed)
+            {
+                m_FormScan = new FormScan(m_License);
+                m_FormScan.Owner = this;
+            }
+            return m_FormScan;
+        }
+
+        /// <summary>Shows a document that the scan's DocumentProcessor has split off (called on the scan's thread).</summary>
+        private DocumentView AddScannedDocument(string file, string folder, FileHandling fileHandling)
+        {
+            if (InvokeRequired)
+            {
+                return (DocumentView)Invoke(new Func<string, string, FileHandling, DocumentView>(AddScannedDocument), file, folder, fileHandling);
+            }
+
+            DocumentView view = new DocumentView(folder, file, fileHandling, false);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
+            m_Documents.Controls.Add(view);
+            // the document's threads update the view: its window is made here, on the window's thread, before they start
+            IntPtr handle = view.Handle;
+            return view;
         }
 
         // The fast-start wizard's steps, each opening the dialog its page guides to (wired as the setup and scan dialogs join the build):
@@ -323,6 +397,7 @@ namespace paperCMD
 
         public virtual void Scan()
         {
+            ScanForm().RunScanWorkflow(new DocumentProcessor(AddScannedDocument, m_License, false));
         }
 
         public virtual void bts(bool first, bool second)

@@ -136,6 +136,8 @@ namespace paperCMD
                 return;
             }
 
+            // the document's workers store the pages they still hold: then it is complete and ready to commit
+            e.FileHandling.Stop(false);
             while (Take() == false)
             {
                 Thread.Sleep(StaticDataAccess.IntAt(4));

@@ -20,6 +20,8 @@ namespace paperCMD
         private DocumentView m_CurrentView;
         private readonly PaperCMDLicense m_License = new PaperCMDLicense();
         private FormScan m_FormScan;
+        private AutomaticFolderAnalyzer m_Analyzer;
+        private readonly ToolStripStatusLabel m_AutomaticState = new ToolStripStatusLabel();
 
         public FormMainView()
         {
@@ -52,6 +54,11 @@ namespace paperCMD
             setup.DropDownItems.Add("&Batch setup...", null, (sender, e) => btt());
             setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
             setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
+            setup.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
+
+            ToolStripMenuItem automatic = new ToolStripMenuItem("&Automatic processing");
+            automatic.DropDownItems.Add("&Start", null, (sender, e) => StartAutomaticProcessing());
+            automatic.DropDownItems.Add("S&top", null, (sender, e) => StopAutomaticProcessing());
 
             ToolStripMenuItem help = new ToolStripMenuItem("&Help");
             help.DropDownItems.Add("&About paperCMD...", null, (sender, e) => { using (FormAbout about = new FormAbout()) about.ShowDialog(this); });
@@ -60,13 +67,19 @@ namespace paperCMD
             menu.Items.Add(file);
             menu.Items.Add(document);
             menu.Items.Add(setup);
+            menu.Items.Add(automatic);
             menu.Items.Add(help);
+            StatusStrip status = new StatusStrip();
+            status.Items.Add(m_AutomaticState);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
             Controls.Add(menu);
+            Controls.Add(status);
             MainMenuStrip = menu;
             Shown += (sender, e) => { if (!AppStartup.Config.DontShowQuickStart) ShowFastStartWizard(); };
+            Load += (sender, e) => { if (AppStartup.Config.AutomaticProcessingStartAtStartup) StartAutomaticProcessing(); };
+            FormClosing += (sender, e) => { if (m_Analyzer != null) { m_Analyzer.Changed = null; m_Analyzer.Stop(); m_Analyzer.Close(); } };
         }
 
         /// <summary>
@@ -298,6 +311,41 @@ namespace paperCMD
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
                 return form.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+            }
+        }
+
+        private void SetupAutomaticProcessing()
+        {
+            using (FormSetupAutomaticFolderProcessing form = new FormSetupAutomaticFolderProcessing(AppStartup.Config))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    AppStartup.SaveProgramSettings();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Watches the folder of the settings: each file's documents are filed silently or shown here, as the settings say.
+        /// </summary>
+        private void StartAutomaticProcessing()
+        {
+            if (m_Analyzer != null)
+            {
+                return;
+            }
+            ProgramSettings config = AppStartup.Config;
+            m_Analyzer = new AutomaticFolderAnalyzer(m_License, config.SearchOptions, config.SilentProcessing, AddScannedDocument);
+            m_Analyzer.Changed += (sender, e) => BeginInvoke(new MethodInvoker(() => m_AutomaticState.Text = e.State));
+            m_Analyzer.Start(config.AutomaticProcessingFolder, config.AutomaticProcessingCreateBackup ? config.AutomaticProcessingBackupFolder : null);
+        }
+
+        private void StopAutomaticProcessing()
+        {
+            if (m_Analyzer != null)
+            {
+                m_Analyzer.Stop();
+                m_Analyzer = null;
             }
         }
 

@@ -32,7 +32,7 @@ namespace paperCMD
         /// </summary>
         private void InitializeComponent()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(typeof(FormSetupEmailAndSignature));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormSetupEmailAndSignature));
             this.labelCert = new Label();
             this.textBoxCert = new TextBox();
             this.buttonSelectCert = new Button();

@@ -9,6 +9,20 @@ namespace paperCMD
     public partial class FormSetupEmailAndSignature : Form
     {
         X509Certificate2 loaded = null;
+
+        public FormSetupEmailAndSignature()
+        {
+            InitializeComponent();
+            textBoxMailEmail.Text = AppStartup.Config.MailSenderAdress;
+            textBoxMailServer.Text = AppStartup.Config.MailServer;
+            textBoxMailPort.Text = AppStartup.Config.MailPort.ToString();
+            textBoxMailUser.Text = AppStartup.Config.MailUser;
+            textBoxMailPassword.Text = AppStartup.Config.MailPassword;
+            loaded = CertificateHelper.LoadSigningCertificate();
+            if (loaded != null)
+                textBoxCert.Text = String.Format(Resources.GetString16(), loaded.Subject, loaded.Issuer, loaded.SerialNumber);
+        }
+
         #region Setup an Email Account
         private void buttonTestEmail_Click(object sender, EventArgs e)
         {

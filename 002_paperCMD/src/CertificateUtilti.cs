@@ -63,7 +63,8 @@ internal sealed class CertificateHelper
         }
         
         
-        usedCertificate.FriendlyName = paperCMD.Properties.Resources.GetString162();
+        try { usedCertificate.FriendlyName = paperCMD.Properties.Resources.GetString162(); }
+        catch (PlatformNotSupportedException) { } // Mono cannot name a certificate
         q.Open(OpenFlags.ReadWrite);
         q.Add(usedCertificate);
         q.Close();

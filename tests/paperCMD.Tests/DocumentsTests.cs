@@ -219,7 +219,7 @@ public class DocumentsTests : IDisposable
 					continue;
 				dialog.Invoke((Action)(() =>
 				{
-					dialog.Controls.OfType<TextBox>().Single().Text = password;
+					dialog.Controls.OfType<TextBox>().Single(box => box.UseSystemPasswordChar).Text = password;
 					dialog.DialogResult = DialogResult.OK;
 				}));
 				return;

@@ -21,6 +21,7 @@ public class StartTests
 		try
 		{
 			File.Delete(settings);
+			AppStartup.Config = null; // as at a real start, whatever other tests left
 
 			AppStartup.Start();
 			Assert.True(File.Exists(settings));

@@ -182,7 +182,8 @@ namespace paperCMD
             DateTime validFrom = DateTime.Now;
             DateTime validTo = DateTime.Now;
             loaded = new X509Certificate2(CertificateFactory.CreateSelfSignedCertificate(subject, validFrom, validTo.AddDays(365)), (string)null, X509KeyStorageFlags.PersistKeySet);
-            loaded.FriendlyName = Resources.GetString162();
+            try { loaded.FriendlyName = Resources.GetString162(); }
+            catch (PlatformNotSupportedException) { } // Mono cannot name a certificate
             myStore.Open(OpenFlags.ReadWrite);
             myStore.Add(loaded);
             textBoxCert.Text = String.Format(Resources.GetString16(), loaded.Subject, loaded.Issuer, loaded.SerialNumber);

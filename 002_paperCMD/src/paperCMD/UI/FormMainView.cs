@@ -43,9 +43,13 @@ namespace paperCMD
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
+            ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
+            setup.DropDownItems.Add("&E-mail and signature...", null, (sender, e) => new FormSetupEmailAndSignature().ShowDialog(this));
+
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
+            menu.Items.Add(setup);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);

@@ -33,7 +33,7 @@ namespace paperCMD
                 form.MaximizeBox = false;
                 form.ClientSize = new Size(320, 136);
                 Label label = new Label();
-                label.Text = string.Format("Password of {0} on {1}:{2}", string.IsNullOrEmpty(email) ? user : user + " (" + email + ")", server, port);
+                label.Text = string.Format("User name and password of {0} on {1}:{2}:", string.IsNullOrEmpty(email) ? user : email, server, port);
                 label.SetBounds(10, 10, 300, 32);
                 TextBox textBoxName = new TextBox();
                 textBoxName.Text = user;

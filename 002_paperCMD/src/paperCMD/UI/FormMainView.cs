@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using de.solleNix.paperCMD.License;
 using de.solleNix.paperCMD.UI.DataGridView;
 using GdPicture14;
 
@@ -17,6 +18,8 @@ namespace paperCMD
         private readonly DataGridView m_Filings;
         private readonly ToolStripMenuItem m_CommitMenu;
         private DocumentView m_CurrentView;
+        private readonly PaperCMDLicense m_License = new PaperCMDLicense();
+        private FormScan m_FormScan;
 
         public FormMainView()
         {
@@ -33,6 +36,7 @@ namespace paperCMD
 
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open...", null, (sender, e) => OpenFiles());
+            file.DropDownItems.Add("&Scan", null, (sender, e) => Scan());
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("E&xit", null, (sender, e) => Close());
 
@@ -40,21 +44,60 @@ namespace paperCMD
             m_CommitMenu = new ToolStripMenuItem("&Commit to");
             m_CommitMenu.DropDownItems.Add("-");
             m_CommitMenu.DropDownOpening += (sender, e) => ListFilings();
+            document.DropDownItems.Add("&Commit", null, (sender, e) => { if (m_CurrentView != null) Process(m_CurrentView); });
             document.DropDownItems.Add(m_CommitMenu);
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
             ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
+            setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
+            setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
             setup.DropDownItems.Add("&E-mail and signature...", null, (sender, e) => new FormSetupEmailAndSignature().ShowDialog(this));
+
+            ToolStripMenuItem help = new ToolStripMenuItem("&Help");
+            help.DropDownItems.Add("&About paperCMD...", null, (sender, e) => { using (FormAbout about = new FormAbout()) about.ShowDialog(this); });
 
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(file);
             menu.Items.Add(document);
             menu.Items.Add(setup);
+            menu.Items.Add(help);
 
             Controls.Add(m_Documents);
             Controls.Add(m_Filings);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            Shown += (sender, e) => { if (!AppStartup.Config.DontShowQuickStart) ShowFastStartWizard(); };
+        }
+
+        /// <summary>
+        /// The fast-start wizard; "don't show again" keeps it from showing at the next start.
+        /// </summary>
+        internal void ShowFastStartWizard()
+        {
+            using (FormFastStartWizard wizard = new FormFastStartWizard(this))
+            {
+                wizard.ShowDialog(this);
+                if (wizard.DontShowAgain)
+                {
+                    AppStartup.Config.DontShowQuickStart = true;
+                    AppStartup.SaveProgramSettings();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The OCR settings; OK keeps them in the settings file, where commit and document processing read them.
+        /// </summary>
+        internal void EditOcrSettings()
+        {
+            using (FormOcrSetting form = new FormOcrSetting(AppStartup.Config.OCRSetting))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    AppStartup.Config.OCRSetting = (OcrSetting)form.OcrSetting;
+                    AppStartup.SaveProgramSettings();
+                }
+            }
         }
 
         public DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -119,7 +162,7 @@ namespace paperCMD
         {
             FileHandling fileHandling = FileHandling.Create(AppStartup.Imaging, workFile);
             DocumentView view = new DocumentView(Path.GetDirectoryName(workFile), Path.GetFileName(workFile), fileHandling, false);
-            view.Selected += (sender, e) => SelectView(e.View);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
             m_Documents.Controls.Add(view);
             IntPtr handle = view.Handle; // the view stays hidden until its pages come; with its handle the workers can reach it
             fileHandling.Process();
@@ -202,7 +245,12 @@ namespace paperCMD
             {
                 document.PreviewName = Path.GetFileNameWithoutExtension(view.doc);
             }
+            Process(view);
+        }
 
+        /// <summary>Files the document of the view into its filings (its child documents).</summary>
+        private void Process(DocumentView view)
+        {
             ProcessingItem item = new ProcessingItem(view);
             int row = m_Filings.Rows.Add(item.DocName, item.Progress, item.Filing);
             item.PropertyChanged += (sender, e) => BeginInvoke(new MethodInvoker(() => m_Filings.InvalidateRow(row)));
@@ -253,25 +301,59 @@ namespace paperCMD
             }
         }
 
-        /// <summary>Scans pages into the document after the index (the scanning issue wires it).</summary>
+        /// <summary>Scans pages into the document after the index.</summary>
         public void ScanToDocument(FileHandling fileHandling, int index)
         {
+            ScanForm().RunScanWorkflow(new FileImageReceiver(fileHandling, index));
         }
 
-        // The fast-start wizard's steps (its issue wires them to the setup dialogs).
-        public void btt()
+        private FormScan ScanForm()
+        {
+            if (m_FormScan == null || m_FormScan.IsDisposed)
+            {
+                m_FormScan = new FormScan(m_License);
+                m_FormScan.Owner = this;
+            }
+            return m_FormScan;
+        }
+
+        /// <summary>Shows a document that the scan's DocumentProcessor has split off (called on the scan's thread).</summary>
+        private DocumentView AddScannedDocument(string file, string folder, FileHandling fileHandling)
+        {
+            if (InvokeRequired)
+            {
+                return (DocumentView)Invoke(new Func<string, string, FileHandling, DocumentView>(AddScannedDocument), file, folder, fileHandling);
+            }
+
+            DocumentView view = new DocumentView(folder, file, fileHandling, false);
+            view.Selected += (sender, e) => SelectView(e.SelectedView);
+            m_Documents.Controls.Add(view);
+            // the document's threads update the view: its window is made here, on the window's thread, before they start
+            IntPtr handle = view.Handle;
+            return view;
+        }
+
+        // The fast-start wizard's steps, each opening the dialog its page guides to (wired as the setup and scan dialogs join the build):
+        // btt() the batch setup, btu() the filings setup with its add button blinking, Scan() a scan,
+        // btt(true) the batch setup with its calibrate button blinking, bts(false, true) the batch setup with its shortcut button blinking.
+        public virtual void btt()
         {
         }
 
-        public void btt(bool flag)
+        public virtual void btt(bool flag)
         {
         }
 
-        public void btu()
+        public virtual void btu()
         {
         }
 
-        public void bts(bool first, bool second)
+        public virtual void Scan()
+        {
+            ScanForm().RunScanWorkflow(new DocumentProcessor(AddScannedDocument, m_License, false));
+        }
+
+        public virtual void bts(bool first, bool second)
         {
         }
     }

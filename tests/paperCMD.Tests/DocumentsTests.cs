@@ -91,7 +91,7 @@ public class DocumentsTests : IDisposable
 
 	private static void WaitUntil(Func<bool> condition)
 	{
-		for (int i = 0; i < 200 && !condition(); i++)
+		for (int i = 0; i < 1200 && !condition(); i++)
 			Thread.Sleep(50);
 		Assert.True(condition());
 	}

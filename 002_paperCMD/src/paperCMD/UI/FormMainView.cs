@@ -55,6 +55,7 @@ namespace paperCMD
             setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
             setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
             setup.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
+            setup.DropDownItems.Add("&E-mail and signature...", null, (sender, e) => new FormSetupEmailAndSignature().ShowDialog(this));
 
             ToolStripMenuItem automatic = new ToolStripMenuItem("&Automatic processing");
             automatic.DropDownItems.Add("&Start", null, (sender, e) => StartAutomaticProcessing());

@@ -382,7 +382,7 @@ namespace paperCMD
             return view;
         }
 
-        // The fast-start wizard's steps, each opening the dialog its page guides to (wired as the setup and scan dialogs join the build):
+        // The fast-start wizard's steps, each opening the dialog its page guides to:
         // btt() the batch setup, btu() the filings setup with its add button blinking, Scan() a scan,
         // btt(true) the batch setup with its calibrate button blinking, bts(false, true) the batch setup with its shortcut button blinking.
         public virtual void btt()
@@ -397,6 +397,10 @@ namespace paperCMD
 
         public virtual void btu()
         {
+            using (FormSetupFilings filings = new FormSetupFilings(true))
+            {
+                filings.ShowDialog(this);
+            }
         }
 
         public virtual void Scan()

@@ -100,6 +100,7 @@ public class EmailAndSignatureSetupTests : IDisposable
 			setup.Close();
 		}
 		X509Certificate2 certificate = CertificateHelper.LoadSigningCertificate();
+		Assert.NotNull(certificate);
 		try
 		{
 			Assert.Equal("CN=" + Environment.UserName + ", O=paperCMD", certificate.Subject);

@@ -43,7 +43,8 @@ namespace GdPicture14
 				return m_Stat = GdPictureStatus.InvalidParameter;
 			try
 			{
-				action();
+				lock (this) // a document's worker threads and the window change it at the same time
+					action();
 				return m_Stat = GdPictureStatus.OK;
 			}
 			catch (ArgumentException)

@@ -234,18 +234,7 @@ namespace paperCMD
             m_Pdf.CloseDocument();
             IOSupport.DeleteFile(m_TempFile);
             CloseDocument(false);
-            foreach (FileHandling childDocument in m_ChildDocuments)
-            {
-                m_CurrentFilingActionCount = childDocument.TotalActionCount();
-                childDocument.FileHandlingProcessingChanged += child_FileHandlingProcessingChanged;
-                childDocument.CommitReady = true;
-                childDocument.Commit(childDocument.DocumentTitle, childDocument.EloSettings, childDocument.ProFileSettings);
-                m_ProcessedFilings++;
-                childDocument.CloseDocumentAndView();
-                childDocument.FileHandlingProcessingChanged -= child_FileHandlingProcessingChanged;
-            }
-            OnFileHandlingProcessingFinished();
-            IOSupport.DeleteFile(Path.Combine(m_Directory, m_Name) + m_Extension);
+            CommitChildren();
         }
         internal override void OpenFile(string sourceFile)
         {

@@ -205,7 +205,6 @@ namespace paperCMD
                 {
                     if (m_ThumbnailQueue.Count == 0)
                     {
-                        m_ThumbnailSyncEvents.NewImageEvent.Reset();
                         WaitResult = WaitHandle.WaitAny(m_ThumbnailSyncEvents.EventArray);
                     }
 
@@ -469,6 +468,23 @@ namespace paperCMD
 
         public virtual void CommitParentToChildren(object state)
         {
+        }
+
+        /// <summary>Commits each child filing in turn, then removes the parent's file.</summary>
+        protected void CommitChildren()
+        {
+            foreach (FileHandling childDocument in m_ChildDocuments)
+            {
+                m_CurrentFilingActionCount = childDocument.TotalActionCount();
+                childDocument.FileHandlingProcessingChanged += child_FileHandlingProcessingChanged;
+                childDocument.CommitReady = true;
+                childDocument.Commit(childDocument.DocumentTitle, childDocument.EloSettings, childDocument.ProFileSettings);
+                m_ProcessedFilings++;
+                childDocument.CloseDocumentAndView();
+                childDocument.FileHandlingProcessingChanged -= child_FileHandlingProcessingChanged;
+            }
+            OnFileHandlingProcessingFinished();
+            IOSupport.DeleteFile(Path.Combine(m_Directory, m_Name) + m_Extension);
         }
 
         protected void child_FileHandlingProcessingChanged(object sender, FileHandlingProcessingChangedEventArgs e)

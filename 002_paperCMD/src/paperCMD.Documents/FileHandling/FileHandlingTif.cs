@@ -158,18 +158,7 @@ namespace paperCMD {
 
 			CloseDocument(false);
 
-			foreach (FileHandling child in m_ChildDocuments) {
-				m_CurrentFilingActionCount = child.TotalActionCount();
-				child.FileHandlingProcessingChanged += child_FileHandlingProcessingChanged;
-				child.CommitReady = true;
-				child.Commit(child.DocumentTitle, child.EloSettings, child.ProFileSettings);
-				m_ProcessedFilings++;
-				child.CloseDocumentAndView();
-				child.FileHandlingProcessingChanged -= child_FileHandlingProcessingChanged;
-			}
-
-			OnFileHandlingProcessingFinished();
-			IOSupport.DeleteFile(Path.Combine(m_Directory, m_Name) + m_Extension);
+			CommitChildren();
 		}
 
 		/// <summary>The text of all pages, recognised as a PDF document of them is.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the TWAIN scanner that GdPicture14's Twain* members drive: a device with a feeder and a
 // flatbed that scans the image files of the folder named by PAPERCMD_SCANNER_DIR, one file a page in name
 // order. Each file is scanned once per run; the feeder is loaded while unscanned files remain. Without the
-// folder there is no scanner: no source can be opened or selected.
+// folder there is no scanner: no source can be opened or selected. With PAPERCMD_SCANNER_FLATBED=1 it is a
+// flatbed-only scanner: no feeder, one page (the next file) a scan.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +13,7 @@ namespace GdPicture14
 	public partial class GdPictureImaging
 	{
 		public const string ScannerFolderVariable = "PAPERCMD_SCANNER_DIR";
+		public const string ScannerFlatbedVariable = "PAPERCMD_SCANNER_FLATBED";
 		public const string ScannerSourceName = "paperCMD folder scanner";
 
 		private static readonly object s_Twain = new object();
@@ -26,6 +28,11 @@ namespace GdPicture14
 		{
 			string folder = Environment.GetEnvironmentVariable(ScannerFolderVariable);
 			return !string.IsNullOrEmpty(folder) && Directory.Exists(folder) ? Path.GetFullPath(folder) : null;
+		}
+
+		private static bool FlatbedOnly()
+		{
+			return Environment.GetEnvironmentVariable(ScannerFlatbedVariable) == "1";
 		}
 
 		/// <summary>The pages still in the feeder: the folder's files not scanned yet, in name order.</summary>
@@ -152,7 +159,7 @@ namespace GdPicture14
 
 		public bool TwainHasFeeder()
 		{
-			return s_TwainState == TwainStatus.TWAIN_SOURCE_OPEN;
+			return s_TwainState == TwainStatus.TWAIN_SOURCE_OPEN && !FlatbedOnly();
 		}
 
 		public bool TwainHasFlatBed()
@@ -162,12 +169,12 @@ namespace GdPicture14
 
 		public bool TwainIsFeederEnabled()
 		{
-			return s_FeederEnabled;
+			return s_FeederEnabled && !FlatbedOnly();
 		}
 
 		public bool TwainIsFeederSelected()
 		{
-			return s_FeederEnabled;
+			return TwainIsFeederEnabled();
 		}
 
 		public bool TwainEnableFeeder(bool Enable)
@@ -179,7 +186,7 @@ namespace GdPicture14
 		public bool TwainIsFeederLoaded()
 		{
 			lock (s_Twain)
-				return Unscanned().Count > 0;
+				return !FlatbedOnly() && Unscanned().Count > 0;
 		}
 
 		public bool TwainIsDuplexEnabled()
@@ -209,7 +216,7 @@ namespace GdPicture14
 				}
 				s_Scanned.Add(pages[0]);
 				TwainLog("scanned " + pages[0]);
-				if (!s_FeederEnabled || pages.Count == 1)
+				if (!TwainIsFeederEnabled() || pages.Count == 1)
 					Twain(TwainStatus.TWAIN_SM_OPEN, true);
 				int id = CreateGdPictureImageFromFile(pages[0]);
 				if (id != 0)

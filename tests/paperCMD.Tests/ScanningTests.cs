@@ -71,6 +71,7 @@ public class ScanningTests : IDisposable
 			document.Stop(true);
 		}
 		Environment.SetEnvironmentVariable(GdPictureImaging.ScannerFolderVariable, null);
+		Environment.SetEnvironmentVariable(GdPictureImaging.ScannerFlatbedVariable, null);
 		Directory.Delete(m_Folder, true);
 	}
 
@@ -251,6 +252,31 @@ public class ScanningTests : IDisposable
 
 		Assert.Equal(new[] { 2, 1 }, m_Documents.Select(d => d.PageCount));
 		Assert.Equal(3, license.PagesProcessed);
+
+		// a flatbed-only scanner: FormFlatbedScan asks for each next page, put on the glass (into the folder) before OK
+		Environment.SetEnvironmentVariable(GdPictureImaging.ScannerFlatbedVariable, "1");
+		scanner = ScannerFolder(Marker(1, 0));
+		int asked = 0;
+		using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
+		{
+			timer.Tick += (sender, e) =>
+			{
+				foreach (FormFlatbedScan dialog in System.Windows.Forms.Application.OpenForms.OfType<FormFlatbedScan>().ToList())
+				{
+					if (++asked == 1)
+					{
+						using (Bitmap page = Plain())
+							page.Save(Path.Combine(scanner, "page1.png"));
+					}
+					dialog.DialogResult = asked == 1 ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+				}
+			};
+			Scan(Processor(license), scanner, license, () => m_Finished.Count == 3);
+		}
+
+		Assert.Equal(2, asked);
+		Assert.Equal(new[] { 2, 1, 2 }, m_Documents.Select(d => d.PageCount));
+		Assert.Equal(5, license.PagesProcessed);
 	}
 
 	[Fact]

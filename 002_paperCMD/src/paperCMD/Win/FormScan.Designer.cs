@@ -30,6 +30,7 @@ namespace paperCMD
 			this.scanButton.Size = new System.Drawing.Size(100, 24);
 			this.scanButton.TabIndex = checkBoxes.Length;
 			this.scanButton.Text = "Scan";
+			this.scanButton.Click += new System.EventHandler(this.scanButton_Click);
 			this.Controls.Add(this.scanButton);
 			this.backgroundWorker.WorkerReportsProgress = true;
 			this.backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.BackgroundWorker_DoWork);

@@ -46,8 +46,6 @@ namespace paperCMD
 			scannerController.ErrorOpenScanner += OnErrorOpeningScanner;
 			scannerController.ScannerMisconfigured += OnWrongScannerConfiguration;
 			License = license;
-			bDeleteBlankPages = AppStartup.Config.DeleteBlankPages;
-			bDeskewImages = AppStartup.Config.DeskewImages;
 		}
 
 		private void OnErrorOpeningScanner(object sender, ErrorOpenScannerEventArgs e)
@@ -68,6 +66,12 @@ namespace paperCMD
 
 		public void FormScan_Load(System.Object eventSender, System.EventArgs eventArgs)
 		{
+		}
+
+		// The Scan button: a scan into the main window, as File > Scan
+		private void scanButton_Click(object sender, EventArgs e)
+		{
+			((FormMainView)Owner).Scan();
 		}
 
 		private int InvokeScanner(DocumentProcessor uploader, IntPtr e)
@@ -146,6 +150,9 @@ namespace paperCMD
 				{
 					SelfHolder227.Invoke(this);
 
+					// the batch setup's blank-page removal and deskew as saved now
+					bDeleteBlankPages = AppStartup.Config.DeleteBlankPages;
+					bDeskewImages = AppStartup.Config.DeskewImages;
 					ConfigureTwainSource();
 
 					// Run code on another thread

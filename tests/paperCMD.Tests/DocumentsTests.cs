@@ -158,25 +158,76 @@ public class DocumentsTests : IDisposable
 		}
 	}
 
+	/// <summary>Runs show, which shows dialogs modally, and answers each dialog of a type once it is open.</summary>
+	private static void Answer(Action show, params Action<Form>[] answers)
+	{
+		int answered = 0;
+		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+		timer.Tick += (sender, e) =>
+		{
+			Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.Visible);
+			if (dialog != null && answered < answers.Length)
+				answers[answered++](dialog);
+		};
+		timer.Start();
+		show();
+		timer.Dispose();
+	}
+
 	[Fact]
-	public void DocumentIsFiledIntoEloWithItsIndexValues()
+	public void DocumentIsFiledIntoEloWithItsIndexValuesInTheBatchsFileType()
 	{
 		string archive = Path.Combine(m_Folder, "archive");
 		Directory.CreateDirectory(Path.Combine(archive, "Invoices"));
 		File.WriteAllText(Path.Combine(archive, "masks.txt"), "Free entry\nInvoice; Number\n");
 		Environment.SetEnvironmentVariable("PAPERCMD_ELO_ARCHIVE", archive);
 		AppStartup.EloBridge = new ELOWrapper();
-		ELOSetting setting = new ELOSetting { folder = AppStartup.EloBridge.GetFolderIndex("Invoices"), mask = 1, shortDesc = "Invoice 4711", additionalText = "", values = new List<string> { "4711" }, xDate = "" };
-		FileHandling filing = NewFiling(FileType.Tiff, FileSubType.TiffLZWCompression, null);
-		filing.EloSettings = new List<ELOSetting> { setting };
+		AppStartup.Imaging = m_Imaging;
+		AppStartup.ColorIndexes = Enumerable.Range(1, 9).ToArray();
+		AppStartup.BatchConfig = new BatchSettings("pdf") { FileFormat = FileType.PDF, FileCompression = FileSubType.PDFJPEGCompression };
+		AppStartup.Config.DontShowQuickStart = true;
+		AppStartup.Config.Filings = new List<Filing> { new Filing(new ELOSetting(), "Invoices") };
 
-		CommitToFilings(FileHandling.Create(m_Imaging, NewDocument("scan.pdf", 2)), filing);
+		// the ELO filing's button picks the folder, then the mask with its keyword value
+		using (FormSetupFilings setup = new FormSetupFilings())
+		{
+			setup.Show();
+			Answer(((Button)setup.Controls.Find("buttonSelectMask", true).Single()).PerformClick, folders =>
+			{
+				TreeView tree = folders.Controls.OfType<TreeView>().Single();
+				tree.Nodes[0].Expand();
+				tree.SelectedNode = tree.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Single(node => node.Text == "Invoices");
+				folders.DialogResult = DialogResult.OK;
+			}, masks =>
+			{
+				((ListBox)masks.Controls.Find("lbMasks", true).Single()).SelectedItem = "Invoice";
+				masks.Controls.Find("txtShort", true).Single().Text = "Invoice 4711";
+				masks.Controls.Find("tabPage3", true).Single().Controls.OfType<TextBox>().Single().Text = "4711";
+				masks.DialogResult = DialogResult.OK;
+			});
+		}
+
+		// Document > Commit to the filing
+		using (FormMainView main = new FormMainView())
+		{
+			main.Show();
+			main.OpenFile(NewDocument("scan.tif", 2));
+			DocumentView view = main.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<DocumentView>().Single();
+			for (int i = 0; i < 1200 && !view.FileHandling.IsCommitable(); i++, Thread.Sleep(50))
+				Application.DoEvents();
+			main.CommitDocument(view, AppStartup.Config.Filings[0], null);
+			for (int i = 0; i < 1200 && Directory.GetFiles(Path.Combine(archive, "Invoices"), "*.index.txt").Length == 0; i++, Thread.Sleep(50))
+				Application.DoEvents();
+		}
 
 		string index = Directory.GetFiles(Path.Combine(archive, "Invoices"), "*.index.txt").Single();
 		Assert.Contains("Number: 4711", File.ReadAllText(index));
-		TiffCompression compression;
-		Assert.Equal(2, PageWidths(index.Replace(".index.txt", ".tif"), out compression).Length);
-		Assert.Equal("Invoices/Invoice 4711", filing.ELOPath);
+		string pdf = index.Replace(".index.txt", ".pdf");
+		GdPicturePDF filed = new GdPicturePDF();
+		Assert.Equal(GdPictureStatus.OK, filed.LoadFromFile(pdf, false));
+		Assert.Equal(2, filed.GetPageCount());
+		Assert.Contains("/DCTDecode", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
+		filed.Dispose();
 	}
 
 	[Fact]

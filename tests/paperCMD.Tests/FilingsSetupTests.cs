@@ -110,6 +110,21 @@ public class FilingsSetupTests
 			Find(View(form, "Archive"), "tb_FilingName").Text = "Letters";
 			((Button)Find(View(form, "Office"), "btn_RemoveFiling")).PerformClick();
 			Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss"));
+			// a rename in the filing's options, typed into its name box
+			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+			answer.Tick += (sender, e) =>
+			{
+				FormFilingEditView options = Application.OpenForms.OfType<FormFilingEditView>().FirstOrDefault(open => open.Visible);
+				if (options == null)
+					return;
+				answer.Stop();
+				Find(options, "filingTextRegEx").Focus();
+				Find(options, "filingTextRegEx").Text = "Agreements";
+				((Button)Find(options, "buttonOK")).PerformClick();
+			};
+			answer.Start();
+			((Button)Find(View(form, "Contracts"), "btn_FilingOptions")).PerformClick();
+			answer.Dispose();
 			((Button)Find(form, "btSave")).PerformClick();
 		}
 
@@ -117,9 +132,9 @@ public class FilingsSetupTests
 		AppStartup.Config = null;
 		AppStartup.LoadProgramSettings();
 		batch = AppStartup.Config.Settings[0];
-		Assert.Equal(new[] { "Letters", "Contracts", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
-		Assert.Equal(8091, AppStartup.Config.GetFilingFromName("Contracts").ProFilePath.port);
-		Assert.Equal("scanner", AppStartup.Config.GetFilingFromName("Contracts").ProFilePath.user);
+		Assert.Equal(new[] { "Letters", "Agreements", "Boss" }, AppStartup.Config.Filings.Select(f => f.FilingName));
+		Assert.Equal(8091, AppStartup.Config.GetFilingFromName("Agreements").ProFilePath.port);
+		Assert.Equal("scanner", AppStartup.Config.GetFilingFromName("Agreements").ProFilePath.user);
 		Assert.Equal(folder, AppStartup.Config.GetFilingFromName("Letters").Folder);
 		Assert.Equal("boss@example.org", AppStartup.Config.GetFilingFromName("Boss").Recipient);
 		Assert.Equal(new[] { "Office", "Letters", "Other" }, batch.areas[0].marker1.Paths);

@@ -82,15 +82,11 @@ namespace paperCMD
 		}
 
 		/// <summary>
-		/// Lets the user pick the setting's folder in the archive.
+		/// Lets the user pick the setting's folder in the archive, then its mask with the keyword values.
 		/// </summary>
 		private void ELOPathString(ref ELOSetting setting)
 		{
-			using (ELOFolderSelect select = new ELOFolderSelect(ELOControl))
-			{
-				if (select.ShowDialog(this) == DialogResult.OK && select.selectedID != 0)
-					setting.folder = select.selectedID;
-			}
+			FormSetuppaperCMD.EditEloSetting(this, ELOControl, ref setting);
 		}
 
 		private void textboxFolder_Validating(object sender, System.ComponentModel.CancelEventArgs e)

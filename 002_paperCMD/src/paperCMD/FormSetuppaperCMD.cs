@@ -307,7 +307,7 @@ namespace paperCMD
 				{
 					marker.ELO = new ELOSetting();
 				}
-				this.EditEloSetting(ref marker.ELO);
+				EditEloSetting(this, this.eloWrapper, ref marker.ELO);
 				comboBox.Text = this.setTargetPathFromELO(marker.ELO);
 				AppStartup.BatchConfig.areas[this.currentArea].isSet = true;
 			}
@@ -855,19 +855,20 @@ namespace paperCMD
 		}
 
 		/// <summary>
-		/// Lets the user pick the ELO folder, then the mask with its keyword values.
+		/// Lets the user pick the ELO folder, then the mask with its keyword values (a marker's target here, an ELO filing's
+		/// in the filings setup).
 		/// </summary>
-		private void EditEloSetting(ref ELOSetting setting)
+		internal static void EditEloSetting(IWin32Window owner, ELOWrapper eloWrapper, ref ELOSetting setting)
 		{
-			using (ELOFolderSelect folderSelect = new ELOFolderSelect(this.eloWrapper))
+			using (ELOFolderSelect folderSelect = new ELOFolderSelect(eloWrapper))
 			{
-				if (folderSelect.ShowDialog(this) != DialogResult.OK || folderSelect.selectedID == 0)
+				if (folderSelect.ShowDialog(owner) != DialogResult.OK || folderSelect.selectedID == 0)
 				{
 					return;
 				}
 				setting.folder = folderSelect.selectedID;
 			}
-			using (ELOMaskSelect maskSelect = new ELOMaskSelect(this.eloWrapper))
+			using (ELOMaskSelect maskSelect = new ELOMaskSelect(eloWrapper))
 			{
 				maskSelect.ShowDialog(setting.mask, setting.xDate, setting.values, setting.shortDesc, setting.additionalText);
 				if (maskSelect.getMask() < 0)

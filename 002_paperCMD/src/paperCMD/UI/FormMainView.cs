@@ -230,15 +230,18 @@ namespace paperCMD
         }
 
         /// <summary>
-        /// Files the document of the view into the filing: as a child document in the filing's format, written to documentTitle
-        /// or, without one, into the filing's folder (folder filings) or the e-mail cache folder.
+        /// Files the document of the view into the filing: as a child document written to documentTitle in the filing's format
+        /// (a save as) or, without one, in the batch's file type and compression into the filing's folder (folder filings) or
+        /// the e-mail cache folder.
         /// </summary>
         internal void CommitDocument(DocumentView view, Filing filing, string documentTitle)
         {
             FileHandling document = view.FileHandling;
-            FileType type = filing.FileFormat == FileType.PDF ? FileType.PDF : FileType.Tiff;
+            FileType format = documentTitle == null ? AppStartup.BatchConfig.FileFormat : filing.FileFormat;
+            FileSubType compression = documentTitle == null ? AppStartup.BatchConfig.FileCompression : filing.FileCompression;
+            FileType type = format == FileType.PDF ? FileType.PDF : FileType.Tiff;
             string extension = type == FileType.PDF ? ".pdf" : ".tif";
-            FileHandling child = FileHandling.Create(AppStartup.Imaging, FileHandling.GetTempFileName(extension), type, filing.FileCompression,
+            FileHandling child = FileHandling.Create(AppStartup.Imaging, FileHandling.GetTempFileName(extension), type, compression,
                 filing.Resolution, filing.BitsPerPixel, filing.SignDocuments, filing.FulltextOCR, filing.FilingName, filing.Threshold);
             child.DocumentTitle = documentTitle ?? Path.Combine(filing.IsFolderMode() ? filing.AbsolutePath : AppStartup.BatchConfig.ResolveEmailCachePath(),
                 Path.GetFileNameWithoutExtension(view.doc) + extension);

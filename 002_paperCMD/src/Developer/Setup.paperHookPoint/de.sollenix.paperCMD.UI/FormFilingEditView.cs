@@ -174,7 +174,9 @@ namespace paperCMD
         {
             string strMessage = errorProvider1.GetError(filingTextRegEx);
             errorProvider1.SetError(filingTextRegEx, "");
-            if (strMessage == "")
+            // mono checks the name box again when the dialog closes: after OK the filing holds the new name, which the
+            // filings' checks would overwrite with the row's old one
+            if (strMessage == "" && this.DialogResult != DialogResult.OK)
                 ((FormSetupFilings)(object)this.Owner).LoadNextFiling();
         }
 
@@ -236,8 +238,6 @@ namespace paperCMD
             if (!ValidateChildren())
                 return;
             EditedFiling.FilingName = filingTextRegEx.Text;
-            EditedFiling.FileFormat = (FileType)comboBoxFilingEditedType.SelectedItem;
-            EditedFiling.FileCompression = (FileSubType)comboBoxFilingEditedSubType.SelectedItem;
             EditedFiling.FulltextOCR = checkBoxFilingDetails.Checked;
             EditedFiling.SignDocuments = checkBox1.Checked;
             EditedFiling.TopDown = checkBoxDocumentType.Checked;

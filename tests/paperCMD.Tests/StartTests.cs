@@ -7,14 +7,20 @@ using Xunit;
 // the next start reads them back as they were.
 public class StartTests
 {
-	[Fact]
-	public void FirstStartWritesDefaultSettingsThatTheNextStartReads()
+	// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe, which the start copies
+	internal static string CopyShippedImages()
 	{
-		string exeFolder = Path.GetDirectoryName(typeof(AppStartup).Assembly.Location), settings = Path.Combine(exeFolder, "paperCMDgd.Settings.xml");
-		// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe
+		string exeFolder = Path.GetDirectoryName(typeof(AppStartup).Assembly.Location);
 		Directory.CreateDirectory(Path.Combine(exeFolder, "images"));
 		foreach (string image in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "images")))
 			File.Copy(image, Path.Combine(exeFolder, "images", Path.GetFileName(image)), true);
+		return exeFolder;
+	}
+
+	[Fact]
+	public void FirstStartWritesDefaultSettingsThatTheNextStartReads()
+	{
+		string exeFolder = CopyShippedImages(), settings = Path.Combine(exeFolder, "paperCMDgd.Settings.xml");
 		string data = FilingServicesTests.NewFolder();
 		string xdgDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 		Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);

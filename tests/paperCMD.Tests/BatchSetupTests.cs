@@ -99,6 +99,11 @@ public class BatchSetupTests
 			Assert.True(Get<CheckBoxComboBox>(form, "checkBoxComboBoxMarker1").CheckBoxItems["Invoices"].Checked);
 			Assert.False(Get<CheckBoxComboBox>(form, "checkBoxComboBoxMarker1").CheckBoxItems["Letters"].Checked);
 			Assert.Equal(FileSubType.PDFCompressionFlate, Get<ComboBox>(form, "comboBoxCompression").SelectedItem);
+
+			// "Default values" shows a new batch's detection values, each within its box (the aspect ratio at its maximum)
+			Get<Button>(form, "buttonDetection2").PerformClick();
+			Assert.Equal(new decimal[] { 7000, 100, 100, 10, 4, 5, 10, 0.75m }, new[] { "MaxLength", "MinLength", "MaxThickness", "MinThickness", "AspectRatio", "GreyDistance", "ColorTolerance", "FillRatio" }
+				.Select(box => Get<NumericUpDown>(form, "numericUpDown" + box).Value));
 		}
 	}
 

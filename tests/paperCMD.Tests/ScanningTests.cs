@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using de.solleNix.paperCMD;
 using de.solleNix.paperCMD.License;
 using GdPicture14;
@@ -203,7 +205,16 @@ public class ScanningTests : IDisposable
 	{
 		m_Batch.SearchForDocReference = true;
 		m_Batch.areas[0].BaseName = "inv_%ref%";
-		m_Batch.areas[0].ValidationSetting = new DocumentReferenceValidationSetting { OCRValidationType = OCRValidator.Regex, CustomValidator = @"INV-\d{4}", ValidationFailureFilingName = "Unknown" };
+		// the validation setup sets the failure filing, to be taken without a word
+		using (FormDocumentReferenceValidationSetup form = new FormDocumentReferenceValidationSetup(new DocumentReferenceValidationSetting { OCRValidationType = OCRValidator.Regex, CustomValidator = @"INV-\d{4}" }))
+		{
+			form.Show();
+			Func<string, Control> control = name => (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+			((ComboBox)control("cboOCRValidationType")).SelectedValue = OCRValidationAction.Automatic;
+			((ComboBox)control("cboFiling")).SelectedValue = "Unknown";
+			((Button)control("Cancel_Button")).PerformClick(); // its OK button
+			m_Batch.areas[0].ValidationSetting = (DocumentReferenceValidationSetting)form.ValidationSetting;
+		}
 		DocumentProcessor processor = Processor();
 		processor.AddImage(Image(Marker(1, 0, "Invoice INV-4711")));
 		processor.AddImage(Image(Marker(1, 0, "Invoice")));

@@ -20,13 +20,12 @@ namespace de.solleNix.paperCMD
     /// <summary>The document reference validation of an area (FormDocumentReferenceValidationSetup edits it)</summary>
     public interface IDocumentReferenceValidationSetting
     {
+        /// <summary>The filing of documents whose reference is not found</summary>
         string FilingName { get; set; }
         OCRValidator OCRValidationType { get; set; }
         OCRValidationAction ValidationActionFor { get; set; }
         /// <summary>The keyword or the regular expression</summary>
         string CustomValidator { get; set; }
-        /// <summary>The filing of documents whose reference is not found</summary>
-        string ValidationFailureFilingName { get; set; }
     }
 
     public class DocumentReferenceValidationSetting : IDocumentReferenceValidationSetting
@@ -35,7 +34,6 @@ namespace de.solleNix.paperCMD
         public OCRValidator OCRValidationType { get; set; }
         public OCRValidationAction ValidationActionFor { get; set; }
         public string CustomValidator { get; set; } = "";
-        public string ValidationFailureFilingName { get; set; } = "";
 
         public DocumentReferenceValidationSetting()
         {
@@ -50,7 +48,6 @@ namespace de.solleNix.paperCMD
             OCRValidationType = setting.OCRValidationType;
             ValidationActionFor = setting.ValidationActionFor;
             CustomValidator = setting.CustomValidator;
-            ValidationFailureFilingName = setting.ValidationFailureFilingName;
         }
     }
 }

@@ -233,6 +233,11 @@ namespace paperCMD
                 {
                     m_Filings.Clear();
                     m_Filings.Add(AppStartup.Config.GetFilingFromName(m_Area.ValidationFailureFilingName));
+                    if (m_Area.ValidationSetting.ValidationActionFor == OCRValidationAction.Alert && !m_SilentProcessing)
+                    {
+                        AppStartup.MainView.ShowMessageBox(string.Format("The reference of document {0} was not found in its text: it goes to {1}.", DocumentName(m_Area.ValidationFailureFilingName), m_Area.ValidationFailureFilingName),
+                            "paperCMD", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    }
                 }
             }
         }
@@ -331,7 +336,7 @@ namespace paperCMD
                 pdf.OcrPagesDone += status => done.Set();
                 pdf.NewPDF(PdfConformance.PDF);
                 if (pdf.AppendPageFromGdPictureImage(imageId, PdfAdvancedImageCompression.PdfAdvancedImageCompressionNone) != GdPictureStatus.OK
-                    || pdf.OcrPages("*", 1, Resources.GetString143(), "", "", AppStartup.Imaging.GetHorizontalResolution(imageId)) != GdPictureStatus.OK)
+                    || pdf.OcrPages("*", 1, OCRLanguageToStringConverter.ConvertBack(AppStartup.Config.OCRSetting.GetOcrLanguage()), "", "", AppStartup.Imaging.GetHorizontalResolution(imageId)) != GdPictureStatus.OK)
                 {
                     return "";
                 }

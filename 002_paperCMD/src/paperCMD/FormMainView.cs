@@ -46,6 +46,18 @@ internal static class AppStartup
     public static void Main()
     {
         AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
+        // an exception in a window's handler is logged; as on .NET, its dialog lets the user go on or quit
+        Application.ThreadException += (sender, e) =>
+        {
+            CurrentDomainOnUnhandledException(sender, new UnhandledExceptionEventArgs(e.Exception, false));
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                {
+                    Application.Exit();
+                }
+            }
+        };
         var logConfig = new NLog.Config.LoggingConfiguration();
         logConfig.AddRuleForAllLevels(new NLog.Targets.FileTarget("paperCMD") { FileName = Path.Combine(GetLoggingPath(), GetLogFileName()) });
         LogManager.Configuration = logConfig;

@@ -809,14 +809,15 @@ namespace paperCMD
 		/// </summary>
 		private void buttonDetection2_Click(object sender, EventArgs e)
 		{
-			this.numericUpDownMaxLength.Value = StaticDataAccess.IntAt(51);
-			this.numericUpDownMinLength.Value = StaticDataAccess.IntAt(47);
-			this.numericUpDownMaxThickness.Value = StaticDataAccess.IntAt(45);
-			this.numericUpDownMinThickness.Value = StaticDataAccess.IntAt(10);
-			this.numericUpDownAspectRatio.Value = StaticDataAccess.IntAt(10);
-			this.numericUpDownGreyDistance.Value = StaticDataAccess.IntAt(53);
-			this.numericUpDownColorTolerance.Value = StaticDataAccess.IntAt(75);
-			this.numericUpDownFillRatio.Value = StaticDataAccess.IntAt(72) / 100m;
+			BatchSettings defaults = new BatchSettings();
+			this.numericUpDownMaxLength.Value = Math.Min(this.numericUpDownMaxLength.Maximum, Math.Max(this.numericUpDownMaxLength.Minimum, (decimal)defaults.DetectionMaxLength));
+			this.numericUpDownMinLength.Value = Math.Min(this.numericUpDownMinLength.Maximum, Math.Max(this.numericUpDownMinLength.Minimum, (decimal)defaults.DetectionMinLength));
+			this.numericUpDownMaxThickness.Value = Math.Min(this.numericUpDownMaxThickness.Maximum, Math.Max(this.numericUpDownMaxThickness.Minimum, (decimal)defaults.DetectionMaxThickness));
+			this.numericUpDownMinThickness.Value = Math.Min(this.numericUpDownMinThickness.Maximum, Math.Max(this.numericUpDownMinThickness.Minimum, (decimal)defaults.DetectionMinThickness));
+			this.numericUpDownAspectRatio.Value = Math.Min(this.numericUpDownAspectRatio.Maximum, Math.Max(this.numericUpDownAspectRatio.Minimum, (decimal)defaults.DetectionAspectRatio));
+			this.numericUpDownGreyDistance.Value = Math.Min(this.numericUpDownGreyDistance.Maximum, Math.Max(this.numericUpDownGreyDistance.Minimum, (decimal)defaults.GreyDistance));
+			this.numericUpDownColorTolerance.Value = Math.Min(this.numericUpDownColorTolerance.Maximum, Math.Max(this.numericUpDownColorTolerance.Minimum, (decimal)defaults.ColorTolerance));
+			this.numericUpDownFillRatio.Value = Math.Min(this.numericUpDownFillRatio.Maximum, Math.Max(this.numericUpDownFillRatio.Minimum, (decimal)defaults.DetectionFillRatio));
 		}
 
 		private void buttonBarcode_Click(object sender, EventArgs e)

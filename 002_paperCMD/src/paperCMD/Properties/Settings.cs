@@ -146,7 +146,7 @@ namespace paperCMD
 
         public string ValidationFailureFilingName { get
             {
-                return ValidationSetting.ValidationFailureFilingName;
+                return ValidationSetting.FilingName;
             }}
 
         /// <param name="num">Bereichsnummer</param>

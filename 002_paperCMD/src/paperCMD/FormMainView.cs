@@ -54,7 +54,9 @@ internal static class AppStartup
             {
                 if (dialog.ShowDialog() == DialogResult.Abort)
                 {
+                    // the documents' threads would keep the process after its windows
                     Application.Exit();
+                    Environment.Exit(1);
                 }
             }
         };

@@ -46,6 +46,20 @@ internal static class AppStartup
     public static void Main()
     {
         AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
+        // an exception in a window's handler is logged; as on .NET, its dialog lets the user go on or quit
+        Application.ThreadException += (sender, e) =>
+        {
+            CurrentDomainOnUnhandledException(sender, new UnhandledExceptionEventArgs(e.Exception, false));
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                {
+                    // the documents' threads would keep the process after its windows
+                    Application.Exit();
+                    Environment.Exit(1);
+                }
+            }
+        };
         var logConfig = new NLog.Config.LoggingConfiguration();
         logConfig.AddRuleForAllLevels(new NLog.Targets.FileTarget("paperCMD") { FileName = Path.Combine(GetLoggingPath(), GetLogFileName()) });
         LogManager.Configuration = logConfig;

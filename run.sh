@@ -12,7 +12,18 @@ smtp_port=${PAPERCMD_SMTP_PORT:-2525}
 profile_port=${PAPERCMD_PROFILE_PORT:-8080}
 mkdir -p "$run/mail/cur" "$run/mail/new" "$run/mail/tmp" "$run/profile" "$PAPERCMD_ELO_ARCHIVE" "$PAPERCMD_SCANNER_DIR"
 
-/usr/bin/python3 -m aiosmtpd -n -l "127.0.0.1:$smtp_port" -c aiosmtpd.handlers.Mailbox "$run/mail" &
+# The SMTP server's certificate for STARTTLS, made once (mono matches the host by the CN, not by the IP entry); mono's TLS
+# trusts this user's roots in ~/.config/.mono/new-certs/Trust, a PEM file each named by its OpenSSL subject hash
+# (certmgr fills only the older store).
+if [ ! -f "$run/smtp.crt" ]; then
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=127.0.0.1 -addext subjectAltName=IP:127.0.0.1 \
+    -keyout "$run/smtp.key" -out "$run/smtp.crt" 2>/dev/null
+fi
+trust=${XDG_CONFIG_HOME:-$HOME/.config}/.mono/new-certs/Trust
+mkdir -p "$trust" && cp "$run/smtp.crt" "$trust/$(openssl x509 -hash -noout -in "$run/smtp.crt").0"
+
+/usr/bin/python3 stubs/SmtpServer/smtp_server.py -n -l "127.0.0.1:$smtp_port" --tlscert "$run/smtp.crt" --tlskey "$run/smtp.key" \
+  -c smtp_server.AccountMailbox "$run/mail" &
 smtp=$!
 /usr/bin/python3 stubs/ProFileServer/profile_server.py "$profile_port" "$run/profile" &
 profile=$!

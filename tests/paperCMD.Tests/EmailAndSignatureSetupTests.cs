@@ -35,9 +35,9 @@ public class EmailAndSignatureSetupTests : IDisposable
 		form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 	}
 
-	/// <summary>Clicks a button of the dialog, confirms each password dialog it opens and closes each message box;
-	/// returns the message boxes' captions.</summary>
-	private static List<string> ClickAndAnswer(Form form, string handler)
+	/// <summary>Clicks a button of the dialog, confirms each password dialog it opens (with the password given) and
+	/// closes each message box; returns the message boxes' captions.</summary>
+	private static List<string> ClickAndAnswer(Form form, string handler, string password = "")
 	{
 		List<string> captions = new List<string>();
 		System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -48,6 +48,8 @@ public class EmailAndSignatureSetupTests : IDisposable
 				return;
 			if (dialog.Text != "Password")
 				captions.Add(dialog.Text);
+			else
+				dialog.Controls.OfType<TextBox>().Last().Text = password;
 			dialog.DialogResult = DialogResult.OK;
 		};
 		answer.Start();
@@ -56,33 +58,53 @@ public class EmailAndSignatureSetupTests : IDisposable
 		return captions;
 	}
 
+	private static string OpenSsl(string arguments)
+	{
+		Process openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+		string output = openssl.StandardOutput.ReadToEnd();
+		openssl.WaitForExit();
+		return output.Trim();
+	}
+
 	[Fact]
 	public void TestEmailReportsSentFailedAndMissingServer()
 	{
-		string mailbox = Path.Combine(m_Folder, "mail");
+		string mailbox = Path.Combine(m_Folder, "mail"), cert = Path.Combine(m_Folder, "smtp.crt"), key = Path.Combine(m_Folder, "smtp.key");
+		string root = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py")))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+		}
 		int port = FilingServicesTests.FreePort();
 		AppStartup.Config.MailServer = "127.0.0.1";
 		AppStartup.Config.MailPort = port;
 		AppStartup.Config.MailSenderAdress = "scanner@example.org";
+		AppStartup.Config.MailUser = "bob";
 		AppStartup.MainView = new FormMainView();
+		// the server's certificate, trusted by mono's TLS for this user while the test runs (as run.sh does)
+		OpenSsl(string.Format("req -x509 -newkey rsa:2048 -nodes -days 1 -subj \"/O=paperCMD test/CN=127.0.0.1\" -addext subjectAltName=IP:127.0.0.1 -keyout \"{0}\" -out \"{1}\"", key, cert));
+		string trusted = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust", OpenSsl(string.Format("x509 -hash -noout -in \"{0}\"", cert)) + ".0");
+		Directory.CreateDirectory(Path.GetDirectoryName(trusted));
+		File.Copy(cert, trusted, true);
 		using (FormSetupEmailAndSignature setup = new FormSetupEmailAndSignature())
 		{
 			setup.Show();
-			Process server = FilingServicesTests.StartServer(string.Format("-m aiosmtpd -n -l 127.0.0.1:{0} -c aiosmtpd.handlers.Mailbox \"{1}\"", port, mailbox), port);
+			Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" -n -l 127.0.0.1:{1} --tlscert \"{2}\" --tlskey \"{3}\" -c smtp_server.AccountMailbox \"{4}\"", Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py"), port, cert, key, mailbox), port);
 			try
 			{
-				Assert.Equal(new[] { "Test e-mail" }, ClickAndAnswer(setup, "buttonTestEmail_Click"));
+				Assert.Equal(new[] { "Test e-mail" }, ClickAndAnswer(setup, "buttonTestEmail_Click", "secret"));
 				string received = File.ReadAllText(Directory.GetFiles(Path.Combine(mailbox, "new")).Single());
 				Assert.Contains("Subject: paperCMD test e-mail", received);
 				Assert.Contains("To: scanner@example.org", received);
+
+				Assert.Equal("Error", ClickAndAnswer(setup, "buttonTestEmail_Click", "wrong").Last());
 			}
 			finally
 			{
 				server.Kill();
 				server.WaitForExit();
+				File.Delete(trusted);
 			}
-
-			Assert.Equal("Error", ClickAndAnswer(setup, "buttonTestEmail_Click").Last());
 
 			setup.Controls.Find("textBoxMailServer", true).Single().Text = "";
 			Assert.Equal(new[] { "E-mail settings" }, ClickAndAnswer(setup, "buttonTestEmail_Click"));

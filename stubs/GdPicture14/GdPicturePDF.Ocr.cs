@@ -150,6 +150,7 @@ namespace GdPicture14
 			return Do(() =>
 			{
 				DigitalSignatureHandler.ForDocument(m_Document, new PdfSharpDefaultSigner(Certificate, PdfMessageDigestType.SHA256), new DigitalSignatureOptions { AppName = AppName });
+				AddChecksums();
 				MemoryStream stream = new MemoryStream();
 				m_Document.Save(stream, false);
 				File.WriteAllBytes(FilePath, stream.ToArray());

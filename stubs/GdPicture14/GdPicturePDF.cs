@@ -10,6 +10,7 @@ using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
+using PdfSharp.Pdf.Filters;
 using PdfSharp.Pdf.IO;
 
 namespace GdPicture14
@@ -109,11 +110,41 @@ namespace GdPicture14
 		{
 			return Do(() =>
 			{
+				AddChecksums();
 				MemoryStream stream = new MemoryStream();
 				m_Document.Save(stream, false);
 				File.WriteAllBytes(FilePath, stream.ToArray());
 				Open(stream.ToArray());
 			});
+		}
+
+		/// <summary>PDFsharp writes Flate data without the Adler-32 checksum that ends zlib data and that readers check: the page
+		/// contents are compressed here, and each Flate stream that lacks its checksum gets it, before the document is written.</summary>
+		private void AddChecksums()
+		{
+			foreach (PdfDictionary dictionary in m_Document.Internals.GetAllObjects().OfType<PdfDictionary>().Where(item => item.Stream != null))
+			{
+				PdfName filter = dictionary.Elements["/Filter"] as PdfName;
+				if (dictionary.Elements["/Filter"] == null && dictionary is PdfContent && m_Document.Options.CompressContentStreams)
+				{
+					dictionary.Stream.Value = Filtering.FlateDecode.Encode(dictionary.Stream.Value, m_Document.Options.FlateEncodeMode);
+					dictionary.Elements.SetName("/Filter", "/FlateDecode");
+				}
+				else if (filter == null || filter.Value != "/FlateDecode")
+					continue;
+				byte[] value = dictionary.Stream.Value, data = Filtering.FlateDecode.Decode(value);
+				uint a = 1, b = 0;
+				foreach (byte x in data)
+				{
+					a = (a + x) % 65521;
+					b = (b + a) % 65521;
+				}
+				byte[] checksum = { (byte)(b >> 8), (byte)b, (byte)(a >> 8), (byte)a };
+				if (value.Skip(value.Length - 4).SequenceEqual(checksum))
+					continue;
+				dictionary.Stream.Value = value.Concat(checksum).ToArray();
+				dictionary.Elements.SetInteger("/Length", value.Length + 4); // a form XObject shares its stream with the page it comes from
+			}
 		}
 
 		public GdPictureStatus CloseDocument()

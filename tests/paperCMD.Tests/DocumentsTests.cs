@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -11,6 +12,8 @@ using System.Threading;
 using System.Windows.Forms;
 using GdPicture14;
 using paperCMD;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using Xunit;
 
 // Documents opened, edited and filed through FileHandling as the main window drives it: a document (the parent)
@@ -327,6 +330,25 @@ public class DocumentsTests : IDisposable
 		Assert.Equal(new[] { 300, 200 }, new[] { filed.GetPageWidth(), filed.GetPageHeight() }.Select(points => (int)Math.Round(points * 100 / 72)));
 		filed.Dispose();
 		Assert.Equal(new[] { 200 }, PageWidths(tiff, out compression));
+
+		// the PDF's Flate streams (its page contents among them) are zlib data: they inflate and end with their checksum
+		PdfDictionary[] streams = PdfReader.Open(pdf, PdfDocumentOpenMode.ReadOnly).Internals.GetAllObjects().OfType<PdfDictionary>()
+			.Where(item => item.Stream != null && item.Elements.GetName("/Filter") == "/FlateDecode").ToArray();
+		Assert.NotEmpty(streams);
+		foreach (PdfDictionary item in streams)
+		{
+			byte[] data = item.Stream.Value;
+			MemoryStream inflated = new MemoryStream();
+			using (DeflateStream deflate = new DeflateStream(new MemoryStream(data, 2, data.Length - 2), CompressionMode.Decompress))
+				deflate.CopyTo(inflated);
+			uint a = 1, b = 0;
+			foreach (byte x in inflated.ToArray())
+			{
+				a = (a + x) % 65521;
+				b = (b + a) % 65521;
+			}
+			Assert.Equal(b << 16 | a, (uint)(data[data.Length - 4] << 24 | data[data.Length - 3] << 16 | data[data.Length - 2] << 8 | data[data.Length - 1]));
+		}
 	}
 
 	[Fact]

@@ -26,7 +26,15 @@ namespace paperCMD
             SecureRandom random = new SecureRandom();
             RsaKeyPairGenerator keyGenerator = new RsaKeyPairGenerator();
             keyGenerator.Init(new KeyGenerationParameters(random, 2048));
-            AsymmetricCipherKeyPair keys = keyGenerator.GenerateKeyPair();
+            AsymmetricCipherKeyPair keys;
+            // Mono hands a stored key to a certificate (BoringSSL) with each of its numbers in the length of its place,
+            // leading zero bytes kept, and BoringSSL refuses such a number: the certificate would come without its key.
+            // So the key is one whose numbers all fill their places.
+            do
+            {
+                keys = keyGenerator.GenerateKeyPair();
+            }
+            while (!FillsItsPlaces((RsaPrivateCrtKeyParameters)keys.Private));
 
             X509Name name = new X509Name(true, subject);
             X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
@@ -63,6 +71,14 @@ namespace paperCMD
                 store.Save(stream, new char[0], random);
                 return stream.ToArray();
             }
+        }
+
+        /// <summary>Whether the private exponent is as long as the modulus and the primes and CRT numbers half as long, in bytes.</summary>
+        private static bool FillsItsPlaces(RsaPrivateCrtKeyParameters key)
+        {
+            int half = key.Modulus.BitLength / 2;
+            return key.Exponent.BitLength > key.Modulus.BitLength - 8 && key.P.BitLength > half - 8 && key.Q.BitLength > half - 8
+                && key.DP.BitLength > half - 8 && key.DQ.BitLength > half - 8 && key.QInv.BitLength > half - 8;
         }
     }
 }

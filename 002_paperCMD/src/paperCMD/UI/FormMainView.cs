@@ -290,6 +290,11 @@ namespace paperCMD
                 return;
             }
 
+            if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            {
+                ShowMessageBox(string.Format("{0} cannot be a document name: it holds a path separator or another character a file name cannot hold.", name), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             string renamed = Path.Combine(document.Directory, name + document.Extension);
             if (File.Exists(renamed))
             {

@@ -71,7 +71,8 @@ namespace paperCMD
             lock (_locker)
             {
                 _fileHandlings.Add(fileHandling);
-                _processingItems.Add(new ProcessingItem(fileHandling));
+                // an item to take once its document is finished (SplitterDocumentFinished), not while its pages still come
+                _processingItems.Add(new ProcessingItem(fileHandling) { IsReadyForProcessing = false });
             }
 
             return null;
@@ -138,6 +139,7 @@ namespace paperCMD
 
             // the document's workers store the pages they still hold: then it is complete and ready to commit
             e.FileHandling.Stop(false);
+            processingItem.IsReadyForProcessing = true;
             while (Take() == false)
             {
                 Thread.Sleep(StaticDataAccess.IntAt(4));
@@ -167,7 +169,10 @@ namespace paperCMD
                 }
             }
 
-            _processing -= 1;
+            lock (_locker)
+            {
+                _processing -= 1;
+            }
 
             while (Take() == false)
             {
@@ -213,7 +218,7 @@ namespace paperCMD
                     return returnValue;
                 }
 
-                processingItem = _processingItems.FirstOrDefault(pi => pi.IsProcessing == false);
+                processingItem = _processingItems.FirstOrDefault(pi => pi.IsProcessing == false && pi.IsReadyForProcessing);
                 if (processingItem == null)
                 {
                     returnValue = true;

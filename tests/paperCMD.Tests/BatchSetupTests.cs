@@ -22,7 +22,7 @@ public class BatchSetupTests
 	{
 		if (!s_Started)
 		{
-			File.Delete(Path.Combine(Path.GetDirectoryName(typeof(AppStartup).Assembly.Location), "paperCMDgd.Settings.xml"));
+			File.Delete(Path.Combine(StartTests.ShipImages(), "paperCMDgd.Settings.xml"));
 			AppStartup.Config = null;
 			AppStartup.Start();
 			s_Started = true;

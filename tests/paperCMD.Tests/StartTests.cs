@@ -7,14 +7,21 @@ using Xunit;
 // the next start reads them back as they were.
 public class StartTests
 {
-	[Fact]
-	public void FirstStartWritesDefaultSettingsThatTheNextStartReads()
+	// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe, which a start copies when
+	// the program data lacks them; returns the exe's folder
+	internal static string ShipImages()
 	{
-		string exeFolder = Path.GetDirectoryName(typeof(AppStartup).Assembly.Location), settings = Path.Combine(exeFolder, "paperCMDgd.Settings.xml");
-		// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe
+		string exeFolder = Path.GetDirectoryName(typeof(AppStartup).Assembly.Location);
 		Directory.CreateDirectory(Path.Combine(exeFolder, "images"));
 		foreach (string image in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "images")))
 			File.Copy(image, Path.Combine(exeFolder, "images", Path.GetFileName(image)), true);
+		return exeFolder;
+	}
+
+	[Fact]
+	public void FirstStartWritesDefaultSettingsThatTheNextStartReads()
+	{
+		string settings = Path.Combine(ShipImages(), "paperCMDgd.Settings.xml");
 		string data = FilingServicesTests.NewFolder();
 		string xdgDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 		Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);

@@ -295,6 +295,7 @@ namespace paperCMD
                 ShowMessageBox(string.Format("{0} cannot be a document name: it holds a path separator or another character a file name cannot hold.", name), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+
             string renamed = Path.Combine(document.Directory, name + document.Extension);
             if (File.Exists(renamed))
             {

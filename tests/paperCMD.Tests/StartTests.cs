@@ -7,8 +7,9 @@ using Xunit;
 // the next start reads them back as they were.
 public class StartTests
 {
-	// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe, which the start copies
-	internal static string CopyShippedImages()
+	// xunit runs a shadow copy of paperCMD.exe: it gets the images shipped beside the exe, which a start copies when
+	// the program data lacks them; returns the exe's folder
+	internal static string ShipImages()
 	{
 		string exeFolder = Path.GetDirectoryName(typeof(AppStartup).Assembly.Location);
 		Directory.CreateDirectory(Path.Combine(exeFolder, "images"));
@@ -20,7 +21,7 @@ public class StartTests
 	[Fact]
 	public void FirstStartWritesDefaultSettingsThatTheNextStartReads()
 	{
-		string exeFolder = CopyShippedImages(), settings = Path.Combine(exeFolder, "paperCMDgd.Settings.xml");
+		string settings = Path.Combine(ShipImages(), "paperCMDgd.Settings.xml");
 		string data = FilingServicesTests.NewFolder();
 		string xdgDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 		Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);

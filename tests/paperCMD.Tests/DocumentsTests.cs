@@ -373,8 +373,11 @@ public class DocumentsTests : IDisposable
 		Assert.Equal(new[] { 200, 300 }, PageWidths(tiff, out compression));
 
 		target.MoveImagesFromFile(source, 2, target.PageCount);
+		// read the file once the workers have stored the page: a read while they save it fails their save (a sharing violation; mono empties the file)
+		target.CommitCurrentDocSessionSilent(false);
 		GdPicturePDF filed = new GdPicturePDF();
-		WaitUntil(() => filed.LoadFromFile(pdf, false) == GdPictureStatus.OK && filed.GetPageCount() == 2);
+		Assert.Equal(GdPictureStatus.OK, filed.LoadFromFile(pdf, false));
+		Assert.Equal(2, filed.GetPageCount());
 		filed.SelectPage(1);
 		Assert.Equal(270, filed.GetPageRotation());
 		filed.SelectPage(2);

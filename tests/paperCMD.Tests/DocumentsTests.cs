@@ -162,7 +162,7 @@ public class DocumentsTests : IDisposable
 	}
 
 	/// <summary>Runs show, which shows dialogs modally, and answers each dialog of a type once it is open.</summary>
-	private static void Answer(Action show, params Action<Form>[] answers)
+	internal static void Answer(Action show, params Action<Form>[] answers)
 	{
 		int answered = 0;
 		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -238,10 +238,7 @@ public class DocumentsTests : IDisposable
 	{
 		string store = Path.Combine(m_Folder, "profile");
 		int port = FilingServicesTests.FreePort();
-		string script = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(script, "stubs", "ProFileServer", "profile_server.py")))
-			script = Path.GetDirectoryName(script.TrimEnd(Path.DirectorySeparatorChar));
-		Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(script, "stubs", "ProFileServer", "profile_server.py"), port, store), port);
+		Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" {1} \"{2}\"", FilingServicesTests.Stub("ProFileServer", "profile_server.py"), port, store), port);
 		try
 		{
 			ProFileSetting setting = new ProFileSetting { server = "127.0.0.1", port = port, tenant = "office", user = "anna" };

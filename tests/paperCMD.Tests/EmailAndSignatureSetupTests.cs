@@ -70,11 +70,6 @@ public class EmailAndSignatureSetupTests : IDisposable
 	public void TestEmailReportsSentFailedAndMissingServer()
 	{
 		string mailbox = Path.Combine(m_Folder, "mail"), cert = Path.Combine(m_Folder, "smtp.crt"), key = Path.Combine(m_Folder, "smtp.key");
-		string root = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py")))
-		{
-			root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-		}
 		int port = FilingServicesTests.FreePort();
 		AppStartup.Config.MailServer = "127.0.0.1";
 		AppStartup.Config.MailPort = port;
@@ -89,7 +84,7 @@ public class EmailAndSignatureSetupTests : IDisposable
 		using (FormSetupEmailAndSignature setup = new FormSetupEmailAndSignature())
 		{
 			setup.Show();
-			Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" -n -l 127.0.0.1:{1} --tlscert \"{2}\" --tlskey \"{3}\" -c smtp_server.AccountMailbox \"{4}\"", Path.Combine(root, "stubs", "SmtpServer", "smtp_server.py"), port, cert, key, mailbox), port);
+			Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" -n -l 127.0.0.1:{1} --tlscert \"{2}\" --tlskey \"{3}\" -c smtp_server.AccountMailbox \"{4}\"", FilingServicesTests.Stub("SmtpServer", "smtp_server.py"), port, cert, key, mailbox), port);
 			try
 			{
 				Assert.Equal(new[] { "Test e-mail" }, ClickAndAnswer(setup, "buttonTestEmail_Click", "secret"));

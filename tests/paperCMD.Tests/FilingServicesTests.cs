@@ -28,6 +28,17 @@ public class FilingServicesTests
 		return port;
 	}
 
+	// The path of a stand-in's file (stubs/...), found upward from the tests' folder.
+	internal static string Stub(string folder, string file)
+	{
+		string root = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "stubs", folder, file)))
+		{
+			root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+		}
+		return Path.Combine(root, "stubs", folder, file);
+	}
+
 	// Starts a python3 server and waits until it listens on the port.
 	internal static Process StartServer(string arguments, int port)
 	{
@@ -83,16 +94,11 @@ public class FilingServicesTests
 	[Fact]
 	public void ProFileWrapperUploadsDocumentWithFieldValues()
 	{
-		string root = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(root, "stubs", "ProFileServer", "profile_server.py")))
-		{
-			root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-		}
 		string store = NewFolder();
 		string document = Path.Combine(NewFolder(), "letter.pdf");
 		File.WriteAllText(document, "%PDF-1.4");
 		int port = FreePort();
-		Process server = StartServer(string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(root, "stubs", "ProFileServer", "profile_server.py"), port, store), port);
+		Process server = StartServer(string.Format("\"{0}\" {1} \"{2}\"", Stub("ProFileServer", "profile_server.py"), port, store), port);
 		try
 		{
 			ProFileWrapper uploader = new ProFileWrapper("127.0.0.1", port.ToString(), "office", "anna", "secret");

@@ -111,20 +111,12 @@ public class FilingsSetupTests
 			((Button)Find(View(form, "Office"), "btn_RemoveFiling")).PerformClick();
 			Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss"));
 			// a rename in the filing's options, typed into its name box
-			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
-			answer.Tick += (sender, e) =>
+			DocumentsTests.Answer(((Button)Find(View(form, "Contracts"), "btn_FilingOptions")).PerformClick, options =>
 			{
-				FormFilingEditView options = Application.OpenForms.OfType<FormFilingEditView>().FirstOrDefault(open => open.Visible);
-				if (options == null)
-					return;
-				answer.Stop();
 				Find(options, "filingTextRegEx").Focus();
 				Find(options, "filingTextRegEx").Text = "Agreements";
 				((Button)Find(options, "buttonOK")).PerformClick();
-			};
-			answer.Start();
-			((Button)Find(View(form, "Contracts"), "btn_FilingOptions")).PerformClick();
-			answer.Dispose();
+			});
 			((Button)Find(form, "btSave")).PerformClick();
 		}
 

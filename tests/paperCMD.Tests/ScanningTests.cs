@@ -268,22 +268,17 @@ public class ScanningTests : IDisposable
 		Environment.SetEnvironmentVariable(GdPictureImaging.ScannerFlatbedVariable, "1");
 		scanner = ScannerFolder(Marker(1, 0));
 		int asked = 0;
-		using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true })
+		DocumentsTests.Answer(() => Scan(Processor(license), scanner, license, () => m_Finished.Count == 3), next =>
 		{
-			timer.Tick += (sender, e) =>
-			{
-				foreach (FormFlatbedScan dialog in System.Windows.Forms.Application.OpenForms.OfType<FormFlatbedScan>().ToList())
-				{
-					if (++asked == 1)
-					{
-						using (Bitmap page = Plain())
-							page.Save(Path.Combine(scanner, "page1.png"));
-					}
-					dialog.DialogResult = asked == 1 ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
-				}
-			};
-			Scan(Processor(license), scanner, license, () => m_Finished.Count == 3);
-		}
+			using (Bitmap page = Plain())
+				page.Save(Path.Combine(scanner, "page1.png"));
+			asked += next is FormFlatbedScan ? 1 : 0;
+			next.DialogResult = System.Windows.Forms.DialogResult.OK;
+		}, last =>
+		{
+			asked += last is FormFlatbedScan ? 1 : 0;
+			last.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+		});
 
 		Assert.Equal(2, asked);
 		Assert.Equal(new[] { 2, 1, 2 }, m_Documents.Select(d => d.PageCount));

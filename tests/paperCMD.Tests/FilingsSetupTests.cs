@@ -91,6 +91,21 @@ public class FilingsSetupTests
 			Assert.Equal("The filing name contains a character that is not allowed.", NameError(view, "Letters@home"));
 			Assert.Equal("A filing with this name already exists.", NameError(view, "Archive"));
 			Assert.Equal("", NameError(view, "Letters 2024"));
+
+			// a name another filing has, typed in the filing's options, is refused with a message: the filing keeps its name
+			string caption = null;
+			DocumentsTests.Answer(((Button)Find(view, "btn_FilingOptions")).PerformClick, options =>
+			{
+				Find(options, "filingTextRegEx").Focus();
+				Find(options, "filingTextRegEx").Text = "Archive";
+				((Button)Find(options, "buttonOK")).PerformClick();
+			}, message =>
+			{
+				caption = message.Text;
+				message.Close();
+			});
+			Assert.Equal("paperCMD", caption);
+			Assert.Equal("Letters 2024", view.FilingName);
 		}
 	}
 

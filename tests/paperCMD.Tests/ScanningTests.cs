@@ -206,22 +206,35 @@ public class ScanningTests : IDisposable
 	{
 		m_Batch.SearchForDocReference = true;
 		m_Batch.areas[0].BaseName = "inv_%ref%";
-		// the validation setup sets the failure filing, to be taken without a word
-		using (FormDocumentReferenceValidationSetup form = new FormDocumentReferenceValidationSetup(new DocumentReferenceValidationSetting { OCRValidationType = OCRValidator.Regex, CustomValidator = @"INV-\d{4}" }))
+		m_Batch.areas[0].ValidationSetting = new DocumentReferenceValidationSetting { OCRValidationType = OCRValidator.Regex, CustomValidator = @"INV-\d{4}" };
+		DocumentReferenceValidationSetting earlier = m_Batch.areas[0].ValidationSetting;
+		// an expression that does not parse is not kept: the area keeps the validation it had
+		Assert.ThrowsAny<ArgumentException>(() => Validation(OCRValidator.Regex, "[abc"));
+		Assert.Same(earlier, m_Batch.areas[0].ValidationSetting);
+		// the keyword typed is what is looked for; the validation setup sets the failure filing, to be taken without a word
+		Validation(OCRValidator.Keyword, "INV-4711");
+		DocumentProcessor processor = Processor();
+		processor.AddImage(Image(Marker(1, 0, "Invoice INV-4711")));
+		processor.AddImage(Image(Marker(1, 0, "Invoice INV-4712")));
+		processor.Finish();
+
+		Assert.Equal(new[] { "Invoices/inv_INV-4711.tif: 1", "Unknown/inv_.tif: 1" }, Commit());
+	}
+
+	// Sets the area's validation through its setup dialog and OK, as the batch setup's Validation... does.
+	private void Validation(OCRValidator type, string text)
+	{
+		using (FormDocumentReferenceValidationSetup form = new FormDocumentReferenceValidationSetup(m_Batch.areas[0].ValidationSetting))
 		{
 			form.Show();
 			Func<string, Control> control = name => (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+			((ComboBox)control("cboValidationActionFor")).SelectedValue = type;
+			control("txtCustomValidator").Text = text;
 			((ComboBox)control("cboOCRValidationType")).SelectedValue = OCRValidationAction.Automatic;
 			((ComboBox)control("cboFiling")).SelectedValue = "Unknown";
 			((Button)control("Cancel_Button")).PerformClick(); // its OK button
 			m_Batch.areas[0].ValidationSetting = (DocumentReferenceValidationSetting)form.ValidationSetting;
 		}
-		DocumentProcessor processor = Processor();
-		processor.AddImage(Image(Marker(1, 0, "Invoice INV-4711")));
-		processor.AddImage(Image(Marker(1, 0, "Invoice")));
-		processor.Finish();
-
-		Assert.Equal(new[] { "Invoices/inv_INV-4711.tif: 1", "Unknown/inv_.tif: 1" }, Commit());
 	}
 
 	// Scans the scanner folder through FormScan as the main window does; returns when the scan has ended.

@@ -75,8 +75,15 @@ namespace paperCMD
         {
             FormFilingEditView edit = new FormFilingEditView();
             edit.EditedFiling = GetFiling();
+            string filingName = tb_FilingName.Text, errorMsg;
             if (edit.ShowDialog(FindForm()) == DialogResult.OK)
                 tb_FilingName.Text = edit.EditedFiling.FilingName;
+            // the name from the options meets the row's checks: a name another filing has is refused, the filing keeps its own
+            if (tb_FilingName.Text != filingName && !checkFilingNameValue(tb_FilingName.Text, out errorMsg))
+            {
+                tb_FilingName.Text = filingName;
+                MessageBox.Show(FindForm(), errorMsg, "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>

@@ -273,15 +273,22 @@ internal static class AppStartup
         // Create an instance of the XmlSerializer specifying type.
         var serializer = new XmlSerializer(typeof(ProgramSettings));
 
+        var settingsFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "paperCMDgd.Settings.xml");
         try
         {
-            var fs = new FileStream(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "paperCMDgd.Settings.xml"), FileMode.Open);
+            var fs = new FileStream(settingsFile, FileMode.Open);
             Config = serializer.Deserialize(fs) as ProgramSettings;
             fs.Close();
         }
         catch (Exception ex)
         {
-
+            // only a missing file is a first start: one that can't be read is left as it is, not overwritten with the defaults
+            if (File.Exists(settingsFile))
+            {
+                LogException(ex);
+                MessageBox.Show(string.Format("The settings file {0} could not be read: {1} {2}", settingsFile, ex.Message, ex.InnerException == null ? string.Empty : ex.InnerException.Message), "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(1);
+            }
         }
     }
 

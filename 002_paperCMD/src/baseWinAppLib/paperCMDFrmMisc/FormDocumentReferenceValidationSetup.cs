@@ -53,7 +53,7 @@ namespace paperCMD
         private void cmdSave_Click(object sender, System.EventArgs e)
         {
             OCRValidator vType = this.ValidationSetting.OCRValidationType;
-            if (vType.Equals(OCRValidator.Regex))
+            if (vType.Equals(OCRValidator.Regex) || vType.Equals(OCRValidator.Keyword))
             {
                 this.ValidationSetting.CustomValidator = txtCustomValidator.Text;
             }

@@ -127,13 +127,15 @@ namespace paperCMD
             }
             set
             {
-                validation = value;
                 if(value == null)
                 {
+                    validation = value;
                     DocumentReferenceValidator = new PasstroughDocumentReferenceValidator();
                     return;
                 }
                 DocumentReferenceValidator = paperCMD.DocumentReferenceValidator.Create(value);
+                // kept only once its validator is made: an expression that does not parse leaves the area as it was
+                validation = value;
             }
         }
 

@@ -286,10 +286,8 @@ public class DocumentsTests : IDisposable
 	/// the hash of the certificate's signed part) and names it in the settings.</summary>
 	private X509Certificate2 InstallSigningCertificate(out RSACryptoServiceProvider rsa)
 	{
-		string key = Path.Combine(m_Folder, "key.pem"), cert = Path.Combine(m_Folder, "cert.pem"), pfx = Path.Combine(m_Folder, "cert.pfx");
-		Process.Start(new ProcessStartInfo("openssl", string.Format("req -x509 -newkey rsa:2048 -nodes -keyout \"{0}\" -out \"{1}\" -days 30 -subj /CN=paperCMD-test", key, cert)) { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
-		Process.Start(new ProcessStartInfo("openssl", string.Format("pkcs12 -export -in \"{0}\" -inkey \"{1}\" -out \"{2}\" -passout pass: -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", cert, key, pfx)) { UseShellExecute = false }).WaitForExit();
-		X509Certificate2 certificate = new X509Certificate2(pfx, "", X509KeyStorageFlags.Exportable);
+		// made as the program makes its own (under mono an openssl key with a short number would leave the certificate without its key)
+		X509Certificate2 certificate = new X509Certificate2(CertificateFactory.CreateSelfSignedCertificate("CN=paperCMD-test", DateTime.Now.AddDays(-1), DateTime.Now.AddDays(30)), "", X509KeyStorageFlags.Exportable);
 		X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
 		store.Open(OpenFlags.ReadWrite);
 		store.Add(certificate);
@@ -297,9 +295,8 @@ public class DocumentsTests : IDisposable
 		byte[] raw = certificate.RawData;
 		int length = raw[6] << 8 | raw[7];
 		byte[] signedPart = raw.Skip(4).Take(length + 4).ToArray();
+		// the key container the factory keeps for mono's store, removed after the test
 		rsa = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = string.Concat(SHA256.Create().ComputeHash(signedPart).Select(b => b.ToString("X2"))) });
-		rsa.ImportParameters(((RSA)certificate.PrivateKey).ExportParameters(true));
-		rsa.PersistKeyInCsp = true;
 		AppStartup.Config.SignatureCertificateThumbPrint = certificate.Thumbprint;
 		return certificate;
 	}

@@ -72,6 +72,7 @@ internal sealed class CertificateHelper
 
     internal static void RemoveCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 c)
     {
+        System.Security.Cryptography.X509Certificates.X509Store q;
         X509Certificate2 usedCertificate;
         
         if (c.HasPrivateKey == true)
@@ -83,6 +84,9 @@ internal sealed class CertificateHelper
             usedCertificate = c;    
         }
 
-        usedCertificate.Reset();
+        q = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(5), StoreLocation.CurrentUser);
+        q.Open(OpenFlags.ReadWrite);
+        q.Remove(usedCertificate);
+        q.Close();
     }
 }

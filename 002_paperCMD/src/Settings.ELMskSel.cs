@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace paperCMD {
     public partial class ELOMaskSelect : Form {
-        public int selected_mask;
+        public int selected_mask = -1;
 
         public string getShortDesc() {
             return this.txtShort.Text.Replace(Resources.GetString167(), "\r\n");
@@ -33,6 +33,9 @@ namespace paperCMD {
 
         private void lbMasks_SelectedIndexChanged(object sender, System.EventArgs e) {
             this.selected_mask = System.Array.IndexOf(this.maskNames, this.lbMasks.SelectedItem);
+            foreach (Control control in this.keywordControls)
+                if (control != null)
+                    control.Dispose();
             this.tabPage3.Controls.Clear();
             this.keywordControls = new Control[numKeywordFields, 2];
             if (this.selected_mask < 0)
@@ -86,16 +89,17 @@ namespace paperCMD {
             int num = 0;
             if (values != null) {
                 foreach (string value in values) {
-                    if (value != null) {
-                        keywordControls[num++, 1].Text = value.Replace("\r\n", Resources.GetString167());
+                    if (value != null && num < numKeywordFields && keywordControls[num, 1] != null) {
+                        keywordControls[num, 1].Text = value.Replace("\r\n", Resources.GetString167());
                     }
+                    num++;
                 }
             }
             base.ShowDialog();
         }
 
         private void btnCRLF_Click(object c, System.EventArgs e) {
-            this.txtShort.Text += "\r\n" + Resources.GetString167();
+            this.txtShort.Text += Resources.GetString167();
         }
 
         protected override void Dispose(bool disposing) {

@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Stand-in for the ProFile server that paperCMD's ProFileWrapper talks to (the real one can't be had).
 
-Usage: profile_server.py PORT STORE [CONFIG]   (listens on 127.0.0.1:PORT; CONFIG defaults to config.json beside it)
+Usage: profile_server.py PORT STORE CERT KEY [CONFIG]   (listens on 127.0.0.1:PORT, HTTPS with the certificate CERT and its
+  private key KEY; CONFIG defaults to config.json beside it)
   GET  /TENANT/documenttypes                                        the document types of CONFIG
   GET  /TENANT/documenttypes/TYPE/fields                            a type's fields
   GET  /TENANT/documenttypes/TYPE/fields/FIELD/characteristics      a field's list of values
@@ -9,12 +10,12 @@ Usage: profile_server.py PORT STORE [CONFIG]   (listens on 127.0.0.1:PORT; CONFI
        stored as STORE/TENANT/TYPE/N-FILE with N-FILE.fields.json; 201, 404 for an unknown type,
        400 when a required field has no value.
 """
-import base64, email.parser, email.policy, json, os, sys
+import base64, email.parser, email.policy, json, os, ssl, sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote
 
-port, store = int(sys.argv[1]), sys.argv[2]
-config = sys.argv[3] if len(sys.argv) > 3 else os.path.join(os.path.dirname(os.path.abspath(__file__)), "config.json")
+port, store, cert, key = int(sys.argv[1]), sys.argv[2], sys.argv[3], sys.argv[4]
+config = sys.argv[5] if len(sys.argv) > 5 else os.path.join(os.path.dirname(os.path.abspath(__file__)), "config.json")
 with open(config) as f:
     types = {t["name"]: t for t in json.load(f)["documentTypes"]}
 
@@ -84,4 +85,8 @@ class Handler(BaseHTTPRequestHandler):
         self.reply(201, {"Name": os.path.basename(target)})
 
 
-ThreadingHTTPServer(("127.0.0.1", port), Handler).serve_forever()
+server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
+context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+context.load_cert_chain(cert, key)
+server.socket = context.wrap_socket(server.socket, server_side=True)
+server.serve_forever()

@@ -130,6 +130,22 @@ public class DocumentsTests : IDisposable
 		Assert.Equal(3, filed.GetPageCount());
 		Assert.Contains("/DCTDecode", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
 		filed.Dispose();
+
+		// a mid-grey page filed black and white, with the threshold of a filing's settings, comes out black
+		string grey = Path.Combine(m_Folder, "grey.tif"), blackAndWhite = Path.Combine(m_Folder, "out", "grey.tif");
+		int image = m_Imaging.CreateNewGdPictureImage(300, 200, 24, Color.FromArgb(128, 128, 128));
+		m_Imaging.SetHorizontalResolution(image, 100);
+		m_Imaging.SetVerticalResolution(image, 100);
+		m_Imaging.SaveAsTIFF(image, grey, TiffCompression.TiffCompressionNONE);
+		m_Imaging.ReleaseGdPictureImage(image);
+		FileHandling child = FileHandling.Create(m_Imaging, FileHandling.GetTempFileName(".tif"), FileType.Tiff, FileSubType.TiffCCITT4Compression, 100, 1,
+			false, false, "Filing", new Filing().Threshold);
+		child.DocumentTitle = blackAndWhite;
+		CommitToFilings(FileHandling.Create(m_Imaging, grey), child);
+		image = m_Imaging.CreateGdPictureImageFromFile(blackAndWhite);
+		Assert.Equal(1, m_Imaging.GetBitDepth(image));
+		Assert.Equal(Color.Black.ToArgb(), m_Imaging.GetBitmapFromGdPictureImage(image).GetPixel(150, 100).ToArgb());
+		m_Imaging.ReleaseGdPictureImage(image);
 	}
 
 	[Fact]
@@ -177,6 +193,14 @@ public class DocumentsTests : IDisposable
 		timer.Dispose();
 	}
 
+	private static void SelectInvoices(Form folders)
+	{
+		TreeView tree = folders.Controls.OfType<TreeView>().Single();
+		tree.Nodes[0].Expand();
+		tree.SelectedNode = tree.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Single(node => node.Text == "Invoices");
+		folders.DialogResult = DialogResult.OK;
+	}
+
 	[Fact]
 	public void DocumentIsFiledIntoEloWithItsIndexValuesInTheBatchsFileType()
 	{
@@ -195,13 +219,7 @@ public class DocumentsTests : IDisposable
 		using (FormSetupFilings setup = new FormSetupFilings())
 		{
 			setup.Show();
-			Answer(((Button)setup.Controls.Find("buttonSelectMask", true).Single()).PerformClick, folders =>
-			{
-				TreeView tree = folders.Controls.OfType<TreeView>().Single();
-				tree.Nodes[0].Expand();
-				tree.SelectedNode = tree.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Single(node => node.Text == "Invoices");
-				folders.DialogResult = DialogResult.OK;
-			}, masks =>
+			Answer(((Button)setup.Controls.Find("buttonSelectMask", true).Single()).PerformClick, SelectInvoices, masks =>
 			{
 				((ListBox)masks.Controls.Find("lbMasks", true).Single()).SelectedItem = "Invoice";
 				masks.Controls.Find("txtShort", true).Single().Text = "Invoice 4711";
@@ -231,6 +249,17 @@ public class DocumentsTests : IDisposable
 		Assert.Equal(2, filed.GetPageCount());
 		Assert.Contains("/DCTDecode", Encoding.ASCII.GetString(File.ReadAllBytes(pdf)));
 		filed.Dispose();
+
+		// the archive's mask lost its keyword field: the filing's value has no field to show, and OK keeps none
+		File.WriteAllText(Path.Combine(archive, "masks.txt"), "Free entry\nInvoice\n");
+		AppStartup.EloBridge = new ELOWrapper();
+		using (FormSetupFilings setup = new FormSetupFilings())
+		{
+			setup.Show();
+			Answer(((Button)setup.Controls.Find("buttonSelectMask", true).Single()).PerformClick, SelectInvoices, masks => masks.DialogResult = DialogResult.OK);
+		}
+		Assert.Equal(1, AppStartup.Config.Filings[0].ELOSetting.mask);
+		Assert.Equal(0, AppStartup.Config.Filings[0].ELOSetting.values.Count);
 	}
 
 	[Fact]
@@ -238,7 +267,8 @@ public class DocumentsTests : IDisposable
 	{
 		string store = Path.Combine(m_Folder, "profile");
 		int port = FilingServicesTests.FreePort();
-		Process server = FilingServicesTests.StartServer(string.Format("\"{0}\" {1} \"{2}\"", FilingServicesTests.Stub("ProFileServer", "profile_server.py"), port, store), port);
+		string trusted;
+		Process server = FilingServicesTests.StartProFileServer(port, store, out trusted);
 		try
 		{
 			ProFileSetting setting = new ProFileSetting { server = "127.0.0.1", port = port, tenant = "office", user = "anna" };
@@ -257,6 +287,7 @@ public class DocumentsTests : IDisposable
 		finally
 		{
 			server.Kill();
+			File.Delete(trusted);
 		}
 	}
 
@@ -324,6 +355,27 @@ public class DocumentsTests : IDisposable
 			Assert.Equal(SignatureState.Valid, Verify(signed));
 			Assert.Equal(certificate.Subject, signed.ExtraText);
 			Assert.Equal(SignatureState.Valid, Verify(FileHandling.Create(m_Imaging, pdf)));
+			// a closed document reads its file again
+			signed.Stop(true);
+			Assert.Equal(SignatureState.Valid, Verify(signed));
+
+			// the document view's "show it?" and "trust it?": the signer's certificate is shown, then trusted, and showing it again keeps the trust;
+			// the trust is taken back
+			List<SignatureState> states = new List<SignatureState>();
+			signed.SignatureChanged += (sender, e) => states.Add(e.SignatureState);
+			signed.DisplayPublicCertificate();
+			signed.ValidateCertificate();
+			Assert.Equal(SignatureState.Valid, states.Single());
+			signed.DisplayPublicCertificate();
+			Func<int> trusted = () =>
+			{
+				X509Store store = new X509Store(StoreName.TrustedPeople, StoreLocation.CurrentUser);
+				store.Open(OpenFlags.ReadOnly);
+				return store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Count;
+			};
+			Assert.Equal(1, trusted());
+			CertificateHelper.RemoveCertificate(certificate);
+			Assert.Equal(0, trusted());
 
 			int image = m_Imaging.TiffCreateMultiPageFromFile(tiff);
 			m_Imaging.TiffSelectPage(image, 2);

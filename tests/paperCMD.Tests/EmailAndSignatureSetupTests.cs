@@ -58,18 +58,10 @@ public class EmailAndSignatureSetupTests : IDisposable
 		return captions;
 	}
 
-	private static string OpenSsl(string arguments)
-	{
-		Process openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-		string output = openssl.StandardOutput.ReadToEnd();
-		openssl.WaitForExit();
-		return output.Trim();
-	}
-
 	[Fact]
 	public void TestEmailReportsSentFailedAndMissingServer()
 	{
-		string mailbox = Path.Combine(m_Folder, "mail"), cert = Path.Combine(m_Folder, "smtp.crt"), key = Path.Combine(m_Folder, "smtp.key");
+		string mailbox = Path.Combine(m_Folder, "mail"), cert = Path.Combine(m_Folder, "server.crt"), key = Path.Combine(m_Folder, "server.key");
 		int port = FilingServicesTests.FreePort();
 		AppStartup.Config.MailServer = "127.0.0.1";
 		AppStartup.Config.MailPort = port;
@@ -77,10 +69,7 @@ public class EmailAndSignatureSetupTests : IDisposable
 		AppStartup.Config.MailUser = "bob";
 		AppStartup.MainView = new FormMainView();
 		// the server's certificate, trusted by mono's TLS for this user while the test runs (as run.sh does)
-		OpenSsl(string.Format("req -x509 -newkey rsa:2048 -nodes -days 1 -subj \"/O=paperCMD test/CN=127.0.0.1\" -addext subjectAltName=IP:127.0.0.1 -keyout \"{0}\" -out \"{1}\"", key, cert));
-		string trusted = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust", OpenSsl(string.Format("x509 -hash -noout -in \"{0}\"", cert)) + ".0");
-		Directory.CreateDirectory(Path.GetDirectoryName(trusted));
-		File.Copy(cert, trusted, true);
+		string trusted = FilingServicesTests.TrustedServerCertificate(m_Folder);
 		using (FormSetupEmailAndSignature setup = new FormSetupEmailAndSignature())
 		{
 			setup.Show();

@@ -39,6 +39,35 @@ public class FilingServicesTests
 		return Path.Combine(root, "stubs", folder, file);
 	}
 
+	internal static string OpenSsl(string arguments)
+	{
+		Process openssl = Process.Start(new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+		string output = openssl.StandardOutput.ReadToEnd();
+		openssl.WaitForExit();
+		return output.Trim();
+	}
+
+	// A server certificate for 127.0.0.1 (folder/server.crt, its key folder/server.key) that mono's TLS trusts for this user
+	// (as run.sh has it trust its own); returns the trusted copy, which the test deletes at its end.
+	internal static string TrustedServerCertificate(string folder)
+	{
+		string cert = Path.Combine(folder, "server.crt"), key = Path.Combine(folder, "server.key");
+		OpenSsl(string.Format("req -x509 -newkey rsa:2048 -nodes -days 1 -subj \"/O=paperCMD test {0}/CN=127.0.0.1\" -addext subjectAltName=IP:127.0.0.1 -keyout \"{1}\" -out \"{2}\"", Guid.NewGuid().ToString("N"), key, cert));
+		string trusted = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust", OpenSsl(string.Format("x509 -hash -noout -in \"{0}\"", cert)) + ".0");
+		Directory.CreateDirectory(Path.GetDirectoryName(trusted));
+		File.Copy(cert, trusted, true);
+		return trusted;
+	}
+
+	// The ProFile server (HTTPS) on the port, storing uploads in store.
+	internal static Process StartProFileServer(int port, string store, out string trusted)
+	{
+		string folder = NewFolder();
+		trusted = TrustedServerCertificate(folder);
+		return StartServer(string.Format("\"{0}\" {1} \"{2}\" \"{3}\" \"{4}\"", Stub("ProFileServer", "profile_server.py"), port, store,
+			Path.Combine(folder, "server.crt"), Path.Combine(folder, "server.key")), port);
+	}
+
 	// Starts a python3 server and waits until it listens on the port.
 	internal static Process StartServer(string arguments, int port)
 	{
@@ -98,7 +127,8 @@ public class FilingServicesTests
 		string document = Path.Combine(NewFolder(), "letter.pdf");
 		File.WriteAllText(document, "%PDF-1.4");
 		int port = FreePort();
-		Process server = StartServer(string.Format("\"{0}\" {1} \"{2}\"", Stub("ProFileServer", "profile_server.py"), port, store), port);
+		string trusted;
+		Process server = StartProFileServer(port, store, out trusted);
 		try
 		{
 			ProFileWrapper uploader = new ProFileWrapper("127.0.0.1", port.ToString(), "office", "anna", "secret");
@@ -119,6 +149,7 @@ public class FilingServicesTests
 		finally
 		{
 			server.Kill();
+			File.Delete(trusted);
 		}
 	}
 

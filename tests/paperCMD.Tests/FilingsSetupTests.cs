@@ -64,6 +64,8 @@ public class FilingsSetupTests
 			Assert.True(form.FindConflictingFiling(sameName, out message));
 			Assert.Equal("A filing with this name already exists.", message);
 			Assert.False(form.FindDuplicateFilingName(sameName, out message));
+			// a filing of the same name is checked for its target as well
+			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, folder, "Archive")), out message));
 
 			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, folder, "Archive 2")), out message));
 			Assert.Equal("A filing for this folder already exists.", message);
@@ -71,6 +73,9 @@ public class FilingsSetupTests
 			Assert.Equal("A filing for this recipient already exists.", message);
 			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 2 }, "Invoices 2")), out message));
 			Assert.Equal("A filing for this ELO folder already exists.", message);
+
+			// ELO keyword values that differ in number differ
+			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 2, values = new List<string> { "4711" } }, "Invoices 3")), out message));
 
 			// A folder, a recipient and an ELO folder of no other filing are taken.
 			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, NewFolder(), "Letters")), out message));
@@ -106,6 +111,27 @@ public class FilingsSetupTests
 			});
 			Assert.Equal("paperCMD", caption);
 			Assert.Equal("Letters 2024", view.FilingName);
+
+			// the options offer every installed OCR language; their type, sub-type and document type are taken on OK only
+			Filing filing = view.GetFiling();
+			filing.OcrLanguage = de.solleNix.paperCMD.OCRLanguage.German;
+			object language = null;
+			DocumentsTests.Answer(((Button)Find(view, "btn_FilingOptions")).PerformClick, options =>
+			{
+				language = ((ComboBox)Find(options, "comboBoxSelectedOcrLanguage")).SelectedValue;
+				((ComboBox)Find(options, "comboBoxFilingEditedType")).SelectedItem = FileType.Tiff;
+				((ComboBox)Find(options, "comboBoxFilingEditedSubType")).SelectedItem = FileSubType.Page;
+				((ComboBox)Find(options, "comboBoxDocumentType")).SelectedIndex = 0;
+				((Button)Find(options, "buttonOK")).PerformClick();
+			});
+			Assert.Equal(de.solleNix.paperCMD.OCRLanguage.German, language);
+			Assert.Equal(new object[] { FileType.Tiff, FileSubType.Page, 1 }, new object[] { filing.FileFormat, filing.FileCompression, filing.BitsPerPixel });
+			DocumentsTests.Answer(((Button)Find(view, "btn_FilingOptions")).PerformClick, options =>
+			{
+				((ComboBox)Find(options, "comboBoxDocumentType")).SelectedIndex = 2;
+				((Button)Find(options, "buttonCancel")).PerformClick();
+			});
+			Assert.Equal(1, filing.BitsPerPixel);
 		}
 	}
 

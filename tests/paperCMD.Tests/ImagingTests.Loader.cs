@@ -19,7 +19,7 @@ public partial class ImagingTests
 			m_Imaging.SetVerticalResolution(page, 100);
 		}
 		string file = Path.Combine(m_Folder, "two pages" + extension);
-		if (extension == ".pdf")
+		if (extension.ToLowerInvariant() == ".pdf")
 		{
 			GdPicturePDF pdf = new GdPicturePDF();
 			pdf.NewPDF(PdfConformance.PDF);
@@ -42,6 +42,7 @@ public partial class ImagingTests
 	[Theory]
 	[InlineData(".tif")]
 	[InlineData(".pdf")]
+	[InlineData(".PDF")]
 	public void LoadFirstImageGivesTheFirstPage(string extension)
 	{
 		int image = ImageLoader.LoadFirstImage(TwoPageFile(extension), m_Imaging);

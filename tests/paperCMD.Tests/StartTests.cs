@@ -34,6 +34,7 @@ public class StartTests
 			Assert.True(File.Exists(settings));
 			Assert.Same(AppStartup.Config.Settings[0], AppStartup.BatchConfig);
 			Assert.True(File.Exists(Path.Combine(data, "solleNix", "images", "HCL", "RGBfromHCL.png")));
+			Assert.True(File.Exists(Path.Combine(data, "solleNix", "images", "rotation", "270_x.gif")));
 
 			AppStartup.Start();
 			Assert.Equal("default", AppStartup.BatchConfig.SettingName);

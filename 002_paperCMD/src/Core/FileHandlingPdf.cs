@@ -85,6 +85,7 @@ namespace paperCMD
                 OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33851), num, text, 1));
             }
             m_Pdf.CloseDocument();
+            m_Opened = false;
             VerifySignature();
             m_Pdf.CloseDocument();
             m_Opened = false;
@@ -182,7 +183,10 @@ namespace paperCMD
             {
                 while (m_ChildDocuments[0].StorageQueue.Count > 3)
                 {
-                    WaitHandle.WaitAny(m_ChildDocuments[0].StorageSyncEvents.RemovedAndExitEventArray);
+                    if (WaitHandle.WaitAny(m_ChildDocuments[0].StorageSyncEvents.RemovedAndExitEventArray) == 1)
+                    {
+                        break;
+                    }
                 }
                 if (m_Pdf.SelectPage(pos) == GdPictureStatus.OK)
                 {
@@ -219,7 +223,10 @@ namespace paperCMD
                                     clonedImage
                                 }, true, pos - 1, false, false);
                         }
-                        m_GdPI.ReleaseGdPictureImage(num4);
+                        if (num4 != m_FirstPageOriginalCopy)
+                        {
+                            m_GdPI.ReleaseGdPictureImage(num4);
+                        }
                     }
                 }
                 else

@@ -84,6 +84,7 @@ namespace paperCMD
                 tb_FilingName.Text = filingName;
                 MessageBox.Show(FindForm(), errorMsg, "paperCMD", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            edit.Dispose();
         }
 
         /// <summary>

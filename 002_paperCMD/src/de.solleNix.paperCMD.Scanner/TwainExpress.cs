@@ -47,6 +47,7 @@ namespace paperCMD
             _gdPictureImaging.TwainGetLastConditionCode().ToString()));
           return false;
         }
+        _gdPictureImaging.TwainOpenSource(hwnd, _gdPictureImaging.TwainGetDefaultSourceName(hwnd));
       }
 
       _onTwainSource = _gdPictureImaging.TwainGetDefaultSourceName(hwnd);
@@ -170,8 +171,10 @@ namespace paperCMD
       }
 
       imgScanned = TwainAcquireToGdPictureImage(IntPtr.Zero);
-      while (TwainAcquireToGdPictureImage(IntPtr.Zero) != 0)
+      int extraImage;
+      while ((extraImage = TwainAcquireToGdPictureImage(IntPtr.Zero)) != 0)
       {
+        _gdPictureImaging.ReleaseGdPictureImage(extraImage);
       }
 
       _gdPictureImaging.TwainEnableDuplex(false);

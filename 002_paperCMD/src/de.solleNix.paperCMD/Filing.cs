@@ -27,7 +27,7 @@ namespace paperCMD
 		public bool SignDocuments;
 		public bool TopDown;
 		public bool FulltextOCR;
-		public int Threshold;
+		public int Threshold = 170;
 		public de.solleNix.paperCMD.OCRLanguage OcrLanguage;
 
 		public Filing()
@@ -247,6 +247,10 @@ namespace paperCMD
 						return false;
 					}
 				}
+			}
+			else
+			{
+				return false;
 			}
 			reason = Properties.Resources.GetString68();
 			return true;

@@ -128,9 +128,12 @@ namespace paperCMD
             }
 
             ProcessingItem processingItem;
-            processingItem =
-                _processingItems.FirstOrDefault(
-                                                         pi => pi.FileHandling == e.FileHandling);
+            lock (_locker)
+            {
+                processingItem =
+                    _processingItems.FirstOrDefault(
+                                                             pi => pi.FileHandling == e.FileHandling);
+            }
 
             if (processingItem == null)
             {
@@ -155,7 +158,10 @@ namespace paperCMD
             }
 
             ProcessingItem processingItem;
-            processingItem = _processingItems.FirstOrDefault(pi => pi.FileHandling == fileHandling);
+            lock (_locker)
+            {
+                processingItem = _processingItems.FirstOrDefault(pi => pi.FileHandling == fileHandling);
+            }
 
             if (processingItem != null)
             {
@@ -330,6 +336,7 @@ namespace paperCMD
                 status = pdfImaging.LoadFromFile(file, false);
                 if ((int)status == StaticDataAccess.IntAt(9))
                 {
+                    pdfImaging.Dispose();
                     return 1;
                 }
 
@@ -364,6 +371,7 @@ namespace paperCMD
 					imageAnalyzer.AddImage(addImage);
                 }
                 pdfImaging.CloseDocument();
+                pdfImaging.Dispose();
             }
 
             if (removePages >= imagesCount)
@@ -407,9 +415,17 @@ namespace paperCMD
             while (_running)
             {
                 string file = null;
-                if (Directory.Exists(_folder))
+                try
                 {
-                    file = Directory.GetFiles(_folder, "*", _searchOption).OrderBy(f => f).FirstOrDefault(f => CheckForPaperFile(f) && !_refusedFiles.Contains(f));
+                    if (Directory.Exists(_folder))
+                    {
+                        file = Directory.GetFiles(_folder, "*", _searchOption).OrderBy(f => f).FirstOrDefault(f => CheckForPaperFile(f) && !_refusedFiles.Contains(f));
+                    }
+                }
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    // a folder that can't be read now (gone, or no right to read it): look again later
+                    OnChanged(new AutomaticProcessorChangedEventArgs(ex.Message));
                 }
                 if (file == null)
                 {

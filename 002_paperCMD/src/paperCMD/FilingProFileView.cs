@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace paperCMD
@@ -107,6 +108,8 @@ namespace paperCMD
 		/// </summary>
 		private void ShowFields(List<ProFileFieldSetting> settings, List<Field> fields)
 		{
+			foreach (Control control in panelFields.Controls.OfType<Control>().ToArray())
+				control.Dispose();
 			panelFields.Controls.Clear();
 			for (int i = 0; i < settings.Count; i++)
 			{

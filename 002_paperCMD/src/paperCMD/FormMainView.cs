@@ -166,7 +166,7 @@ internal static class AppStartup
             File.Copy(sourceFile, migratedFile);
         }
 
-        migratedFile = Path.Combine(imagePath, "270_x.gif");
+        migratedFile = Path.Combine(imagePath, "rotation", "270_x.gif");
         sourceFile = Path.Combine(programDataPath, "270_x.gif");
         if (!File.Exists(migratedFile) && File.Exists(sourceFile))
         {

@@ -123,7 +123,7 @@ namespace paperCMD
 			nameWithError = "";
 			foreach(FilingBaseView v in panel.Controls.OfType<FilingBaseView>())
 			{
-				if(v.GetFiling().FilingName != c.GetFiling().FilingName)
+				if(v != c)
 					if(v.GetFiling().ValidateAgainst(c.GetFiling(), out nameWithError))
 					{
 						return true;

@@ -162,7 +162,7 @@ namespace paperCMD
                 exported.Dispose();
                 textBoxCert.Text = String.Format(Resources.GetString16(), loaded.Subject, loaded.Issuer, loaded.SerialNumber);
             }
-            catch (ApplicationException)
+            catch (Exception ex) when (ex is ApplicationException || ex is CryptographicException)
             {
                 loaded = null;
                 MessageBox.Show(Resources.GetString116(), Resources.GetString63(), MessageBoxButtons.OK, MessageBoxIcon.Information);

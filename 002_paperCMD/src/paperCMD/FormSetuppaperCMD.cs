@@ -346,6 +346,7 @@ namespace paperCMD
 				comboBox.Text = folderBrowserDialog.SelectedPath;
 				AppStartup.LastFilePath = folderBrowserDialog.SelectedPath;
 			}
+			folderBrowserDialog.Dispose();
 		}
 
 		private void buttonTemplatePart1_Click(object sender, EventArgs e)
@@ -555,7 +556,8 @@ namespace paperCMD
 				return;
 			}
 			e.Graphics.DrawImage(filing.GetIcon(), e.Bounds.X, e.Bounds.Y);
-			e.Graphics.DrawString(filing.FilingName, e.Font, new SolidBrush(e.ForeColor), e.Bounds.X + filing.GetIcon().Width, e.Bounds.Y + 2);
+			using (SolidBrush brush = new SolidBrush(e.ForeColor))
+				e.Graphics.DrawString(filing.FilingName, e.Font, brush, e.Bounds.X + filing.GetIcon().Width, e.Bounds.Y + 2);
 
 			string text = string.Format(StringResolver.LookupString(62009), new object[]
 			{

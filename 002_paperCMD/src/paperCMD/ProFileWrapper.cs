@@ -30,7 +30,7 @@ namespace paperCMD
             this.tenant = tenant;
             this.user = user;
             this.password = password;
-            client = new RestClient(string.Format("http://{0}:{1}/", server, port));
+            client = new RestClient(string.Format("https://{0}:{1}/", server, port));
             client.Authenticator = new HttpBasicAuthenticator(user, password);
         }
 

@@ -216,6 +216,7 @@ namespace paperCMD
                 if (this.FileHandling != null)
                 {
                     this.FileHandling.FileHandlingProcessingChanged -= new EventHandler<FileHandlingProcessingChangedEventArgs>(FileHandling_FileHandlingProcessingChanged);
+                    this.FileHandling.FileHandlingProcessingFinished -= new EventHandler(FileHandling_FileHandlingProcessingFinished);
                 }
                 mProgress.PropertyChanged -= new PropertyChangedEventHandler(Progress_PropertyChanged);
                 mFiling.PropertyChanged -= new PropertyChangedEventHandler(Filing_PropertyChanged);

@@ -1,5 +1,7 @@
 using GdPicture14;
+using System;
 using System.IO;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 
 namespace paperCMD
@@ -25,7 +27,7 @@ namespace paperCMD
         private string GetIPTCTagString(int imgIndex, IPTCTags searchTag)
         {
             int tagCount = m_GdPI.GetIPTCTagCount(imgIndex);
-            for (int i = 0; i < tagCount; i++)
+            for (int i = 1; i <= tagCount; i++)
             {
                 if (m_GdPI.GetIPTCTag(imgIndex, i) == searchTag)
                 {
@@ -57,14 +59,15 @@ namespace paperCMD
         {
             if (null != m_Cert)
             {
-                CertificateHelper.RemoveCertificate(m_Cert);
+                try { X509Certificate2UI.DisplayCertificate(m_Cert); }
+                catch (NotImplementedException) { } // Mono cannot show a certificate
             }
         }
 
         protected void OnTaskFinished(GdPictureStatus ResultingStatus)
         {
+            OcrResultCode = (int)ResultingStatus;
             ((EventWaitHandle)m_OCRCompletedEvent[0]).Set();
-            OcrResultCode = 0;
         }
 
         public string GetFilename()

@@ -40,12 +40,12 @@ namespace paperCMD
                 string mailBodyText = string.Format(Resources.GetString56(), Name);
                 if (File.Exists(MailBodyText))
                 {
-                    mailBodyText = string.Format(File.ReadAllText(MailBodyText), Name);
+                    mailBodyText = File.ReadAllText(MailBodyText).Replace("{0}", Name);
                 }
                 string mailBodyHtml = string.Format(Resources.GetString58(), Name);
                 if (File.Exists(MailBodyHtml))
                 {
-                    mailBodyHtml = string.Format(File.ReadAllText(MailBodyHtml), Name);
+                    mailBodyHtml = File.ReadAllText(MailBodyHtml).Replace("{0}", Name);
                 }
                 EmailDispatcher.SendDocumentByEmail(AppStartup.Config.MailSenderAdress, AppStartup.Config.MailServer,
                     AppStartup.Config.MailPort, AppStartup.Config.MailUser, null, EmailRecipient, mailBodyHtml, mailBodyText, this);

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 
 namespace paperCMD
 {
@@ -52,7 +53,7 @@ namespace paperCMD
         protected void OnFileHandlingChanged(FileHandlingChangedEventArgs e)
         {
             EventHandler<FileHandlingChangedEventArgs> handler = FileHandlingChanged;
-            if (handler != null) handler.BeginInvoke(this, e, null, null);
+            if (handler != null) ThreadPool.QueueUserWorkItem(state => handler(this, e));
         }
 
         public event EventHandler<FileHandlingProcessingChangedEventArgs> FileHandlingProcessingChanged;

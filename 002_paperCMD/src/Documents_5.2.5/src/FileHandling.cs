@@ -214,7 +214,7 @@ namespace paperCMD
                         {
                             if (m_BitsPerPixel != 0)
                             {
-                                if (1 == m_BitsPerPixel) m_GdPI.ConvertTo1Bpp(BufferedImage.ImageID, (byte)(m_TopDownThreshold * 2));
+                                if (1 == m_BitsPerPixel) m_GdPI.ConvertTo1Bpp(BufferedImage.ImageID, (byte)m_TopDownThreshold);
                                 if (8 == m_BitsPerPixel) m_GdPI.ConvertTo8BppGrayScale(BufferedImage.ImageID);
                             }
                         }
@@ -492,7 +492,7 @@ namespace paperCMD
             int overallProgress = 0;
             if (m_ProcessedFilings != 0)
             {
-                overallProgress = 100 / m_ChildDocuments.Count * m_ProcessedFilings;
+                overallProgress = 100 * m_ProcessedFilings / m_ChildDocuments.Count;
             }
 
             int currentProgress = e.CurrentFilingprogress;

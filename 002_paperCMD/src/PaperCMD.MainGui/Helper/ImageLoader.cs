@@ -11,7 +11,7 @@ namespace paperCMD
         {
             var extension = Path.GetExtension(imageFileName);
 
-            if (string.Equals(extension, ".pdf"))
+            if (string.Equals(extension, ".pdf", StringComparison.OrdinalIgnoreCase))
                 return LoadFirstImageOfMultipageImagePdf(imageFileName);
 
             return LoadFirstImageFromTiff(imageFileName, gdp);

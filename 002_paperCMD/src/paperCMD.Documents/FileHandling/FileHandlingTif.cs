@@ -25,7 +25,9 @@ namespace paperCMD {
 			m_ThumbnailSyncEvents.ExitThreadEvent.Set();
 
 			if (m_Opened) {
+				m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
 				m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
+				m_Opened = false;
 			}
 
 			if (includeChildren) {
@@ -72,6 +74,7 @@ namespace paperCMD {
 
 			VerifySignature();
 
+			m_GdPI.TiffCloseMultiPageFile(m_MultiPageImageID);
 			m_GdPI.ReleaseGdPictureImage(m_MultiPageImageID);
 			m_Opened = false;
 			progress = StaticDataAccess.IntAt(72);
@@ -141,7 +144,9 @@ namespace paperCMD {
 
 				foreach (FileHandling child in m_ChildDocuments) {
 					while (child.StorageQueue.Count > StaticDataAccess.IntAt(7)) {
-						WaitHandle.WaitAny(child.StorageSyncEvents.RemovedAndExitEventArray);
+						if (WaitHandle.WaitAny(child.StorageSyncEvents.RemovedAndExitEventArray) == 1) {
+							break;
+						}
 					}
 
 					int clonedImageID = m_GdPI.CreateClonedGdPictureImage(pageImageID);
@@ -536,7 +541,7 @@ namespace paperCMD {
 
 			for (int index = 1; index < count + 1; index++) {
 				if (m_GdPI.IPTCGetID(imageID, index) == tag) {
-					data = new byte[m_GdPI.IPTCGetLength(imageID, count)];
+					data = new byte[m_GdPI.IPTCGetLength(imageID, index)];
 					m_GdPI.IPTCGetValue(imageID, index, ref data);
 					return data;
 				}
@@ -548,7 +553,7 @@ namespace paperCMD {
 		private string ReadIptcString(int imageID, GdPicture14.IPTCTags tag) {
 			int count = m_GdPI.IPTCCount(imageID);
 
-			for (int index = 0; index < count; index++) {
+			for (int index = 1; index < count + 1; index++) {
 				if (m_GdPI.IPTCGetID(imageID, index) == tag) {
 					return m_GdPI.IPTCGetValueString(imageID, index);
 				}

@@ -177,7 +177,7 @@ namespace paperCMD
             isELO = false;
             marker1 = new ColorSetting();
             SelectedDateFormat = "yyyy-MM-dd";
-            SelectedTimeFormat = "hh:mm:ss";
+            SelectedTimeFormat = "HH:mm:ss";
 
         }
     }

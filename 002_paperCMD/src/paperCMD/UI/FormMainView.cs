@@ -52,10 +52,10 @@ namespace paperCMD
 
             ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
             setup.DropDownItems.Add("&Batch setup...", null, (sender, e) => btt());
-            setup.DropDownItems.Add("&Filings...", null, (sender, e) => new FormSetupFilings().ShowDialog(this));
+            setup.DropDownItems.Add("&Filings...", null, (sender, e) => { using (FormSetupFilings filings = new FormSetupFilings()) filings.ShowDialog(this); });
             setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
             setup.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
-            setup.DropDownItems.Add("&E-mail and signature...", null, (sender, e) => new FormSetupEmailAndSignature().ShowDialog(this));
+            setup.DropDownItems.Add("&E-mail and signature...", null, (sender, e) => { using (FormSetupEmailAndSignature email = new FormSetupEmailAndSignature()) email.ShowDialog(this); });
 
             ToolStripMenuItem automatic = new ToolStripMenuItem("&Automatic processing");
             automatic.DropDownItems.Add("&Start", null, (sender, e) => StartAutomaticProcessing());

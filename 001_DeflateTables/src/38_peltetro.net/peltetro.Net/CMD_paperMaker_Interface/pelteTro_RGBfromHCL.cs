@@ -72,7 +72,10 @@ namespace de.solleNix.paperCMD.HCL
                 return EmbeddedData.GetIntValue(1);
             }
             if ((int)P.GetPixelArrayByte(HInput, ref ChromaLum, EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(16), EmbeddedData.GetIntValue(17)) != 0)
+            {
+                P.ReleaseImage(HInput);
                 return EmbeddedData.GetIntValue(1);
+            }
             return HInput;
         }
 
@@ -87,7 +90,11 @@ namespace de.solleNix.paperCMD.HCL
             }
             P.SetPixelArrayByte(HOutput, ChromaLum, EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(16), EmbeddedData.GetIntValue(17));
             if ((int)P.SaveAsTIFF(HOutput, FileName) != 0)
+            {
+                if (ImageID == 0)
+                    P.ReleaseImage(HOutput);
                 return EmbeddedData.GetIntValue(1);
+            }
             return HOutput;
         }
     }

@@ -20,6 +20,8 @@ namespace paperCMD
 
         private OCRLanguage EditedSelectedOcrLanguage;
 
+        private int EditedBitsPerPixel;
+
         private List<OcrLanguageDisplayValue> _ocrLanguageSource = new List<OcrLanguageDisplayValue>();
 
         private IContainer components;
@@ -112,7 +114,7 @@ namespace paperCMD
         private void getOcrLanguagesFromInstalledTesseractLanguagesDirectory()
         {
             foreach (string item in from i in Directory.GetFiles(Setup.PathDllDirectory, "*.traineddata")
-                                    where i.Contains("eng")
+                                    where OCRLanguageToStringConverter.Convert(Path.GetFileNameWithoutExtension(i)) != OCRLanguage.None
                                     select Path.GetFileNameWithoutExtension(i))
             {
                 _ocrLanguageSource.Add(new OcrLanguageDisplayValue(item));
@@ -211,6 +213,7 @@ namespace paperCMD
             checkBoxDocumentType.Checked = EditedFiling.TopDown;
             checkBoxDocumentType_CheckedChanged(this, EventArgs.Empty);
             numericUpDownPriority.Value = Math.Max(numericUpDownPriority.Minimum, Math.Min(numericUpDownPriority.Maximum, EditedFiling.Resolution));
+            EditedBitsPerPixel = EditedFiling.BitsPerPixel;
             comboBoxDocumentType.SelectedIndex = Array.IndexOf(BitsPerPixelOfDocumentType, EditedFiling.BitsPerPixel);
             EditedSelectedOcrLanguage = EditedFiling.OcrLanguage;
             getOcrLanguagesFromInstalledTesseractLanguagesDirectory();
@@ -224,7 +227,7 @@ namespace paperCMD
         private void UpdateDocumentType()
         {
             if (EditedFiling != null && comboBoxDocumentType.SelectedIndex >= 0)
-                EditedFiling.BitsPerPixel = BitsPerPixelOfDocumentType[comboBoxDocumentType.SelectedIndex];
+                EditedBitsPerPixel = BitsPerPixelOfDocumentType[comboBoxDocumentType.SelectedIndex];
         }
 
         private void checkBoxDocumentType_CheckedChanged(object sender, EventArgs e)
@@ -238,11 +241,16 @@ namespace paperCMD
             if (!ValidateChildren())
                 return;
             EditedFiling.FilingName = filingTextRegEx.Text;
+            if (comboBoxFilingEditedType.SelectedItem is FileType fileFormat)
+                EditedFiling.FileFormat = fileFormat;
+            if (comboBoxFilingEditedSubType.SelectedItem is FileSubType fileCompression)
+                EditedFiling.FileCompression = fileCompression;
             EditedFiling.FulltextOCR = checkBoxFilingDetails.Checked;
             EditedFiling.SignDocuments = checkBox1.Checked;
             EditedFiling.TopDown = checkBoxDocumentType.Checked;
             EditedFiling.Resolution = (int)numericUpDownPriority.Value;
             EditedFiling.OcrLanguage = EditedSelectedOcrLanguage;
+            EditedFiling.BitsPerPixel = EditedBitsPerPixel;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

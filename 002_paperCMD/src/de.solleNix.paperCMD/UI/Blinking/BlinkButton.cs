@@ -38,6 +38,13 @@ namespace de.solleNix.paperCMD.UI.Blinking
             Text = LookupText(textName);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                m_ToolTip.Dispose();
+            base.Dispose(disposing);
+        }
+
         private string LookupText(string name)
         {
             if (m_Resources == null && FindForm() != null)

@@ -182,7 +182,7 @@ namespace paperCMD
                     directory = FileHandling.Directory;
             }
 
-            if (!(FileHandling.ELOPath == "" && FileHandling.ProFilePath == ""))
+            if (FileHandling != null && !(FileHandling.ELOPath == "" && FileHandling.ProFilePath == ""))
             {
                 if (FileHandling.ELOPath != "")
                     m_labelDocumentName.Text = String.Format(m_PageCount == 1 ? Resources.GetString154() : Resources.GetString157(), FileHandling.ELOPath, m_PageCount);
@@ -192,7 +192,7 @@ namespace paperCMD
             }
             else if (doc != "")
             {
-                if (FileHandling.IsParentDocument())
+                if (FileHandling != null && FileHandling.IsParentDocument())
                 {
                     m_labelDocumentName.Text = String.Format(m_PageCount == 1 ? Resources.GetString171() : Resources.GetString172(), FileHandling.PreviewName, m_PageCount);
                 }
@@ -249,6 +249,9 @@ namespace paperCMD
                     m_thumbnailViewer.SetItemText(0, String.Format(Resources.GetString153(), m_PageCount));
                     m_thumbnailViewer.Redraw();
                 }
+
+                if (imageID == 0)
+                    AppStartup.Imaging.ReleaseGdPictureImage(imageId);
             }
 
             m_FileHandling_FileHandlingChanged("", "");
@@ -400,8 +403,7 @@ namespace paperCMD
             {
                 m_deletePages.Enabled = true;
                 m_exportPages.Enabled = true;
-                if (selectedCount > 1)
-                    m_deletePages.Text = Resources.GetString43();
+                m_deletePages.Text = selectedCount > 1 ? Resources.GetString43() : Resources.GetString42();
             }
             else
             {
@@ -595,7 +597,6 @@ namespace paperCMD
                 {
                     FileHandling.CommitCurrentDocSessionSilent(true);
                     FileHandling.Dispose();
-                    FileHandling = null;
                 }
             }
 
@@ -616,7 +617,10 @@ namespace paperCMD
             }
 
             if (commit)
+            {
                 m_thumbnailViewer.Dispose();
+                FileHandling = null;
+            }
 
             if (ParentForm != null)
             {

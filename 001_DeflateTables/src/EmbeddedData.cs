@@ -8,41 +8,40 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 internal sealed class EmbeddedData
 {
-    public static int GetIntValue(int b)
+    public static int GetIntValue(int index)
     {
-        return EmbeddedData.ResourceTables.Instance.Ints[b];
+        return EmbeddedData.ResourceTables.Instance.Ints[index];
     }
 
-    public static long GetLongValue(int b)
+    public static long GetLongValue(int index)
     {
-        return EmbeddedData.ResourceTables.Instance.Longs[b];
+        return EmbeddedData.ResourceTables.Instance.Longs[index];
     }
 
-    public static float GetFloatValue(int b)
+    public static float GetFloatValue(int index)
     {
-        return EmbeddedData.ResourceTables.Instance.Floats[b];
+        return EmbeddedData.ResourceTables.Instance.Floats[index];
     }
 
-    public static double GetDoubleValue(int b)
+    public static double GetDoubleValue(int index)
     {
-        return EmbeddedData.ResourceTables.Instance.Doubles[b];
+        return EmbeddedData.ResourceTables.Instance.Doubles[index];
     }
 
-    public static Array DeserializeArray(byte[] b)
+    public static Array DeserializeArray(byte[] data)
     {
-        return EmbeddedData.ResourceTables.DeserializeArray(b);
+        return EmbeddedData.ResourceTables.DeserializeArray(data);
     }
 
     public static string DecodeString()
     {
-        char[] r = "'$(?\u0004".ToCharArray();
-        char[] b = r;
-        int g = b.Length;
-        while ((g = g - 1) >= 0)
+        char[] chars = "'$(?\u0004".ToCharArray();
+        int i = chars.Length;
+        while ((i = i - 1) >= 0)
         {
-            b[g] = (char)(b[g] ^ 107);
+            chars[i] = (char)(chars[i] ^ 107);
         }
-        return new string(b);
+        return new string(chars);
     }
 
     private delegate string StringProvider();
@@ -64,65 +63,65 @@ internal sealed class EmbeddedData
 
         private ResourceTables()
         {
-            Stream b = ac.gf(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceNameProvider()));
-            Load(b);
+            Stream tables = Inflater.Decompress(Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceNameProvider()));
+            Load(tables);
         }
 
-        private void Load(Stream b)
+        private void Load(Stream tables)
         {
-            BinaryReader g = new BinaryReader(b);
-            int r = g.ReadInt32() ^ 777938219;
-            if (r > 0)
+            BinaryReader reader = new BinaryReader(tables);
+            int count = reader.ReadInt32() ^ 777938219;
+            if (count > 0)
             {
-                Ints = new int[r];
-                while ((r = r - 1) >= 0)
+                Ints = new int[count];
+                while ((count = count - 1) >= 0)
                 {
-                    Ints[r] = g.ReadInt32() ^ 1517084053;
+                    Ints[count] = reader.ReadInt32() ^ 1517084053;
                 }
             }
-            r = g.ReadInt32() ^ 189459705;
-            if (r > 0)
+            count = reader.ReadInt32() ^ 189459705;
+            if (count > 0)
             {
-                Longs = new long[r];
-                while ((r = r - 1) >= 0)
+                Longs = new long[count];
+                while ((count = count - 1) >= 0)
                 {
-                    Longs[r] = g.ReadInt64() ^ 18002070L;
+                    Longs[count] = reader.ReadInt64() ^ 18002070L;
                 }
             }
-            r = g.ReadInt32() ^ 188779665;
-            if (r > 0)
+            count = reader.ReadInt32() ^ 188779665;
+            if (count > 0)
             {
-                Floats = new float[r];
-                while ((r = r - 1) >= 0)
+                Floats = new float[count];
+                while ((count = count - 1) >= 0)
                 {
-                    Floats[r] = g.ReadSingle();
+                    Floats[count] = reader.ReadSingle();
                 }
             }
-            r = g.ReadInt32() ^ 1847213986;
-            if (r > 0)
+            count = reader.ReadInt32() ^ 1847213986;
+            if (count > 0)
             {
-                Doubles = new double[r];
-                while ((r = r - 1) >= 0)
+                Doubles = new double[count];
+                while ((count = count - 1) >= 0)
                 {
-                    Doubles[r] = g.ReadDouble();
+                    Doubles[count] = reader.ReadDouble();
                 }
             }
         }
 
-        internal static Array DeserializeArray(byte[] b)
+        internal static Array DeserializeArray(byte[] data)
         {
-            MemoryStream y = new MemoryStream(b);
-            BinaryFormatter g = new BinaryFormatter();
-            Stream r = ac.gf(y);
+            MemoryStream packed = new MemoryStream(data);
+            BinaryFormatter formatter = new BinaryFormatter();
+            Stream unpacked = Inflater.Decompress(packed);
             try
             {
-                return (Array)g.Deserialize(r);
+                return (Array)formatter.Deserialize(unpacked);
             }
             finally
             {
-                if (r != null)
+                if (unpacked != null)
                 {
-                    r.Dispose();
+                    unpacked.Dispose();
                 }
             }
         }

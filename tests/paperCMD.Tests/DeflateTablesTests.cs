@@ -11,7 +11,7 @@ public class DeflateTablesTests
 {
 	private static byte[] Unpack(byte[] packed)
 	{
-		using (Stream unpacked = ac.gf(new MemoryStream(packed)))
+		using (Stream unpacked = Inflater.Decompress(new MemoryStream(packed)))
 		{
 			MemoryStream copy = new MemoryStream();
 			unpacked.CopyTo(copy);

@@ -4,13 +4,13 @@ using System.IO;
 /// <summary>
 /// Unpacks a raw deflate stream (RFC 1951) with the tables of DeflateTables.
 /// </summary>
-internal sealed class ac
+internal sealed class Inflater
 {
 	private readonly Stream input;
 	private int bitBuffer;
 	private int bitCount;
 
-	private ac(Stream input)
+	private Inflater(Stream input)
 	{
 		this.input = input;
 	}
@@ -18,10 +18,10 @@ internal sealed class ac
 	/// <summary>
 	/// Returns a stream of the bytes that the deflate stream holds.
 	/// </summary>
-	internal static Stream gf(Stream compressed)
+	internal static Stream Decompress(Stream compressed)
 	{
 		MemoryStream output = new MemoryStream();
-		new ac(compressed).Inflate(output);
+		new Inflater(compressed).Inflate(output);
 		output.Position = 0;
 		return output;
 	}

@@ -111,33 +111,33 @@ internal sealed class DeflateTables
 			24577
 		};
 		DeflateTables.DistanceExtraBits = new int[30];
-		for (int j = 4, extra2 = 0; j < 30; j++)
+		for (int i = 4, extra = 0; i < 30; i++)
 		{
-			if (j % 2 == 0)
+			if (i % 2 == 0)
 			{
-				extra2++;
+				extra++;
 			}
-			DeflateTables.DistanceExtraBits[j] = extra2;
+			DeflateTables.DistanceExtraBits[i] = extra;
 		}
-		for (int k = 0; k <= 143; k++)
+		for (int symbol = 0; symbol <= 143; symbol++)
 		{
-			DeflateTables.FixedLiteralNodes[k].Code = 48 + k;
-			DeflateTables.FixedLiteralNodes[k].Length = 8;
+			DeflateTables.FixedLiteralNodes[symbol].Code = 48 + symbol;
+			DeflateTables.FixedLiteralNodes[symbol].Length = 8;
 		}
-		for (int l = 144; l <= 255; l++)
+		for (int symbol = 144; symbol <= 255; symbol++)
 		{
-			DeflateTables.FixedLiteralNodes[l].Code = 400 + l - 144;
-			DeflateTables.FixedLiteralNodes[l].Length = 9;
+			DeflateTables.FixedLiteralNodes[symbol].Code = 400 + symbol - 144;
+			DeflateTables.FixedLiteralNodes[symbol].Length = 9;
 		}
-		for (int m = 256; m <= 279; m++)
+		for (int symbol = 256; symbol <= 279; symbol++)
 		{
-			DeflateTables.FixedLiteralNodes[m].Code = m - 256;
-			DeflateTables.FixedLiteralNodes[m].Length = 7;
+			DeflateTables.FixedLiteralNodes[symbol].Code = symbol - 256;
+			DeflateTables.FixedLiteralNodes[symbol].Length = 7;
 		}
-		for (int n = 280; n <= 287; n++)
+		for (int symbol = 280; symbol <= 287; symbol++)
 		{
-			DeflateTables.FixedLiteralNodes[n].Code = 192 + n - 280;
-			DeflateTables.FixedLiteralNodes[n].Length = 8;
+			DeflateTables.FixedLiteralNodes[symbol].Code = 192 + symbol - 280;
+			DeflateTables.FixedLiteralNodes[symbol].Length = 8;
 		}
 		for (int symbol = 0; symbol <= 31; symbol++)
 		{

@@ -1,6 +1,5 @@
 using System;
 
-[System.Reflection.DefaultMember("Item")]
 internal sealed class IntList
 {
 	private int[] items;

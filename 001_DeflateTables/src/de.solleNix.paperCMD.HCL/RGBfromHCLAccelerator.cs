@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using GdPicture14;
 
 namespace de.solleNix.paperCMD.HCL
 {
@@ -46,8 +47,7 @@ namespace de.solleNix.paperCMD.HCL
 
         public void GenerateRainbow(int GreyDistance)
         {
-            byte[] NewCL = new byte[EmbeddedData.GetIntValue(12)];
-            ChromaLum = NewCL;
+            ChromaLum = new byte[EmbeddedData.GetIntValue(12)];
 
             for (int r = EmbeddedData.GetIntValue(1); r < EmbeddedData.GetIntValue(14); r += EmbeddedData.GetIntValue(0))
             {
@@ -71,7 +71,7 @@ namespace de.solleNix.paperCMD.HCL
                 P.ReleaseImage(HInput);
                 return EmbeddedData.GetIntValue(1);
             }
-            if ((int)P.GetPixelArrayByte(HInput, ref ChromaLum, EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(16), EmbeddedData.GetIntValue(17)) != 0)
+            if (P.GetPixelArrayByte(HInput, ref ChromaLum, EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(16), EmbeddedData.GetIntValue(17)) != GdPictureStatus.OK)
             {
                 P.ReleaseImage(HInput);
                 return EmbeddedData.GetIntValue(1);
@@ -89,7 +89,7 @@ namespace de.solleNix.paperCMD.HCL
                     return ImageID;
             }
             P.SetPixelArrayByte(HOutput, ChromaLum, EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(1), EmbeddedData.GetIntValue(16), EmbeddedData.GetIntValue(17));
-            if ((int)P.SaveAsTIFF(HOutput, FileName) != 0)
+            if (P.SaveAsTIFF(HOutput, FileName) != GdPictureStatus.OK)
             {
                 if (ImageID == 0)
                     P.ReleaseImage(HOutput);

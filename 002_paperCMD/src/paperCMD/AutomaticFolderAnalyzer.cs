@@ -21,7 +21,7 @@ namespace paperCMD
         private readonly SearchOption _searchOption;
 
         private readonly bool _silentProcessing = false;
-        private readonly Func<string,string,FileHandling,DocumentView> _newFileTiff = null;
+        private readonly Func<string,string,FileHandling,DocumentView> _newFile = null;
         private readonly EventHandler<SplitterChangedEventArgs> _splitterChanged = null;
         private readonly EventHandler _splitterFinished = null;
         public EventHandler<AutomaticProcessorChangedEventArgs> Changed;
@@ -51,12 +51,12 @@ namespace paperCMD
 
             if (silentProcessing || newFileMethod == null)
             {
-                _newFileTiff = NewFile;
+                _newFile = NewFile;
                 _stopAfterEachFile = false;
             }
             else
             {
-                _newFileTiff = newFileMethod;
+                _newFile = newFileMethod;
                 _stopAfterEachFile = true;
             }
 
@@ -78,23 +78,23 @@ namespace paperCMD
             return null;
         }
 
-        private DocumentProcessor NewFileInfo(Func<string, string, FileHandling, DocumentView> newFileMethod)
+        private DocumentProcessor CreateDocumentProcessor(Func<string, string, FileHandling, DocumentView> newFileMethod)
         {
-            DocumentProcessor analyzer;
-            analyzer = new DocumentProcessor(newFileMethod, _license, _silentProcessing);
+            DocumentProcessor processor;
+            processor = new DocumentProcessor(newFileMethod, _license, _silentProcessing);
             if (_splitterChanged != null)
             {
-                analyzer.SplitterChanged(_splitterChanged);
+                processor.SplitterChanged(_splitterChanged);
             }
 
             if (_splitterFinished != null)
             {
-                analyzer.SplitterHasFinished(_splitterFinished);
+                processor.SplitterHasFinished(_splitterFinished);
             }
-            analyzer.SplitterHasFinished((sender, e) => SplitterDocumentFinished(sender, (SplitterDocumentFinishedEventArgs)e));
+            processor.SplitterHasFinished((sender, e) => SplitterDocumentFinished(sender, (SplitterDocumentFinishedEventArgs)e));
 
 
-            return analyzer;
+            return processor;
         }
 
         public void Close()
@@ -204,9 +204,6 @@ namespace paperCMD
 
         private bool Take()
         {
-            bool returnValue = false;
-
-
             ProcessingItem processingItem = null;
 
             lock (_locker)
@@ -220,15 +217,13 @@ namespace paperCMD
 
                 if (_processing >= _maxProcessingItems)
                 {
-                    returnValue = true;
-                    return returnValue;
+                    return true;
                 }
 
                 processingItem = _processingItems.FirstOrDefault(pi => pi.IsProcessing == false && pi.IsReadyForProcessing);
                 if (processingItem == null)
                 {
-                    returnValue = true;
-                    return returnValue;
+                    return true;
                 }
 
                 _processing += 1;
@@ -255,7 +250,7 @@ namespace paperCMD
             }
         }
 
-		private int ImageAnalyzer_AddImage(string file, DocumentProcessor imageAnalyzer, bool deleteBlankPages, bool deskewImages)
+		private int AddFilePages(string file, DocumentProcessor processor, bool deleteBlankPages, bool deskewImages)
         {
             GdPictureStatus status;
             int removePages = 0;
@@ -298,7 +293,7 @@ namespace paperCMD
                         {
                             AppStartup.Imaging.AutoDeskew(addImage);
                         }
-                        imageAnalyzer.AddImage(addImage);
+                        processor.AddImage(addImage);
                     }
                 }
                 else
@@ -323,7 +318,7 @@ namespace paperCMD
                         {
                             AppStartup.Imaging.AutoDeskew(addImage);
                         }
-                        imageAnalyzer.AddImage(addImage);
+                        processor.AddImage(addImage);
                     }
                 }
                 AppStartup.Imaging.ReleaseGdPictureImage(sourceImage);
@@ -368,7 +363,7 @@ namespace paperCMD
 					{
 						AppStartup.Imaging.AutoDeskew(addImage);
 					}
-					imageAnalyzer.AddImage(addImage);
+					processor.AddImage(addImage);
                 }
                 pdfImaging.CloseDocument();
                 pdfImaging.Dispose();
@@ -453,8 +448,8 @@ namespace paperCMD
                 {
                     File.Copy(file, Path.Combine(_backupFolder, Path.GetFileName(file)), true);
                 }
-                DocumentProcessor processor = NewFileInfo(_stopAfterEachFile ? ShowFile : _newFileTiff);
-                result = ImageAnalyzer_AddImage(file, processor, AppStartup.Config.DeleteBlankPages, AppStartup.Config.DeskewImages);
+                DocumentProcessor processor = CreateDocumentProcessor(_stopAfterEachFile ? ShowFile : _newFile);
+                result = AddFilePages(file, processor, AppStartup.Config.DeleteBlankPages, AppStartup.Config.DeskewImages);
                 processor.Finish();
                 if (result == 0)
                 {
@@ -478,7 +473,7 @@ namespace paperCMD
 
         private DocumentView ShowFile(string file, string folder, FileHandling fileHandling)
         {
-            DocumentView view = _newFileTiff(file, folder, fileHandling);
+            DocumentView view = _newFile(file, folder, fileHandling);
             _shownViews.Add(view);
             return view;
         }

@@ -22,7 +22,7 @@ namespace de.solleNix.paperCMD
         void SetRegionSearch(string regionSearch);
         bool GetRecCodeScrambled();
         void SetRecCodeScrambled(bool recCodeScrambled);
-        bool GetCapSensitive();
+        bool GetIgnoreLowerCase();
         void SetIgnoreLowerCase(bool ignoreLowerCase);
         bool GetCharSizeSmallerCaseIgnored();
         void SetCharSizeSmallerCaseIgnored(bool ignored);

@@ -60,7 +60,7 @@ namespace paperCMD
             Axis = setting.GetAxis();
             RegionSearch = setting.GetRegionSearch();
             RecCodeScrambled = setting.GetRecCodeScrambled();
-            IgnoreLowerCase = setting.GetCapSensitive();
+            IgnoreLowerCase = setting.GetIgnoreLowerCase();
             CharSizeSmallerCaseIgnored = setting.GetCharSizeSmallerCaseIgnored();
             MinimalOcrHeight = setting.GetMinimalOcrHeight();
         }
@@ -71,7 +71,7 @@ namespace paperCMD
         public void SetRegionSearch(string regionSearch) { RegionSearch = regionSearch; }
         public bool GetRecCodeScrambled() { return RecCodeScrambled; }
         public void SetRecCodeScrambled(bool recCodeScrambled) { RecCodeScrambled = recCodeScrambled; }
-        public bool GetCapSensitive() { return IgnoreLowerCase; }
+        public bool GetIgnoreLowerCase() { return IgnoreLowerCase; }
         public void SetIgnoreLowerCase(bool ignoreLowerCase) { IgnoreLowerCase = ignoreLowerCase; }
         public bool GetCharSizeSmallerCaseIgnored() { return CharSizeSmallerCaseIgnored; }
         public void SetCharSizeSmallerCaseIgnored(bool ignored) { CharSizeSmallerCaseIgnored = ignored; }

@@ -127,7 +127,7 @@ namespace paperCMD
                 }
 
                 this.chbxRecognizeCodeScrambled.Checked = ocrSetting.GetRecCodeScrambled();
-                this.chbxIgnoreOcrLowerCase.Checked = ocrSetting.GetCapSensitive();
+                this.chbxIgnoreOcrLowerCase.Checked = ocrSetting.GetIgnoreLowerCase();
                 this.chbxMinimalOcrHeight.Checked = ocrSetting.GetCharSizeSmallerCaseIgnored();
 
                 switch (ocrSetting.GetOCRTextReplacements())

@@ -33,7 +33,7 @@ public class AutomaticFolderTests : IDisposable
 		AppStartup.ColorIndexes = Enumerable.Range(1, 9).ToArray();
 		if (s_Colors == null)
 		{
-			s_Colors = ColorDefinition.SetDefaults();
+			s_Colors = ColorDefinition.CreateDefaults();
 			foreach (ColorDefinition color in s_Colors)
 				color.GetKeyImage(new ImageProcessor(AppStartup.Imaging), m_Folder);
 		}

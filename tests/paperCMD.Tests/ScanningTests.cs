@@ -32,7 +32,7 @@ public class ScanningTests : IDisposable
 		if (s_Colors == null)
 		{
 			// the default marker colours with their tables built, as at the program's start
-			s_Colors = ColorDefinition.SetDefaults();
+			s_Colors = ColorDefinition.CreateDefaults();
 			foreach (ColorDefinition color in s_Colors)
 			{
 				color.GetKeyImage(new ImageProcessor(AppStartup.Imaging), m_Folder);

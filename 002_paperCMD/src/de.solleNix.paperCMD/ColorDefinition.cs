@@ -39,7 +39,7 @@ namespace de.solleNix.paperCMD
         }
 
         /// <summary>The three marker colours of a new batch: yellow, green and red highlighter</summary>
-        public static List<ColorDefinition> SetDefaults()
+        public static List<ColorDefinition> CreateDefaults()
         {
             return new List<ColorDefinition>
             {

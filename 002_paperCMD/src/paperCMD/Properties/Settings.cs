@@ -63,7 +63,7 @@ namespace paperCMD
 
            
 
-            MarkerColors = ColorDefinition.SetDefaults();
+            MarkerColors = ColorDefinition.CreateDefaults();
         }
         internal string ResolveEmailCachePath()
         {

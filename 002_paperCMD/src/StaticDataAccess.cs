@@ -12,7 +12,7 @@ internal static class StaticDataAccess
         { 2, 2 },        // AutoScaleMode.Dpi, FormBorderStyle.Fixed3D, FileSubType.TiffJPEGCompression, half of the processors
         { 3, 4 },        // TWAIN state "source open", OpenFlags.OpenExistingOnly, FormStartPosition.CenterParent,
                          // TIFF compression CCITT4 = FileSubType.TiffCCITT4Compression, PdfCompression JBIG2
-        { 4, 500 },      // blink interval and idle wait in milliseconds
+        { 4, 500 },      // blinks of a guiding button; idle wait in milliseconds
         { 5, 7 },        // StoreName.TrustedPeople, TIFF compression JPEG, DocumentFormat TIFF
         { 6, 103 },      // end of the marker types (three markers from index 45 on)
         { 7, 3 },        // GraphicsUnit.Point, region border width, pages kept in the storage queue, FileSubType.TiffLZWCompression

@@ -4,7 +4,7 @@ using paperCMD.Properties;
 namespace paperCMD
 {
     /// <summary>
-    /// For the combobox with the validation-types in Batch-settings.
+    /// For the combobox with the validation-actions in Batch-settings.
     /// </summary>
     public class OcrValidationActionType
     {

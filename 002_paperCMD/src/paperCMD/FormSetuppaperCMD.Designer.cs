@@ -224,7 +224,7 @@ namespace paperCMD
 			// 
 			// buttonDetection1
 			// 
-			InstanceHolder443.gko(SelfHolder198.dxb(this.buttonDetection1), SelfHolder135.dsf());
+			this.buttonDetection1.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
 			this.buttonDetection1.Image = Resources.GetBitmap114();
 			resources.ApplyResources(this.buttonDetection1, StringResolver.LookupString(57425));
 			this.buttonDetection1.Name = StringResolver.LookupString(57425);
@@ -250,7 +250,7 @@ namespace paperCMD
 			// 
 			// numericUpDownColorTolerance
 			// 
-			this.numericUpDownColorTolerance.BackColor = SelfHolder056.dmc();
+			this.numericUpDownColorTolerance.BackColor = System.Drawing.Color.White;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownColorTolerance, resources.GetString(StringResolver.LookupString(59196)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownColorTolerance, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(59140)))));
 			this.numericUpDownColorTolerance.Increment = new decimal(new int[] { StaticDataAccess.IntAt(108), 0, 0, 0 });
@@ -269,7 +269,7 @@ namespace paperCMD
 			// 
 			// numericUpDownFillRatio
 			// 
-			this.numericUpDownFillRatio.BackColor = SelfHolder056.dmc();
+			this.numericUpDownFillRatio.BackColor = System.Drawing.Color.White;
 			this.numericUpDownFillRatio.DecimalPlaces = 2;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownFillRatio, resources.GetString(StringResolver.LookupString(58550)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownFillRatio, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(58522)))));
@@ -295,9 +295,9 @@ namespace paperCMD
 			// 
 			// numericUpDownAspectRatio
 			// 
-			this.numericUpDownAspectRatio.BackColor = SelfHolder056.dmc();
+			this.numericUpDownAspectRatio.BackColor = System.Drawing.Color.White;
 			this.numericUpDownAspectRatio.DecimalPlaces = 2;
-			this.numericUpDownAspectRatio.ForeColor = SelfHolder185.dwb();
+			this.numericUpDownAspectRatio.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownAspectRatio, resources.GetString(StringResolver.LookupString(58804)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownAspectRatio, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(58758)))));
 			this.numericUpDownAspectRatio.Increment = new decimal(new int[] { 1, 0, 0, StaticDataAccess.IntAt(70) });
@@ -310,7 +310,7 @@ namespace paperCMD
 			// 
 			// numericUpDownMinThickness
 			// 
-			this.numericUpDownMinThickness.BackColor = SelfHolder056.dmc();
+			this.numericUpDownMinThickness.BackColor = System.Drawing.Color.White;
 			this.numericUpDownMinThickness.DecimalPlaces = 2;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownMinThickness, resources.GetString(StringResolver.LookupString(59779)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownMinThickness, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(59858)))));
@@ -374,7 +374,7 @@ namespace paperCMD
 			// 
 			// numericUpDownGreyDistance
 			// 
-			this.numericUpDownGreyDistance.BackColor = InstanceHolder448.gky();
+			this.numericUpDownGreyDistance.BackColor = System.Drawing.Color.White;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownGreyDistance, resources.GetString(StringResolver.LookupString(64153)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownGreyDistance, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(64217)))));
 			resources.ApplyResources(this.numericUpDownGreyDistance, StringResolver.LookupString(64227));
@@ -391,9 +391,9 @@ namespace paperCMD
 			// 
 			// numericUpDownMaxThickness
 			// 
-			this.numericUpDownMaxThickness.BackColor = SelfHolder056.dmc();
+			this.numericUpDownMaxThickness.BackColor = System.Drawing.Color.White;
 			this.numericUpDownMaxThickness.DecimalPlaces = 2;
-			this.numericUpDownMaxThickness.ForeColor = SelfHolder185.dwb();
+			this.numericUpDownMaxThickness.ForeColor = System.Drawing.SystemColors.WindowText;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownMaxThickness, resources.GetString(StringResolver.LookupString(64473)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownMaxThickness, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(64296)))));
 			this.numericUpDownMaxThickness.Increment = new decimal(new int[] { 1, 0, 0, StaticDataAccess.IntAt(70) });
@@ -406,7 +406,7 @@ namespace paperCMD
 			// 
 			// numericUpDownMinLength
 			// 
-			this.numericUpDownMinLength.BackColor = SelfHolder056.dmc();
+			this.numericUpDownMinLength.BackColor = System.Drawing.Color.White;
 			this.numericUpDownMinLength.DecimalPlaces = 2;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownMinLength, resources.GetString(StringResolver.LookupString(64377)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownMinLength, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(62982)))));
@@ -419,7 +419,7 @@ namespace paperCMD
 			// 
 			// numericUpDownMaxLength
 			// 
-			this.numericUpDownMaxLength.BackColor = SelfHolder056.dmc();
+			this.numericUpDownMaxLength.BackColor = System.Drawing.Color.White;
 			this.numericUpDownMaxLength.DecimalPlaces = 2;
 			this.helpProvider.SetHelpKeyword(this.numericUpDownMaxLength, resources.GetString(StringResolver.LookupString(62867)));
 			this.helpProvider.SetHelpNavigator(this.numericUpDownMaxLength, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(62951)))));
@@ -487,7 +487,7 @@ namespace paperCMD
 			// 
 			// buttonCalibrate
 			// 
-			InstanceHolder305.fzw(this.buttonCalibrate, null);
+			this.buttonCalibrate.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.buttonCalibrate, resources.GetString(StringResolver.LookupString(60393)));
 			this.helpProvider.SetHelpNavigator(this.buttonCalibrate, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(60363)))));
 			resources.ApplyResources(this.buttonCalibrate, StringResolver.LookupString(60203));
@@ -563,7 +563,7 @@ namespace paperCMD
 			// comboBoxEmailFiling
 			// 
 			resources.ApplyResources(this.comboBoxEmailFiling, StringResolver.LookupString(65113));
-			this.comboBoxEmailFiling.BackColor = SelfHolder135.dsf();
+			this.comboBoxEmailFiling.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxEmailFiling.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 			this.comboBoxEmailFiling.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.helpProvider.SetHelpKeyword(this.comboBoxEmailFiling, resources.GetString(StringResolver.LookupString(64954)));
@@ -584,7 +584,7 @@ namespace paperCMD
 			// comboBoxNotRecognizedFiling
 			// 
 			resources.ApplyResources(this.comboBoxNotRecognizedFiling, StringResolver.LookupString(64783));
-			this.comboBoxNotRecognizedFiling.BackColor = SelfHolder135.dsf();
+			this.comboBoxNotRecognizedFiling.BackColor = System.Drawing.SystemColors.Control;
 			this.comboBoxNotRecognizedFiling.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 			this.comboBoxNotRecognizedFiling.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.helpProvider.SetHelpKeyword(this.comboBoxNotRecognizedFiling, resources.GetString(StringResolver.LookupString(64879)));
@@ -615,7 +615,7 @@ namespace paperCMD
 			// groupBoxArea
 			// 
 			resources.ApplyResources(this.groupBoxArea, StringResolver.LookupString(61530));
-			this.groupBoxArea.BackColor = SelfHolder135.dsf();
+			this.groupBoxArea.BackColor = System.Drawing.SystemColors.Control;
 			this.groupBoxArea.Controls.Add(this.buttonTimeFormat);
 			this.groupBoxArea.Controls.Add(this.buttonDateFormat);
 			this.groupBoxArea.Controls.Add(this.buttonValidation);
@@ -635,7 +635,7 @@ namespace paperCMD
 			// 
 			// buttonTimeFormat
 			// 
-			InstanceHolder443.gko(SelfHolder198.dxb(this.buttonTimeFormat), SelfHolder135.dsf());
+			this.buttonTimeFormat.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
 			this.helpProvider.SetHelpKeyword(this.buttonTimeFormat, resources.GetString(StringResolver.LookupString(63407)));
 			this.helpProvider.SetHelpNavigator(this.buttonTimeFormat, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(63387)))));
 			this.buttonTimeFormat.Image = Resources.GetBitmap114();
@@ -647,7 +647,7 @@ namespace paperCMD
 			// 
 			// buttonDateFormat
 			// 
-			InstanceHolder443.gko(SelfHolder198.dxb(this.buttonDateFormat), SelfHolder135.dsf());
+			this.buttonDateFormat.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
 			this.helpProvider.SetHelpKeyword(this.buttonDateFormat, resources.GetString(StringResolver.LookupString(59438)));
 			this.helpProvider.SetHelpNavigator(this.buttonDateFormat, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(59418)))));
 			this.buttonDateFormat.Image = Resources.GetBitmap114();
@@ -659,7 +659,7 @@ namespace paperCMD
 			// 
 			// buttonValidation
 			// 
-			InstanceHolder443.gko(SelfHolder198.dxb(this.buttonValidation), SelfHolder135.dsf());
+			this.buttonValidation.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
 			this.helpProvider.SetHelpKeyword(this.buttonValidation, resources.GetString(StringResolver.LookupString(59501)));
 			this.helpProvider.SetHelpNavigator(this.buttonValidation, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(59464)))));
 			this.buttonValidation.Image = Resources.GetBitmap114();
@@ -680,11 +680,11 @@ namespace paperCMD
 			// groupBoxBarcode
 			// 
 			resources.ApplyResources(this.groupBoxBarcode, StringResolver.LookupString(59214));
-			this.groupBoxBarcode.BackColor = SelfHolder056.dmc();
+			this.groupBoxBarcode.BackColor = System.Drawing.Color.White;
 			this.groupBoxBarcode.Controls.Add(this.labelBarcode);
 			this.groupBoxBarcode.Controls.Add(this.buttonBarcode);
 			this.groupBoxBarcode.Controls.Add(this.checkBoxComboBoxBarcode);
-			this.groupBoxBarcode.ForeColor = SelfHolder134.dsd();
+			this.groupBoxBarcode.ForeColor = System.Drawing.Color.Black;
 			this.groupBoxBarcode.Name = StringResolver.LookupString(59214);
 			this.helpProvider.SetShowHelp(this.groupBoxBarcode, ((bool)(resources.GetObject(StringResolver.LookupString(59060)))));
 			this.groupBoxBarcode.TabStop = false;
@@ -698,7 +698,7 @@ namespace paperCMD
 			// buttonBarcode
 			// 
 			resources.ApplyResources(this.buttonBarcode, StringResolver.LookupString(59034));
-			InstanceHolder443.gko(SelfHolder198.dxb(this.buttonBarcode), SelfHolder135.dsf());
+			this.buttonBarcode.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
 			this.buttonBarcode.Image = Resources.GetBitmap114();
 			this.buttonBarcode.Name = StringResolver.LookupString(59034);
 			this.helpProvider.SetShowHelp(this.buttonBarcode, ((bool)(resources.GetObject(StringResolver.LookupString(59017)))));
@@ -708,12 +708,12 @@ namespace paperCMD
 			// checkBoxComboBoxBarcode
 			// 
 			resources.ApplyResources(this.checkBoxComboBoxBarcode, StringResolver.LookupString(59117));
-			this.checkBoxComboBoxBarcode.BackColor = SelfHolder056.dmc();
-			checkBoxPropertiesBarcode.ForeColor = SelfHolder134.dsd();
+			this.checkBoxComboBoxBarcode.BackColor = System.Drawing.Color.White;
+			checkBoxPropertiesBarcode.ForeColor = System.Drawing.Color.Black;
 			this.checkBoxComboBoxBarcode.CheckBoxProperties = checkBoxPropertiesBarcode;
 			this.checkBoxComboBoxBarcode.DisplayMemberSingleItem = "";
 			this.checkBoxComboBoxBarcode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			InstanceHolder457.glq(this.checkBoxComboBoxBarcode, null);
+			this.checkBoxComboBoxBarcode.BlinkQueue = null;
 			this.checkBoxComboBoxBarcode.Name = StringResolver.LookupString(59117);
 			this.helpProvider.SetShowHelp(this.checkBoxComboBoxBarcode, ((bool)(resources.GetObject(StringResolver.LookupString(59075)))));
 			this.checkBoxComboBoxBarcode.MouseLeave += new System.EventHandler(this.filingComboBox_MouseLeave);
@@ -725,7 +725,7 @@ namespace paperCMD
 			this.groupBoxMarker3.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24));
 			this.groupBoxMarker3.Controls.Add(this.checkBoxComboBoxMarker3);
 			this.groupBoxMarker3.Controls.Add(this.labelMarker3);
-			this.groupBoxMarker3.ForeColor = SelfHolder134.dsd();
+			this.groupBoxMarker3.ForeColor = System.Drawing.Color.Black;
 			this.groupBoxMarker3.Name = StringResolver.LookupString(58926);
 			this.helpProvider.SetShowHelp(this.groupBoxMarker3, ((bool)(resources.GetObject(StringResolver.LookupString(58909)))));
 			this.groupBoxMarker3.TabStop = false;
@@ -734,11 +734,11 @@ namespace paperCMD
 			// 
 			resources.ApplyResources(this.checkBoxComboBoxMarker3, StringResolver.LookupString(58360));
 			this.checkBoxComboBoxMarker3.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24));
-			checkBoxPropertiesMarker3.ForeColor = SelfHolder134.dsd();
+			checkBoxPropertiesMarker3.ForeColor = System.Drawing.Color.Black;
 			this.checkBoxComboBoxMarker3.CheckBoxProperties = checkBoxPropertiesMarker3;
 			this.checkBoxComboBoxMarker3.DisplayMemberSingleItem = "";
 			this.checkBoxComboBoxMarker3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			InstanceHolder457.glq(this.checkBoxComboBoxMarker3, null);
+			this.checkBoxComboBoxMarker3.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.checkBoxComboBoxMarker3, resources.GetString(StringResolver.LookupString(58302)));
 			this.helpProvider.SetHelpNavigator(this.checkBoxComboBoxMarker3, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(58268)))));
 			this.checkBoxComboBoxMarker3.Name = StringResolver.LookupString(58360);
@@ -774,7 +774,7 @@ namespace paperCMD
 			// 
 			// buttonTemplatePart1
 			// 
-			InstanceHolder305.fzw(this.buttonTemplatePart1, null);
+			this.buttonTemplatePart1.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.buttonTemplatePart1, resources.GetString(StringResolver.LookupString(58092)));
 			this.helpProvider.SetHelpNavigator(this.buttonTemplatePart1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(58055)))));
 			resources.ApplyResources(this.buttonTemplatePart1, StringResolver.LookupString(63863));
@@ -791,7 +791,7 @@ namespace paperCMD
 			// 
 			// textBoxFilenameTemplate
 			// 
-			InstanceHolder458.gls(this.textBoxFilenameTemplate, null);
+			this.textBoxFilenameTemplate.BlinkQueue = null;
 			resources.ApplyResources(this.textBoxFilenameTemplate, StringResolver.LookupString(63667));
 			this.helpProvider.SetHelpKeyword(this.textBoxFilenameTemplate, resources.GetString(StringResolver.LookupString(63651)));
 			this.helpProvider.SetHelpNavigator(this.textBoxFilenameTemplate, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(63623)))));
@@ -804,7 +804,7 @@ namespace paperCMD
 			this.groupBoxMarker2.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24));
 			this.groupBoxMarker2.Controls.Add(this.checkBoxComboBoxMarker2);
 			this.groupBoxMarker2.Controls.Add(this.labelMarker2);
-			this.groupBoxMarker2.ForeColor = SelfHolder134.dsd();
+			this.groupBoxMarker2.ForeColor = System.Drawing.Color.Black;
 			this.groupBoxMarker2.Name = StringResolver.LookupString(63710);
 			this.helpProvider.SetShowHelp(this.groupBoxMarker2, ((bool)(resources.GetObject(StringResolver.LookupString(63690)))));
 			this.groupBoxMarker2.TabStop = false;
@@ -813,11 +813,11 @@ namespace paperCMD
 			// 
 			resources.ApplyResources(this.checkBoxComboBoxMarker2, StringResolver.LookupString(63535));
 			this.checkBoxComboBoxMarker2.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24));
-			checkBoxPropertiesMarker2.ForeColor = SelfHolder134.dsd();
+			checkBoxPropertiesMarker2.ForeColor = System.Drawing.Color.Black;
 			this.checkBoxComboBoxMarker2.CheckBoxProperties = checkBoxPropertiesMarker2;
 			this.checkBoxComboBoxMarker2.DisplayMemberSingleItem = "";
 			this.checkBoxComboBoxMarker2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			InstanceHolder457.glq(this.checkBoxComboBoxMarker2, null);
+			this.checkBoxComboBoxMarker2.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.checkBoxComboBoxMarker2, resources.GetString(StringResolver.LookupString(63513)));
 			this.helpProvider.SetHelpNavigator(this.checkBoxComboBoxMarker2, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(63591)))));
 			this.checkBoxComboBoxMarker2.Name = StringResolver.LookupString(63535);
@@ -837,7 +837,7 @@ namespace paperCMD
 			this.groupBoxMarker1.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24));
 			this.groupBoxMarker1.Controls.Add(this.checkBoxComboBoxMarker1);
 			this.groupBoxMarker1.Controls.Add(this.labelMarker1);
-			this.groupBoxMarker1.ForeColor = SelfHolder134.dsd();
+			this.groupBoxMarker1.ForeColor = System.Drawing.Color.Black;
 			this.groupBoxMarker1.Name = StringResolver.LookupString(64091);
 			this.helpProvider.SetShowHelp(this.groupBoxMarker1, ((bool)(resources.GetObject(StringResolver.LookupString(63924)))));
 			this.groupBoxMarker1.TabStop = false;
@@ -847,11 +847,11 @@ namespace paperCMD
 			resources.ApplyResources(this.checkBoxComboBoxMarker1, StringResolver.LookupString(63894));
 			this.checkBoxComboBoxMarker1.BackColor = System.Drawing.Color.FromArgb(StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(115), StaticDataAccess.IntAt(24));
 			checkBoxPropertiesMarker1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			checkBoxPropertiesMarker1.ForeColor = SelfHolder134.dsd();
+			checkBoxPropertiesMarker1.ForeColor = System.Drawing.Color.Black;
 			this.checkBoxComboBoxMarker1.CheckBoxProperties = checkBoxPropertiesMarker1;
 			this.checkBoxComboBoxMarker1.DisplayMemberSingleItem = "";
 			this.checkBoxComboBoxMarker1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			InstanceHolder457.glq(this.checkBoxComboBoxMarker1, null);
+			this.checkBoxComboBoxMarker1.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.checkBoxComboBoxMarker1, resources.GetString(StringResolver.LookupString(63872)));
 			this.helpProvider.SetHelpNavigator(this.checkBoxComboBoxMarker1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(63982)))));
 			this.checkBoxComboBoxMarker1.Name = StringResolver.LookupString(63894);
@@ -868,16 +868,16 @@ namespace paperCMD
 			// groupBoxShortcuts
 			// 
 			resources.ApplyResources(this.groupBoxShortcuts, StringResolver.LookupString(63746));
-			this.groupBoxShortcuts.BackColor = SelfHolder135.dsf();
+			this.groupBoxShortcuts.BackColor = System.Drawing.SystemColors.Control;
 			this.groupBoxShortcuts.Controls.Add(this.panelShortcuts);
-			this.groupBoxShortcuts.ForeColor = SelfHolder134.dsd();
+			this.groupBoxShortcuts.ForeColor = System.Drawing.Color.Black;
 			this.groupBoxShortcuts.Name = StringResolver.LookupString(63746);
 			this.helpProvider.SetShowHelp(this.groupBoxShortcuts, ((bool)(resources.GetObject(StringResolver.LookupString(57677)))));
 			this.groupBoxShortcuts.TabStop = false;
 			// 
 			// panelShortcuts
 			// 
-			this.panelShortcuts.BackColor = SelfHolder056.dmc();
+			this.panelShortcuts.BackColor = System.Drawing.Color.White;
 			this.panelShortcuts.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.panelShortcuts.Controls.Add(this.labelShortcuts);
 			this.panelShortcuts.Controls.Add(this.buttonShortcut1);
@@ -923,7 +923,7 @@ namespace paperCMD
 			// buttonShortcut3
 			// 
 			resources.ApplyResources(this.buttonShortcut3, StringResolver.LookupString(62032));
-			InstanceHolder305.fzw(this.buttonShortcut3, null);
+			this.buttonShortcut3.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.buttonShortcut3, resources.GetString(StringResolver.LookupString(62020)));
 			this.helpProvider.SetHelpNavigator(this.buttonShortcut3, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(61884)))));
 			this.buttonShortcut3.Name = StringResolver.LookupString(62032);
@@ -944,7 +944,7 @@ namespace paperCMD
 			// buttonShortcut5
 			// 
 			resources.ApplyResources(this.buttonShortcut5, StringResolver.LookupString(61754));
-			InstanceHolder305.fzw(this.buttonShortcut5, null);
+			this.buttonShortcut5.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.buttonShortcut5, resources.GetString(StringResolver.LookupString(61742)));
 			this.helpProvider.SetHelpNavigator(this.buttonShortcut5, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(61702)))));
 			this.buttonShortcut5.Name = StringResolver.LookupString(61754);
@@ -984,7 +984,7 @@ namespace paperCMD
 			// 
 			// buttonShortcut9
 			// 
-			this.buttonShortcut9.BackColor = SelfHolder056.dmc();
+			this.buttonShortcut9.BackColor = System.Drawing.Color.White;
 			resources.ApplyResources(this.buttonShortcut9, StringResolver.LookupString(57730));
 			this.helpProvider.SetHelpKeyword(this.buttonShortcut9, resources.GetString(StringResolver.LookupString(57846)));
 			this.helpProvider.SetHelpNavigator(this.buttonShortcut9, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(57838)))));
@@ -995,7 +995,7 @@ namespace paperCMD
 			// 
 			// buttonShortcut10
 			// 
-			this.buttonShortcut10.BackColor = SelfHolder056.dmc();
+			this.buttonShortcut10.BackColor = System.Drawing.Color.White;
 			resources.ApplyResources(this.buttonShortcut10, StringResolver.LookupString(57649));
 			this.helpProvider.SetHelpKeyword(this.buttonShortcut10, resources.GetString(StringResolver.LookupString(57637)));
 			this.helpProvider.SetHelpNavigator(this.buttonShortcut10, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(57629)))));
@@ -1021,7 +1021,7 @@ namespace paperCMD
 			// buttonShortcutSetup
 			// 
 			resources.ApplyResources(this.buttonShortcutSetup, StringResolver.LookupString(63255));
-			InstanceHolder305.fzw(this.buttonShortcutSetup, null);
+			this.buttonShortcutSetup.BlinkQueue = null;
 			this.helpProvider.SetHelpKeyword(this.buttonShortcutSetup, resources.GetString(StringResolver.LookupString(63234)));
 			this.helpProvider.SetHelpNavigator(this.buttonShortcutSetup, ((System.Windows.Forms.HelpNavigator)(resources.GetObject(StringResolver.LookupString(63333)))));
 			this.buttonShortcutSetup.Name = StringResolver.LookupString(63255);

@@ -41,17 +41,17 @@ namespace paperCMD
 
 			if (calibrateScannerBlinking)
 			{
-				InstanceHolder307.gaa(this.buttonCalibrate, StaticDataAccess.IntAt(4), InstanceHolder306.fzy());
+				this.buttonCalibrate.Blink(StaticDataAccess.IntAt(4), Color.Orange);
 			}
 
 			if (configureFilingPlanBlinking)
 			{
 				Queue<IBlinkingControl> queue = new Queue<IBlinkingControl>();
-				InstanceHolder305.fzw(this.buttonShortcut3, queue);
+				this.buttonShortcut3.BlinkQueue = queue;
 				queue.Enqueue(this.checkBoxComboBoxMarker1);
 				queue.Enqueue(this.textBoxFilenameTemplate);
 				queue.Enqueue(this.buttonTemplatePart1);
-				InstanceHolder307.gaa(this.buttonShortcut3, StaticDataAccess.IntAt(4), InstanceHolder306.fzy());
+				this.buttonShortcut3.Blink(StaticDataAccess.IntAt(4), Color.Orange);
 			}
 		}
 
@@ -404,7 +404,7 @@ namespace paperCMD
 
 		private void buttonCalibrate_Click(object sender, EventArgs e)
 		{
-			FormAsyncMessageBox messageBox = new FormAsyncMessageBox(Resources.GetString117(), InstanceHolder374.gfg(0, InstanceHolder306.fzy()));
+			FormAsyncMessageBox messageBox = new FormAsyncMessageBox(Resources.GetString117(), Color.FromArgb(0, Color.Orange));
 			if (!AppStartup.Config.DontShowRecycledPaperInfo)
 			{
 				messageBox.Show();
@@ -435,10 +435,10 @@ namespace paperCMD
 		private void RunMarkerDetectionTest(int imageId)
 		{
 			this.ReadControlsIntoSettings();
-			List<ColorDefinition> colors = InstanceHolder375.gfi();
-			ColorDefinition background = InstanceHolder376.gfk();
-			InstanceHolder378.gfo(colors, background);
-			InstanceHolder377.gfm(background.Accel, AppStartup.BatchConfig.GreyDistance);
+			List<ColorDefinition> colors = new List<ColorDefinition>(AppStartup.BatchConfig.MarkerColors);
+			ColorDefinition background = new ColorDefinition();
+			colors.Add(background);
+			background.Accel.GenerateRainbow(AppStartup.BatchConfig.GreyDistance);
 
 			int markerCount = StaticDataAccess.IntAt(6);
 			AreaConfig areaConfig = default(AreaConfig);
@@ -448,10 +448,10 @@ namespace paperCMD
 				areaConfig.Area[i].MarkerColor = null;
 			}
 
-			ImageProcessor processor = InstanceHolder379.gfq(AppStartup.Imaging);
-			PaperCMDSetting detectionSetting = InstanceHolder381.gfu(
+			ImageProcessor processor = new ImageProcessor(AppStartup.Imaging);
+			PaperCMDSetting detectionSetting = new PaperCMDSetting(
 				colors,
-				(float)InstanceHolder380.gfs(processor, imageId) * StaticDataAccess.FloatAt(13),
+				(float)processor.GetHeight(imageId) * StaticDataAccess.FloatAt(13),
 				AppStartup.BatchConfig.DetectionMinLength,
 				AppStartup.BatchConfig.DetectionMaxThickness * StaticDataAccess.FloatAt(14),
 				AppStartup.BatchConfig.DetectionMinThickness / StaticDataAccess.FloatAt(12),
@@ -461,17 +461,17 @@ namespace paperCMD
 				AppStartup.Config.WriteLog,
 				AppStartup.BatchConfig.DetectionFillRatio - StaticDataAccess.FloatAt(15),
 				null);
-			PaperCOMMAND command = InstanceHolder382.gfw(processor, imageId, detectionSetting);
-			PageResult pageResult = InstanceHolder383.gfy();
-			InstanceHolder384.gga(pageResult);
+			PaperCOMMAND command = new PaperCOMMAND(processor, imageId, detectionSetting);
+			PageResult pageResult = new PageResult();
+			pageResult.Clear();
 			for (byte markerType = (byte)StaticDataAccess.IntAt(45); markerType < markerCount; markerType++)
 			{
-				InstanceHolder385.ggc(command, markerType, ref pageResult);
+				command.DetectMarker(markerType, ref pageResult);
 			}
 
 			FormPageView pageView = new FormPageView();
 			pageView.displayFromImage(imageId);
-			InstanceHolder386.gge(pageView, false);
+			pageView.ShowInTaskbar = false;
 			pageView.Show();
 
 			Control[] markerGroups = new Control[] { this.groupBoxMarker1, this.groupBoxMarker2, this.groupBoxMarker3 };
@@ -480,9 +480,9 @@ namespace paperCMD
 			for (byte i = 0; i < 3; i++)
 			{
 				byte markerType = (byte)(i + StaticDataAccess.IntAt(45));
-				if (InstanceHolder387.ggg(pageResult, markerType) > 0 || InstanceHolder388.ggi(pageResult, markerType) > 0 || InstanceHolder389.ggk(pageResult, markerType) > 0)
+				if (pageResult.GetR(markerType) > 0 || pageResult.GetG(markerType) > 0 || pageResult.GetB(markerType) > 0)
 				{
-					Color detectedColor = Color.FromArgb((byte)InstanceHolder387.ggg(pageResult, markerType), (byte)InstanceHolder388.ggi(pageResult, markerType), (byte)InstanceHolder389.ggk(pageResult, markerType));
+					Color detectedColor = Color.FromArgb((byte)pageResult.GetR(markerType), (byte)pageResult.GetG(markerType), (byte)pageResult.GetB(markerType));
 					if (new FormAsyncMessageBox(Resources.GetString19(), detectedColor).ShowDialog() != DialogResult.OK)
 					{
 						continue;
@@ -495,7 +495,7 @@ namespace paperCMD
 				if (MessageBox.Show(string.Format(Resources.GetString137(), i + 1), Resources.GetString17(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					unchanged = false;
-					AppStartup.BatchConfig.MarkerColors[i] = InstanceHolder390.ggm(Color.FromArgb(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24)));
+					AppStartup.BatchConfig.MarkerColors[i] = new ColorDefinition(Color.FromArgb(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24)));
 					markerGroups[i].BackColor = Color.FromArgb(StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24), StaticDataAccess.IntAt(24));
 				}
 			}
@@ -505,18 +505,18 @@ namespace paperCMD
 				string markerPath;
 				if (AppStartup.BatchConfig.MarkerDocument.Length != 0 && !AppStartup.Config.WriteLog)
 				{
-					markerPath = Path.Combine(InstanceHolder394.ggu(InstanceHolder393.ggs(InstanceHolder392.ggq())), StringResolver.LookupString(62131), AppStartup.BatchConfig.MarkerDocument);
+					markerPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62131), AppStartup.BatchConfig.MarkerDocument);
 				}
 				else
 				{
-					markerPath = AppStartup.FindFreeFileName(Path.Combine(InstanceHolder394.ggu(InstanceHolder393.ggs(InstanceHolder392.ggq())), StringResolver.LookupString(62131), StringResolver.LookupString(62115)));
+					markerPath = AppStartup.FindFreeFileName(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62131), StringResolver.LookupString(62115)));
 				}
 				if (AppStartup.Imaging.SaveAsTIFF(imageId, markerPath, TiffCompression.TiffCompressionLZW) == GdPictureStatus.OK)
 				{
 					AppStartup.BatchConfig.MarkerDocument = Path.GetFileName(markerPath);
 				}
 			}
-			InstanceHolder373.gfe(pageView);
+			pageView.Close();
 		}
 
 		private void markerDocumentTest_Click(object sender, EventArgs e)
@@ -525,7 +525,7 @@ namespace paperCMD
 			{
 				return;
 			}
-			int imageId = AppStartup.Imaging.CreateGdPictureImageFromFile(Path.Combine(InstanceHolder394.ggu(InstanceHolder393.ggs(InstanceHolder392.ggq())), StringResolver.LookupString(62206), AppStartup.BatchConfig.MarkerDocument));
+			int imageId = AppStartup.Imaging.CreateGdPictureImageFromFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62206), AppStartup.BatchConfig.MarkerDocument));
 			if (imageId != 0)
 			{
 				this.RunMarkerDetectionTest(imageId);
@@ -708,8 +708,8 @@ namespace paperCMD
 			for (int i = 0; i < buttons.Length; i++)
 			{
 				buttons[i].Font = new Font(buttons[i].Font, AppStartup.BatchConfig.areas[i].isSet ? FontStyle.Bold : FontStyle.Regular);
-				buttons[i].BackColor = i == this.currentArea ? SystemColors.Highlight : SelfHolder056.dmc();
-				buttons[i].ForeColor = i == this.currentArea ? SystemColors.HighlightText : SelfHolder134.dsd();
+				buttons[i].BackColor = i == this.currentArea ? SystemColors.Highlight : Color.White;
+				buttons[i].ForeColor = i == this.currentArea ? SystemColors.HighlightText : Color.Black;
 			}
 			AreaSetting area = AppStartup.BatchConfig.areas[this.currentArea];
 			string preview = this.textBoxFilenameTemplate.Text

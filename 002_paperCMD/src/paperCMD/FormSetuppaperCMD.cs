@@ -19,13 +19,13 @@ namespace paperCMD
 		private ELOWrapper eloWrapper;
 		private bool filingsLoaded;
 
-		public FormSetuppaperCMD(ELOWrapper ew, bool calibrateScannerBlinking = false, bool configureFilingPlanBlinking = false)
+		public FormSetuppaperCMD(ELOWrapper eloWrapper, bool calibrateScannerBlinking = false, bool configureFilingPlanBlinking = false)
 		{
 			//
 			// The InitializeComponent() call is required for Windows Forms designer support.
 			//
 			this.InitializeComponent();
-			this.eloWrapper = ew;
+			this.eloWrapper = eloWrapper;
 			this.filingsLoaded = false;
 			this.currentArea = 0;
 			this.helpProvider.HelpNamespace = AppStartup.GetLogFileName();
@@ -308,7 +308,7 @@ namespace paperCMD
 					marker.ELO = new ELOSetting();
 				}
 				EditEloSetting(this, this.eloWrapper, ref marker.ELO);
-				comboBox.Text = this.setTargetPathFromELO(marker.ELO);
+				comboBox.Text = this.GetTargetPathFromELO(marker.ELO);
 				AppStartup.BatchConfig.areas[this.currentArea].isSet = true;
 			}
 			else
@@ -886,7 +886,7 @@ namespace paperCMD
 			}
 		}
 
-		private string setTargetPathFromELO(ELOSetting setting)
+		private string GetTargetPathFromELO(ELOSetting setting)
 		{
 			return this.eloWrapper.GetPath(setting.folder) ?? "";
 		}

@@ -54,7 +54,7 @@ namespace paperCMD
             controller.btu();
         }
 
-        private void brn(object sender, WizardPageConfirmEventArgs e)
+        private void wizardPage3_Commit(object sender, WizardPageConfirmEventArgs e)
         {
             controller.Scan();
         }
@@ -151,7 +151,7 @@ namespace paperCMD
             this.wizardControl.SetStepText(this.wizardPage3, StringResolver.LookupString(46932));
             this.wizardPage3.TabIndex = StaticDataAccess.IntAt(3);
             this.wizardPage3.Text = StringResolver.LookupString(46932);
-            this.wizardPage3.Commit += new System.EventHandler<AeroWizard.WizardPageConfirmEventArgs>(this.brn);
+            this.wizardPage3.Commit += new System.EventHandler<AeroWizard.WizardPageConfirmEventArgs>(this.wizardPage3_Commit);
             // 
             // wizardPage4
             // 

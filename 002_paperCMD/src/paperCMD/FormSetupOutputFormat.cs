@@ -50,7 +50,7 @@ namespace paperCMD
             this.DateTimeFormats = ((formats ?? new List<DateTimeFormat>()));
             this.BindDateTimeFormats();
             this.comboBoxFormat.SelectedIndexChanged += new EventHandler(this.comboBoxFormat_SelectedIndexChanged);
-            DateTimeFormat item = this.DateTimeFormats.Find((c) => c.Format == selectedFormat);
+            DateTimeFormat item = this.DateTimeFormats.Find((format) => format.Format == selectedFormat);
             if(item == null) {
                 this.SelectedDateTimeFormat = DateTimeFormat.Empty;
             }
@@ -61,7 +61,7 @@ namespace paperCMD
             this.comboBoxFormat.DisplayMember = "Format";
             this.comboBoxFormat.DataSource = this.DateTimeFormats;
         }
-        private void buttonAdd_Click(object c, EventArgs e)
+        private void buttonAdd_Click(object sender, EventArgs e)
         {
             using(FormAddNewOutputFormat formAddNewOutputFormat = new FormAddNewOutputFormat()) {
                 if(formAddNewOutputFormat.ShowDialog(this) != DialogResult.OK || string.IsNullOrWhiteSpace(formAddNewOutputFormat.NewFormat)) {
@@ -74,22 +74,21 @@ namespace paperCMD
                 this.comboBoxFormat.SelectedItem = format;
             }
         }
-        private void buttonCancel_Click(object c, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
-        private void buttonDelete_Click(object c, EventArgs e)
+        private void buttonDelete_Click(object sender, EventArgs e)
         {
-            var a = this.SelectedDateTimeFormat;
-            if(a == null) {
+            if(this.SelectedDateTimeFormat == null) {
                 return;
             }
             this.DateTimeFormats.Remove(this.SelectedDateTimeFormat);
             this.comboBoxFormat.DataSource = null;
             this.BindDateTimeFormats();
         }
-        private void comboBoxFormat_SelectedIndexChanged(object c, EventArgs e)
+        private void comboBoxFormat_SelectedIndexChanged(object sender, EventArgs e)
         {
             DateTimeFormat selectedFormat = this.comboBoxFormat.SelectedItem as DateTimeFormat;
             if(selectedFormat != null) {
@@ -99,7 +98,7 @@ namespace paperCMD
                 this.SelectedDateTimeFormat = DateTimeFormat.Empty;
             }
         }
-        private void buttonOK_Click(object c, EventArgs e)
+        private void buttonOK_Click(object sender, EventArgs e)
         {
             this.comboBoxFormat.SelectedIndexChanged -= new EventHandler(this.comboBoxFormat_SelectedIndexChanged);
             if(this.SelectedDateTimeFormat == null || this.DateTimeFormats.Find(this.IsSelectedFormat) == null) {
@@ -108,7 +107,7 @@ namespace paperCMD
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
-        private void FormSetupOutputFormat_Shown(object c, EventArgs e)
+        private void FormSetupOutputFormat_Shown(object sender, EventArgs e)
         {
             this.comboBoxFormat.SelectionStart = 0;
             this.comboBoxFormat.SelectionLength = 0;
@@ -226,9 +225,9 @@ namespace paperCMD
             this.ResumeLayout(false);
         }
 
-        private bool IsSelectedFormat(DateTimeFormat c)
+        private bool IsSelectedFormat(DateTimeFormat format)
         {
-            return c.Format == this.SelectedDateTimeFormat.Format;
+            return format.Format == this.SelectedDateTimeFormat.Format;
         }
     }
 }

@@ -12,8 +12,8 @@ namespace paperCMD
     {
         #region Felder
         //Felder
-        private List<OcrValidationActionType> _OCRValidationActionForList = OcrValidationExtensions.BuildList();
-        private List<OcrValidationType> _OCRValidationTypesList = OcrValidatorExtension.BuildList();
+        private List<OcrValidationActionType> _OCRValidationActionForList = OcrValidationActionList.BuildList();
+        private List<OcrValidationType> _OCRValidationTypesList = OcrValidatorList.BuildList();
         private List<ComboboxDisplayValueAsString> _cboFilingList = ComboboxFilling.BuildList();
         private readonly IDocumentReferenceValidationSetting _validationSetting;
         #endregion
@@ -44,7 +44,7 @@ namespace paperCMD
             ValidationSetting.ValidationActionFor = (OCRValidationAction)((sender as ComboBox).SelectedValue);
             pnlValueCompare.Enabled = this.ValidationSetting.ValidationActionFor == OCRValidationAction.CompareValue;
         }
-        private void cmdOK_Click(object sender, EventArgs e)
+        private void cmdCancel_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Cancel;
             Close();
@@ -277,7 +277,7 @@ namespace paperCMD
             resources.ApplyResources(this.OK_Button, "OK_Button");
             this.OK_Button.Name = "OK_Button";
             this.OK_Button.UseVisualStyleBackColor = true;
-            this.OK_Button.Click += this.cmdOK_Click;
+            this.OK_Button.Click += this.cmdCancel_Click;
             // 
             // Cancel_Button
             // 

@@ -37,7 +37,7 @@ namespace paperCMD
     /// <summary>
     /// What happens when the reference is not found: ask or decide automatically.
     /// </summary>
-    public static class OcrValidationExtensions
+    public static class OcrValidationActionList
     {
         public static List<OcrValidationActionType> BuildList()
         {
@@ -48,7 +48,7 @@ namespace paperCMD
     /// <summary>
     /// How the reference is found: a keyword or a regular expression.
     /// </summary>
-    public static class OcrValidatorExtension
+    public static class OcrValidatorList
     {
         public static List<OcrValidationType> BuildList()
         {

@@ -241,8 +241,7 @@ namespace paperCMD
         /// <param name="e"></param>
         private void chbxMinimalOcrHeight_CheckedChanged(object sender, EventArgs e)
         {
-            IOCRSetting tmpSetting = this.OcrSetting;
-            tmpSetting.SetCharSizeSmallerCaseIgnored(this.chbxMinimalOcrHeight.Checked);
+            this.OcrSetting.SetCharSizeSmallerCaseIgnored(this.chbxMinimalOcrHeight.Checked);
             this.comboBoxMinimalOcrHeight.Enabled = this.OcrSetting.GetCharSizeSmallerCaseIgnored();
             if (this.OcrSetting.GetCharSizeSmallerCaseIgnored())
                 this.OcrSetting.SetMinimalOcrHeight((float)this.comboBoxMinimalOcrHeight.SelectedValue);

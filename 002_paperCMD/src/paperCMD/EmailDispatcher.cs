@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using de.solleNix.Mail;
 using paperCMD;
@@ -9,7 +10,7 @@ internal sealed class EmailDispatcher
 {
 	internal static int SendDocumentByEmail(string from, string host, int port, string userName, string password, string recipient, string subject, string body, FileHandling file)
 	{
-		ISmtpServer server = SelfHolder252.ebf();
+		ISmtpServer server = new SmtpServer();
 		string effectivePassword;
 		if (password == null && !string.IsNullOrEmpty(userName))
 		{
@@ -29,28 +30,28 @@ internal sealed class EmailDispatcher
 		AuthenticationMethods authenticationMethods = anonymous ? AuthenticationMethods.None : AuthenticationMethods.All;
 		SecurityProtocol securityProtocol = SecurityProtocol.Auto;
 		SslStartupMode sslStartupMode = anonymous ? SslStartupMode.UseStartTlsIfSupported : SslStartupMode.UseStartTls;
-		IEmailDocument document = SelfHolder257.ebp();
-		SelfHolder256.ebn(SelfHolder255.ebl(SelfHolder254.ebj(SelfHolder253.ebh(server, authenticationMethods), securityProtocol, sslStartupMode), userName, effectivePassword), host, port);
-		SelfHolder258.ebr(document, body);
-		SelfHolder261.ebx(document, from);
-		SelfHolder260.ebv(SelfHolder259.ebt(document), recipient);
-		SelfHolder262.ebz(document, subject);
+		IEmailDocument document = new EmailDocument();
+		server.WithAuthentication(authenticationMethods).WithSecurity(securityProtocol, sslStartupMode).WithCredentials(userName, effectivePassword).WithHost(host, port);
+		document.Body = body;
+		document.From = from;
+		document.To.Add(recipient);
+		document.Subject = subject;
 		if (file != null)
 		{
-			IEmailAttachment attachment = SelfHolder264.ecd(SelfHolder263.ecb(file.GetFilename()));
-			SelfHolder265.ecf(attachment, Path.GetFileName(file.GetFilename()));
-			SelfHolder267.ecj(SelfHolder266.ech(document), attachment);
-			if (SelfHolder028.djy(file.OCRFullText, "") && FormatStringComparer.dgw(Path.GetExtension(file.GetFilename()), "tif"))
+			IEmailAttachment attachment = new EmailAttachment(File.ReadAllBytes(file.GetFilename()));
+			attachment.FileName = Path.GetFileName(file.GetFilename());
+			document.Attachments.Add(attachment);
+			if (file.OCRFullText != "" && Path.GetExtension(file.GetFilename()).EndsWith("tif", StringComparison.OrdinalIgnoreCase))
 			{
-				IEmailAttachment ocrAttachment = SelfHolder264.ecd(SelfHolder269.ecn(SelfHolder268.ecl(), file.OCRFullText));
-				SelfHolder265.ecf(ocrAttachment, Path.GetFileName(SelfHolder005.die(Path.GetFileNameWithoutExtension(file.GetFilename()), "txt")));
-				SelfHolder267.ecj(SelfHolder266.ech(document), ocrAttachment);
+				IEmailAttachment ocrAttachment = new EmailAttachment(Encoding.UTF8.GetBytes(file.OCRFullText));
+				ocrAttachment.FileName = Path.GetFileName(Path.ChangeExtension(Path.GetFileNameWithoutExtension(file.GetFilename()), "txt"));
+				document.Attachments.Add(ocrAttachment);
 			}
 		}
 		int result = 0;
 		try
 		{
-			result = SelfHolder270.ecp(server, document) ? 1 : 0;
+			result = server.Send(document) ? 1 : 0;
 		}
 		catch (Exception ex)
 		{

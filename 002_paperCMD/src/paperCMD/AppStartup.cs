@@ -86,7 +86,7 @@ internal static class AppStartup
 
         Startupdir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         PrepareProgramDataSettingsPath(Environment.SpecialFolder.LocalApplicationData, Path.Combine(Startupdir, "images"));
-        FileHandling.TempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), paperCMD.Properties.Resources.Qulwf, "paperCMD", "temp");
+        FileHandling.TempFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), paperCMD.Properties.Resources.CompanyFolderName, "paperCMD", "temp");
         Directory.CreateDirectory(FileHandling.TempFilePath);
 
         LoadProgramSettings();

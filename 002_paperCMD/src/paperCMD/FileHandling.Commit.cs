@@ -33,7 +33,7 @@ namespace paperCMD
 
             if ("" != EmailRecipient)
             {
-                string OutgoingFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, "paperCMD");
+                string OutgoingFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.CompanyFolderName, "paperCMD");
                 string MailBodyText = Path.Combine(OutgoingFolderPath, "mailbodytext.txt");
                 string MailBodyHtml = Path.Combine(OutgoingFolderPath, "mailbodyhtml.html");
 
@@ -83,7 +83,7 @@ namespace paperCMD
                 }
             }
 
-            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(Resources.GnQQK, 100, emailRecipient, 1));
+            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(Resources.DocumentFiled, 100, emailRecipient, 1));
         }
 
         private void PrepareTempFileForProcessing(string filename, int index, Func<string, int, string> filenameFormat)
@@ -151,7 +151,7 @@ namespace paperCMD
 
         private string GetDocName_ECM(string filename, int index)
         {
-            return filename.Replace(Resources.odeNS, string.Format(Resources.cDzuW, index));
+            return filename.Replace(Resources.InitializeExtension, string.Format(Resources.DocumentNumberFormat, index));
         }
 
         private void ArchiveCopy(string filename)
@@ -172,7 +172,7 @@ namespace paperCMD
             }
 
             return Path.Combine(Path.GetDirectoryName(filename),
-                string.Concat(Path.GetFileNameWithoutExtension(filename), Resources.VnQyj, index.ToString(), Resources.wFhKr, Path.GetExtension(filename)));
+                string.Concat(Path.GetFileNameWithoutExtension(filename), Resources.CopyNumberOpening, index.ToString(), Resources.CopyNumberClosing, Path.GetExtension(filename)));
         }
 
         private void CopyLogFile(string sourceFile, string targetFile)

@@ -83,9 +83,9 @@ namespace paperCMD
             get { return m_TempFilePath; }
             set
             {
-                if (value == null) throw new ArgumentNullException(Resources.JFxVS);
-                if (string.IsNullOrEmpty(value)) throw new ArgumentException(Resources.JFxVS);
-                if (value.Length + 64 > 230) throw new ArgumentException(Resources.JFxVS);
+                if (value == null) throw new ArgumentNullException(Resources.TempFilePathInvalid);
+                if (string.IsNullOrEmpty(value)) throw new ArgumentException(Resources.TempFilePathInvalid);
+                if (value.Length + 64 > 230) throw new ArgumentException(Resources.TempFilePathInvalid);
                 m_TempFilePath = value;
             }
         }

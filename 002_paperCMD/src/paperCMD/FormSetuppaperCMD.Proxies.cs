@@ -180,5 +180,5 @@ internal static class InstanceHolder393
 
 internal static class InstanceHolder394
 {
-	internal static string ggu(string path) { return Path.Combine(path, paperCMD.Properties.Resources.Qulwf); }
+	internal static string ggu(string path) { return Path.Combine(path, paperCMD.Properties.Resources.CompanyFolderName); }
 }

@@ -121,13 +121,13 @@ namespace paperCMD.Properties
         internal static string GetString151() { return "Keyword"; }
         internal static string GetString152() { return "Regular expression"; }
 
-        internal static string JFxVS { get { return "The temporary file path must not be empty or longer than 166 characters."; } }
-        internal static string Qulwf { get { return "solleNix"; } }
-        internal static string GnQQK { get { return "Document filed"; } }
-        internal static string VnQyj { get { return " ("; } }
-        internal static string wFhKr { get { return ")"; } }
-        internal static string odeNS { get { return ".initialize"; } }
-        internal static string cDzuW { get { return "-{0}"; } }
+        internal static string TempFilePathInvalid { get { return "The temporary file path must not be empty or longer than 166 characters."; } }
+        internal static string CompanyFolderName { get { return "solleNix"; } }
+        internal static string DocumentFiled { get { return "Document filed"; } }
+        internal static string CopyNumberOpening { get { return " ("; } }
+        internal static string CopyNumberClosing { get { return ")"; } }
+        internal static string InitializeExtension { get { return ".initialize"; } }
+        internal static string DocumentNumberFormat { get { return "-{0}"; } }
         internal static string FormAbout_FormAbout_Paint_Filename { get { return "paperCMD"; } }
 
         internal static Bitmap GetBitmap2() { return Blank(16); }

@@ -61,27 +61,27 @@ public class FilingsSetupTests
 		{
 			string message;
 			FilingView sameName = Add(form, new Filing(FilingType.Folder, NewFolder(), "Archive"));
-			Assert.True(form.FindConflictingFiling(sameName, out message));
+			Assert.True(form.FindFilingWithSameName(sameName, out message));
 			Assert.Equal("A filing with this name already exists.", message);
-			Assert.False(form.FindDuplicateFilingName(sameName, out message));
+			Assert.False(form.FindFilingWithSameTarget(sameName, out message));
 			// a filing of the same name is checked for its target as well
-			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, folder, "Archive")), out message));
+			Assert.True(form.FindFilingWithSameTarget(Add(form, new Filing(FilingType.Folder, folder, "Archive")), out message));
 
-			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, folder, "Archive 2")), out message));
+			Assert.True(form.FindFilingWithSameTarget(Add(form, new Filing(FilingType.Folder, folder, "Archive 2")), out message));
 			Assert.Equal("A filing for this folder already exists.", message);
-			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Email, "office@example.org", "Office 2")), out message));
+			Assert.True(form.FindFilingWithSameTarget(Add(form, new Filing(FilingType.Email, "office@example.org", "Office 2")), out message));
 			Assert.Equal("A filing for this recipient already exists.", message);
-			Assert.True(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 2 }, "Invoices 2")), out message));
+			Assert.True(form.FindFilingWithSameTarget(Add(form, new Filing(new ELOSetting { folder = 2 }, "Invoices 2")), out message));
 			Assert.Equal("A filing for this ELO folder already exists.", message);
 
 			// ELO keyword values that differ in number differ
-			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 2, values = new List<string> { "4711" } }, "Invoices 3")), out message));
+			Assert.False(form.FindFilingWithSameTarget(Add(form, new Filing(new ELOSetting { folder = 2, values = new List<string> { "4711" } }, "Invoices 3")), out message));
 
 			// A folder, a recipient and an ELO folder of no other filing are taken.
-			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Folder, NewFolder(), "Letters")), out message));
-			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss")), out message));
-			Assert.False(form.FindDuplicateFilingName(Add(form, new Filing(new ELOSetting { folder = 3 }, "Orders")), out message));
-			Assert.False(form.FindConflictingFiling(View(form, "Letters"), out message));
+			Assert.False(form.FindFilingWithSameTarget(Add(form, new Filing(FilingType.Folder, NewFolder(), "Letters")), out message));
+			Assert.False(form.FindFilingWithSameTarget(Add(form, new Filing(FilingType.Email, "boss@example.org", "Boss")), out message));
+			Assert.False(form.FindFilingWithSameTarget(Add(form, new Filing(new ELOSetting { folder = 3 }, "Orders")), out message));
+			Assert.False(form.FindFilingWithSameName(View(form, "Letters"), out message));
 		}
 	}
 

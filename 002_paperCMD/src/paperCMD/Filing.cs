@@ -187,7 +187,7 @@ namespace paperCMD
 		{
 			get { return ProFileSetting; }
 		}
-		internal bool ValidateName(Filing f, out string reason)
+		internal bool NameConflictsWith(Filing f, out string reason)
 		{
 			reason = "";
 			if (f.FilingName == FilingName)
@@ -197,7 +197,7 @@ namespace paperCMD
 			}
 			return false;
 		}
-		internal bool ValidateAgainst(Filing f, out string reason)
+		internal bool TargetConflictsWith(Filing f, out string reason)
 		{
 			reason = "";
 

@@ -129,7 +129,7 @@ namespace paperCMD
 
 			}
 
-			if (((FormSetupFilings)this.ParentForm).FindDuplicateFilingName((FilingBaseView)this.Parent.Parent, out error))
+			if (((FormSetupFilings)this.ParentForm).FindFilingWithSameTarget((FilingBaseView)this.Parent.Parent, out error))
 			{
 				return false;
 			}

@@ -54,7 +54,7 @@ namespace paperCMD
 		private void textboxFolder_Validating(object sender, CancelEventArgs e)
 		{
 			string error;
-			if (((FormSetupFilings)this.ParentForm).FindDuplicateFilingName((FilingBaseView)this.Parent.Parent, out error))
+			if (((FormSetupFilings)this.ParentForm).FindFilingWithSameTarget((FilingBaseView)this.Parent.Parent, out error))
 			{
 				e.Cancel = true;
 				errorProvider1.SetError(textboxFolder, error);

@@ -22,7 +22,7 @@ namespace paperCMD
             this.errorProvider.SetError(this.tb_FilingName, "");
 
             if (errorMsg == "")
-                ((FormSetupFilings)this.FindForm()).renameFiling();
+                ((FormSetupFilings)this.FindForm()).RevalidateFilingTargets();
         }
 
         private bool checkFilingNameValue(string filingName, out string errormsg)
@@ -46,7 +46,7 @@ namespace paperCMD
                     return false;
                 }
 
-                if(!((FormSetupFilings)FindForm()).FindConflictingFiling(this, out errormsg))
+                if(!((FormSetupFilings)FindForm()).FindFilingWithSameName(this, out errormsg))
                 {
                     return true;
                 }
@@ -100,7 +100,7 @@ namespace paperCMD
         /// <summary>
         /// Sets up a new folder filing.
         /// </summary>
-        public bool IsExpandedFilingsValid()
+        public bool SetUpFolderFiling()
         {
             ShowFilingType(FilingType.Folder);
             return true;
@@ -109,7 +109,7 @@ namespace paperCMD
         /// <summary>
         /// Sets up a new e-mail filing.
         /// </summary>
-        public bool IsCollapsedFilingsValid()
+        public bool SetUpEmailFiling()
         {
             ShowFilingType(FilingType.Email);
             return true;
@@ -118,7 +118,7 @@ namespace paperCMD
         /// <summary>
         /// Sets up a new ELO filing, where there is an archive.
         /// </summary>
-        public bool IsExpandOneFilingValid()
+        public bool SetUpEloFiling()
         {
             ShowFilingType(FilingType.ELO);
             return AppStartup.EloBridge != null;
@@ -127,7 +127,7 @@ namespace paperCMD
         /// <summary>
         /// Sets up a new ProFile filing.
         /// </summary>
-        public bool IsMoveTopValid()
+        public bool SetUpProFileFiling()
         {
             ShowFilingType(FilingType.ProFile);
             return true;

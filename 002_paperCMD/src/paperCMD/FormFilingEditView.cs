@@ -179,7 +179,7 @@ namespace paperCMD
             // mono checks the name box again when the dialog closes: after OK the filing holds the new name, which the
             // filings' checks would overwrite with the row's old one
             if (strMessage == "" && this.DialogResult != DialogResult.OK)
-                ((FormSetupFilings)(object)this.Owner).LoadNextFiling();
+                ((FormSetupFilings)(object)this.Owner).EditedNameAccepted();
         }
 
         private bool CheckRegularExpressionSyntax(string strText, out string strMessage)

@@ -55,7 +55,7 @@ namespace paperCMD
 		/// <summary>
 		/// A filing's new name was accepted: which filings are compared depends on the names, so every filing's target is checked again.
 		/// </summary>
-		internal void renameFiling()
+		internal void RevalidateFilingTargets()
 		{
 			foreach(FilingView filing in panel.Controls.OfType<FilingView>())
 				foreach(Panel typeSpecific in filing.Controls.OfType<Panel>())
@@ -66,65 +66,65 @@ namespace paperCMD
 		/// <summary>
 		/// A name was accepted in the filing's edit dialog.
 		/// </summary>
-		internal void LoadNextFiling()
+		internal void EditedNameAccepted()
 		{
-			renameFiling();
+			RevalidateFilingTargets();
 		}
 
-		private void expandSubfilings(object sender, EventArgs e)
+		private void expandSubfilingsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FilingView f = new FilingView();
-			if(f.IsExpandedFilingsValid())
+			if(f.SetUpFolderFiling())
 				panel.Controls.Add(f);
 		}
 
-		private void collapseSubfilings(object sender, EventArgs e)
+		private void collapseSubfilingsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FilingView f = new FilingView();
-			if(f.IsCollapsedFilingsValid())
+			if(f.SetUpEmailFiling())
 				panel.Controls.Add(f);
 		}
 
-		private void addSubFiling(object sender, EventArgs e)
+		private void addSubfilingToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FilingView f = new FilingView();
-			if(f.IsExpandOneFilingValid())
+			if(f.SetUpEloFiling())
 				panel.Controls.Add(f);
 		}
 
-		private void mMoveUp_Click(object sender, EventArgs e)
+		private void moveToTopToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FilingView f = new FilingView();
-			if(f.IsMoveTopValid())
+			if(f.SetUpProFileFiling())
 				panel.Controls.Add(f);
 		}
 
-		internal void ShowFiling(FilingView c)
+		internal void MoveFilingToTop(FilingView c)
 		{
 			panel.Controls.SetChildIndex(c, 0);
 		}
 
-		internal bool FindConflictingFiling(FilingBaseView c, out string nameWithError)
+		internal bool FindFilingWithSameName(FilingBaseView c, out string reason)
 		{
-			nameWithError = "";
+			reason = "";
 			foreach(FilingBaseView v in panel.Controls.OfType<FilingBaseView>())
 			{
 				if(v != c)
 				{
-					if(v.GetFiling().ValidateName(c.GetFiling(), out nameWithError))
+					if(v.GetFiling().NameConflictsWith(c.GetFiling(), out reason))
 						return true;
 				}
 			}
 			return false;
 		}
 
-		internal bool FindDuplicateFilingName(FilingBaseView c, out string nameWithError)
+		internal bool FindFilingWithSameTarget(FilingBaseView c, out string reason)
 		{
-			nameWithError = "";
+			reason = "";
 			foreach(FilingBaseView v in panel.Controls.OfType<FilingBaseView>())
 			{
 				if(v != c)
-					if(v.GetFiling().ValidateAgainst(c.GetFiling(), out nameWithError))
+					if(v.GetFiling().TargetConflictsWith(c.GetFiling(), out reason))
 					{
 						return true;
 					}
@@ -316,25 +316,25 @@ namespace paperCMD
 			// 
 			this.expandSubfilingsToolStripMenuItem.Name = "expandSubfilingsToolStripMenuItem";
 			resources.ApplyResources(this.expandSubfilingsToolStripMenuItem, "expandSubfilingsToolStripMenuItem");
-			this.expandSubfilingsToolStripMenuItem.Click += new System.EventHandler(this.expandSubfilings);
+			this.expandSubfilingsToolStripMenuItem.Click += new System.EventHandler(this.expandSubfilingsToolStripMenuItem_Click);
 			// 
 			// collapseSubfilingsToolStripMenuItem
 			// 
 			this.collapseSubfilingsToolStripMenuItem.Name = "collapseSubfilingsToolStripMenuItem";
 			resources.ApplyResources(this.collapseSubfilingsToolStripMenuItem, "collapseSubfilingsToolStripMenuItem");
-			this.collapseSubfilingsToolStripMenuItem.Click += new System.EventHandler(this.collapseSubfilings);
+			this.collapseSubfilingsToolStripMenuItem.Click += new System.EventHandler(this.collapseSubfilingsToolStripMenuItem_Click);
 			// 
 			// addSubfilingToolStripMenuItem
 			// 
 			resources.ApplyResources(this.addSubfilingToolStripMenuItem, "addSubfilingToolStripMenuItem");
 			this.addSubfilingToolStripMenuItem.Name = "addSubfilingToolStripMenuItem";
-			this.addSubfilingToolStripMenuItem.Click += new System.EventHandler(this.addSubFiling);
+			this.addSubfilingToolStripMenuItem.Click += new System.EventHandler(this.addSubfilingToolStripMenuItem_Click);
 			// 
 			// moveToTopToolStripMenuItem
 			// 
 			this.moveToTopToolStripMenuItem.Name = "moveToTopToolStripMenuItem";
 			resources.ApplyResources(this.moveToTopToolStripMenuItem, "moveToTopToolStripMenuItem");
-			this.moveToTopToolStripMenuItem.Click += new System.EventHandler(this.mMoveUp_Click);
+			this.moveToTopToolStripMenuItem.Click += new System.EventHandler(this.moveToTopToolStripMenuItem_Click);
 			// 
 			// FormSetupFilings
 			// 

@@ -27,7 +27,7 @@ namespace paperCMD
 			this.textboxFolder.ReadOnly = true;
 			this.textboxFolder.Size = new System.Drawing.Size(250, 20);
 			this.textboxFolder.Validating += new System.ComponentModel.CancelEventHandler(this.textboxFolder_Validating);
-			this.textboxFolder.Validated += new System.EventHandler(this.errorProvider1_BlinkStyleChanged);
+			this.textboxFolder.Validated += new System.EventHandler(this.textboxFolder_Validated);
 			// 
 			// buttonSelectMask
 			// 
@@ -37,7 +37,7 @@ namespace paperCMD
 			this.buttonSelectMask.Size = new System.Drawing.Size(75, 23);
 			this.buttonSelectMask.Text = "Folder...";
 			this.buttonSelectMask.UseVisualStyleBackColor = true;
-			this.buttonSelectMask.Click += new System.EventHandler(this.buttonELOFolder_Click);
+			this.buttonSelectMask.Click += new System.EventHandler(this.buttonSelectMask_Click);
 			// 
 			// errorProvider1
 			// 

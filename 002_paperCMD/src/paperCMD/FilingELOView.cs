@@ -10,7 +10,7 @@ namespace paperCMD
 	public partial class FilingELOView : FilingBaseView
 	{
 		private ELOWrapper ELOControl;
-		private ELOSetting m_locSETTING;
+		private ELOSetting m_Setting;
 		private Filing m_Filing;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Label labelFolder;
@@ -33,8 +33,8 @@ namespace paperCMD
 			{
 				this.buttonSelectMask.Enabled = false;
 			}
-			m_locSETTING = new ELOSetting();
-			m_Filing = new Filing(m_locSETTING);
+			m_Setting = new ELOSetting();
+			m_Filing = new Filing(m_Setting);
 
 
 
@@ -55,16 +55,16 @@ namespace paperCMD
 				this.buttonSelectMask.Enabled = false;
 			}
 			m_Filing = f;
-			m_locSETTING = f.ELOPath;
-			textboxFolder.Text = ELOPathString(m_locSETTING);
+			m_Setting = f.ELOPath;
+			textboxFolder.Text = ELOPathString(m_Setting);
 		}
 
-		private void buttonELOFolder_Click(object sender, EventArgs e)
+		private void buttonSelectMask_Click(object sender, EventArgs e)
 		{
 
-			ELOPathString(ref m_locSETTING);
+			EditEloSetting(ref m_Setting);
 
-			textboxFolder.Text = ELOPathString(m_locSETTING);
+			textboxFolder.Text = ELOPathString(m_Setting);
 
 		}
 
@@ -84,7 +84,7 @@ namespace paperCMD
 		/// <summary>
 		/// Lets the user pick the setting's folder in the archive, then its mask with the keyword values.
 		/// </summary>
-		private void ELOPathString(ref ELOSetting setting)
+		private void EditEloSetting(ref ELOSetting setting)
 		{
 			FormSetuppaperCMD.EditEloSetting(this, ELOControl, ref setting);
 		}
@@ -102,7 +102,7 @@ namespace paperCMD
 
 		}
 
-		private void errorProvider1_BlinkStyleChanged(object sender, System.EventArgs e)
+		private void textboxFolder_Validated(object sender, System.EventArgs e)
 		{
 			string text = errorProvider1.GetError(textboxFolder);
 			errorProvider1.SetError(textboxFolder, "");
@@ -110,18 +110,17 @@ namespace paperCMD
 				((FormSetupFilings)this.ParentForm).ValidateChildren();
 		}
 
-		private bool ELOFolderFilingIsValid(string id, out string error)
+		private bool ELOFolderFilingIsValid(string path, out string error)
 		{
-			string msg = "";
 			if (ELOControl == null)
 			{
-				error = msg;
+				error = "";
 				return true;
 			}
 
-			int vi = ELOControl.GetFolderIndex(id);
+			int folderIndex = ELOControl.GetFolderIndex(path);
 
-			if (vi == 0)
+			if (folderIndex == 0)
 			{
 
 				error = Properties.Resources.GetString77();

@@ -59,7 +59,7 @@ namespace paperCMD
 
 
 
-		private void textboxFax_Validating(object sender, EventArgs e)
+		private void filedlgFiling_Validating(object sender, EventArgs e)
 		{
 			string error = errorProvider1.GetError(filedlgFiling);
 			errorProvider1.SetError(filedlgFiling, "");
@@ -96,8 +96,8 @@ namespace paperCMD
 			this.errorProvider1.SetIconAlignment(this.filedlgFiling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject(StringResolver.LookupString(35458)))));
 			this.errorProvider1.SetIconPadding(this.filedlgFiling, ((int)(resources.GetObject(StringResolver.LookupString(35564)))));
 			this.filedlgFiling.Name = StringResolver.LookupString(35356);
-			this.filedlgFiling.Validating += new System.ComponentModel.CancelEventHandler(this.textboxFax_Validating);
-			this.filedlgFiling.TextChanged += new System.EventHandler(this.textboxFax_Validating);
+			this.filedlgFiling.Validating += new System.ComponentModel.CancelEventHandler(this.filedlgFiling_Validating);
+			this.filedlgFiling.TextChanged += new System.EventHandler(this.filedlgFiling_Validating);
 			//
 			// errorProvider1
 			//

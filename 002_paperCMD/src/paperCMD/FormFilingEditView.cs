@@ -83,14 +83,14 @@ namespace paperCMD
             this.comboBoxFilingEditedType.Items.Add(FileType.EMAIL);
             this.comboBoxFilingEditedType.Items.Add(FileType.Tiff);
             this.comboBoxFilingEditedType.SelectedIndex = 0;
-            this.FilingUserInterfaceBuilder(FileType.EMAIL);
+            this.FillSubTypes(FileType.EMAIL);
             this.helpProviderFilingTextRegEx.HelpNamespace = AppStartup.GetLogFileName();
         }
 
-        private void FilingUserInterfaceBuilder(FileType filingType)
+        private void FillSubTypes(FileType fileType)
         {
             this.comboBoxFilingEditedSubType.Items.Clear();
-            if (FileType.EMAIL == filingType)
+            if (FileType.EMAIL == fileType)
             {
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.EMAIL);
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.EML);
@@ -100,7 +100,7 @@ namespace paperCMD
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.TXT);
                 this.comboBoxFilingEditedSubType.SelectedIndex = 0;
             }
-            else if (FileType.Tiff == filingType)
+            else if (FileType.Tiff == fileType)
             {
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.File);
                 this.comboBoxFilingEditedSubType.Items.Add(FileSubType.Page);
@@ -113,7 +113,7 @@ namespace paperCMD
 
         private void getOcrLanguagesFromInstalledTesseractLanguagesDirectory()
         {
-            foreach (string item in from i in Directory.GetFiles(Setup.PathDllDirectory, "*.traineddata")
+            foreach (string item in from i in Directory.GetFiles(Setup.TessdataDirectory, "*.traineddata")
                                     where OCRLanguageToStringConverter.Convert(Path.GetFileNameWithoutExtension(i)) != OCRLanguage.None
                                     select Path.GetFileNameWithoutExtension(i))
             {
@@ -135,7 +135,7 @@ namespace paperCMD
 
         private void comboBoxFilingEditedType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.FilingUserInterfaceBuilder((FileType)this.comboBoxFilingEditedType.SelectedItem);
+            this.FillSubTypes((FileType)this.comboBoxFilingEditedType.SelectedItem);
         }
 
         internal void ShowEmailView()
@@ -162,9 +162,9 @@ namespace paperCMD
             panelView.Controls[0].Dock = DockStyle.Fill;
         }
 
-        private void FilingRegExTypingValidating(object sender, CancelEventArgs e)
+        private void filingTextRegEx_Validating(object sender, CancelEventArgs e)
         {
-            if (!this.CheckRegularExpressionSyntax(filingTextRegEx.Text, out string strMessage))
+            if (!this.CheckFilingName(filingTextRegEx.Text, out string strMessage))
             {
                 e.Cancel = true;
                 filingTextRegEx.Select(0, filingTextRegEx.Text.Length);
@@ -172,20 +172,19 @@ namespace paperCMD
             }
         }
 
-        private void TextBoxFilingRegExSetupFilings_Validated(object sender, EventArgs e)
+        private void filingTextRegEx_Validated(object sender, EventArgs e)
         {
             string strMessage = errorProvider1.GetError(filingTextRegEx);
             errorProvider1.SetError(filingTextRegEx, "");
             // mono checks the name box again when the dialog closes: after OK the filing holds the new name, which the
             // filings' checks would overwrite with the row's old one
             if (strMessage == "" && this.DialogResult != DialogResult.OK)
-                ((FormSetupFilings)(object)this.Owner).EditedNameAccepted();
+                ((FormSetupFilings)this.Owner).EditedNameAccepted();
         }
 
-        private bool CheckRegularExpressionSyntax(string strText, out string strMessage)
+        private bool CheckFilingName(string strText, out string strMessage)
         {
-            string str = "";
-            strMessage = str;
+            strMessage = "";
             if (strText.Length == 0)
             {
                 strMessage = paperCMD.Properties.Resources.GetString98();
@@ -199,7 +198,7 @@ namespace paperCMD
             return true;
         }
 
-        private void OnPropertyChanged(object sender, EventArgs e)
+        private void FormFilingEditView_Load(object sender, EventArgs e)
         {
             if (EditedFiling == null)
                 return;
@@ -315,8 +314,8 @@ namespace paperCMD
             this.helpProviderFilingTextRegEx.SetHelpNavigator(this.filingTextRegEx, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("filingTextRegEx.HelpNavigator"))));
             resources.ApplyResources(this.filingTextRegEx, "filingTextRegEx");
             this.filingTextRegEx.Name = "filingTextRegEx";
-            this.filingTextRegEx.Validating += new System.ComponentModel.CancelEventHandler(this.FilingRegExTypingValidating);
-            this.filingTextRegEx.Validated += new System.EventHandler(this.TextBoxFilingRegExSetupFilings_Validated);
+            this.filingTextRegEx.Validating += new System.ComponentModel.CancelEventHandler(this.filingTextRegEx_Validating);
+            this.filingTextRegEx.Validated += new System.EventHandler(this.filingTextRegEx_Validated);
             this.helpProviderFilingTextRegEx.SetShowHelp(this.filingTextRegEx, ((bool)(resources.GetObject("filingTextRegEx.ShowHelp"))));
             // 
             // labelFilingTextRegEx
@@ -539,7 +538,7 @@ namespace paperCMD
             this.Name = "FormFilingEditView";
             this.helpProviderFilingTextRegEx.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
-            this.Load += new System.EventHandler(this.OnPropertyChanged);
+            this.Load += new System.EventHandler(this.FormFilingEditView_Load);
             this.groupBoxFilingDetails.ResumeLayout(false);
             this.groupBoxFilingDetails.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownPriority)).EndInit();

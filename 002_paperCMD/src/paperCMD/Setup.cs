@@ -13,7 +13,7 @@ namespace paperCMD
         /// <summary>
         /// The tesseract language folder: "tessdata" beside the program, else TESSDATA_PREFIX, else the one the system's tesseract installed.
         /// </summary>
-        public static string PathDllDirectory
+        public static string TessdataDirectory
         {
             get
             {

@@ -86,19 +86,19 @@ namespace paperCMD {
                 txtShort.Text = shortDesc.Replace("\r\n", Resources.GetString167());
             }
             txtAdditional.Text = additionalText;
-            int num = 0;
+            int index = 0;
             if (values != null) {
                 foreach (string value in values) {
-                    if (value != null && num < numKeywordFields && keywordControls[num, 1] != null) {
-                        keywordControls[num, 1].Text = value.Replace("\r\n", Resources.GetString167());
+                    if (value != null && index < numKeywordFields && keywordControls[index, 1] != null) {
+                        keywordControls[index, 1].Text = value.Replace("\r\n", Resources.GetString167());
                     }
-                    num++;
+                    index++;
                 }
             }
             base.ShowDialog();
         }
 
-        private void btnCRLF_Click(object c, System.EventArgs e) {
+        private void btnCRLF_Click(object sender, System.EventArgs e) {
             this.txtShort.Text += Resources.GetString167();
         }
 
@@ -130,7 +130,7 @@ namespace paperCMD {
         private System.Windows.Forms.Button btnCRLF;
 
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager c = new System.ComponentModel.ComponentResourceManager(typeof(paperCMD.ELOMaskSelect));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(paperCMD.ELOMaskSelect));
 
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.lbMasks = new System.Windows.Forms.ListBox();
@@ -160,85 +160,85 @@ namespace paperCMD {
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
             this.SuspendLayout();
-            c.ApplyResources(splitContainer1, "splitContainer1");
-            this.helpProvider1.SetHelpKeyword(this.splitContainer1, c.GetString("splitContainer1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.splitContainer1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("splitContainer1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.splitContainer1, c.GetString("splitContainer1.HelpString"));
+            resources.ApplyResources(splitContainer1, "splitContainer1");
+            this.helpProvider1.SetHelpKeyword(this.splitContainer1, resources.GetString("splitContainer1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.splitContainer1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("splitContainer1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.splitContainer1, resources.GetString("splitContainer1.HelpString"));
             this.splitContainer1.Name = "splitContainer1";
-            c.ApplyResources(this.splitContainer1.Panel1, "splitContainer1.Panel1");
+            resources.ApplyResources(this.splitContainer1.Panel1, "splitContainer1.Panel1");
             this.splitContainer1.Panel1.Controls.Add(this.lbMasks);
-            this.helpProvider1.SetHelpKeyword(this.splitContainer1.Panel1, c.GetString("splitContainer1.Panel1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.splitContainer1.Panel1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("splitContainer1.Panel1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.splitContainer1.Panel1, c.GetString("splitContainer1.Panel1.HelpString"));
-            c.ApplyResources(this.splitContainer1.Panel2, "splitContainer1.Panel2");
+            this.helpProvider1.SetHelpKeyword(this.splitContainer1.Panel1, resources.GetString("splitContainer1.Panel1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.splitContainer1.Panel1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("splitContainer1.Panel1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.splitContainer1.Panel1, resources.GetString("splitContainer1.Panel1.HelpString"));
+            resources.ApplyResources(this.splitContainer1.Panel2, "splitContainer1.Panel2");
             this.splitContainer1.Panel2.Controls.Add(this.panel1);
             this.splitContainer1.Panel2.Controls.Add(this.tabControl1);
-            this.helpProvider1.SetHelpKeyword(this.splitContainer1.Panel2, c.GetString("splitContainer1.Panel2.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.splitContainer1.Panel2, ((System.Windows.Forms.HelpNavigator)(c.GetObject("splitContainer1.Panel2.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.splitContainer1.Panel2, c.GetString("splitContainer1.Panel2.HelpString"));
-            this.helpProvider1.SetShowHelp(this.splitContainer1, ((bool)(c.GetObject("splitContainer1.ShowHelp"))));
+            this.helpProvider1.SetHelpKeyword(this.splitContainer1.Panel2, resources.GetString("splitContainer1.Panel2.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.splitContainer1.Panel2, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("splitContainer1.Panel2.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.splitContainer1.Panel2, resources.GetString("splitContainer1.Panel2.HelpString"));
+            this.helpProvider1.SetShowHelp(this.splitContainer1, ((bool)(resources.GetObject("splitContainer1.ShowHelp"))));
             // 
             // lbMasks
             // 
-            c.ApplyResources(this.lbMasks, "lbMasks");
+            resources.ApplyResources(this.lbMasks, "lbMasks");
             this.lbMasks.FormattingEnabled = true;
-            this.helpProvider1.SetHelpKeyword(this.lbMasks, c.GetString("lbMasks.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.lbMasks, ((System.Windows.Forms.HelpNavigator)(c.GetObject("lbMasks.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.lbMasks, c.GetString("lbMasks.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.lbMasks, resources.GetString("lbMasks.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.lbMasks, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("lbMasks.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.lbMasks, resources.GetString("lbMasks.HelpString"));
             this.lbMasks.Name = "lbMasks";
-            this.helpProvider1.SetShowHelp(this.lbMasks, ((bool)(c.GetObject("lbMasks.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.lbMasks, ((bool)(resources.GetObject("lbMasks.ShowHelp"))));
             this.lbMasks.Sorted = true;
             this.lbMasks.SelectedIndexChanged += new System.EventHandler(this.lbMasks_SelectedIndexChanged);
             // 
             // panel1
             // 
-            c.ApplyResources(this.panel1, "panel1");
+            resources.ApplyResources(this.panel1, "panel1");
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.panel1.Controls.Add(this.btnCancel);
             this.panel1.Controls.Add(this.button1);
-            this.helpProvider1.SetHelpKeyword(this.panel1, c.GetString("panel1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.panel1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("panel1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.panel1, c.GetString("panel1.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.panel1, resources.GetString("panel1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.panel1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("panel1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.panel1, resources.GetString("panel1.HelpString"));
             this.panel1.Name = "panel1";
             // 
             // btnCancel
             // 
-            c.ApplyResources(this.btnCancel, "btnCancel");
+            resources.ApplyResources(this.btnCancel, "btnCancel");
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.helpProvider1.SetHelpKeyword(this.btnCancel, c.GetString("btnCancel.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.btnCancel, ((System.Windows.Forms.HelpNavigator)(c.GetObject("btnCancel.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.btnCancel, c.GetString("btnCancel.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.btnCancel, resources.GetString("btnCancel.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.btnCancel, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("btnCancel.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.btnCancel, resources.GetString("btnCancel.HelpString"));
             this.btnCancel.Name = "btnCancel";
-            this.helpProvider1.SetShowHelp(this.btnCancel, ((bool)(c.GetObject("btnCancel.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.btnCancel, ((bool)(resources.GetObject("btnCancel.ShowHelp"))));
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // button1
             // 
-            c.ApplyResources(this.button1, "button1");
+            resources.ApplyResources(this.button1, "button1");
             this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.helpProvider1.SetHelpKeyword(this.button1, c.GetString("button1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.button1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("button1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.button1, c.GetString("button1.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.button1, resources.GetString("button1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.button1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("button1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.button1, resources.GetString("button1.HelpString"));
             this.button1.Name = "button1";
-            this.helpProvider1.SetShowHelp(this.button1, ((bool)(c.GetObject("button1.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.button1, ((bool)(resources.GetObject("button1.ShowHelp"))));
             this.button1.UseVisualStyleBackColor = true;
             // 
             // tabControl1
             // 
-            c.ApplyResources(this.tabControl1, "tabControl1");
+            resources.ApplyResources(this.tabControl1, "tabControl1");
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Controls.Add(this.tabPage3);
-            this.helpProvider1.SetHelpKeyword(this.tabControl1, c.GetString("tabControl1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.tabControl1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("tabControl1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.tabControl1, c.GetString("tabControl1.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.tabControl1, resources.GetString("tabControl1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.tabControl1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabControl1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.tabControl1, resources.GetString("tabControl1.HelpString"));
             this.tabControl1.Name = "tabControl1";
             this.tabControl1.SelectedIndex = 0;
-            this.helpProvider1.SetShowHelp(this.tabControl1, ((bool)(c.GetObject("tabControl1.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.tabControl1, ((bool)(resources.GetObject("tabControl1.ShowHelp"))));
             // 
             // tabPage1
             // 
-            c.ApplyResources(this.tabPage1, "tabPage1");
+            resources.ApplyResources(this.tabPage1, "tabPage1");
             this.tabPage1.Controls.Add(this.btnCRLF);
             this.tabPage1.Controls.Add(this.btnOK);
             this.tabPage1.Controls.Add(this.textBox1);
@@ -247,130 +247,130 @@ namespace paperCMD {
             this.tabPage1.Controls.Add(this.lblXDateDesc);
             this.tabPage1.Controls.Add(this.txtShort);
             this.tabPage1.Controls.Add(this.lblShortDesc);
-            this.helpProvider1.SetHelpKeyword(this.tabPage1, c.GetString("tabPage1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.tabPage1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("tabPage1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.tabPage1, c.GetString("tabPage1.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.tabPage1, resources.GetString("tabPage1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.tabPage1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabPage1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.tabPage1, resources.GetString("tabPage1.HelpString"));
             this.tabPage1.Name = "tabPage1";
-            this.helpProvider1.SetShowHelp(this.tabPage1, ((bool)(c.GetObject("tabPage1.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.tabPage1, ((bool)(resources.GetObject("tabPage1.ShowHelp"))));
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
             // btnCRLF
             // 
-            c.ApplyResources(this.btnCRLF, "btnCRLF");
-            this.helpProvider1.SetHelpKeyword(this.btnCRLF, c.GetString("btnCRLF.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.btnCRLF, ((System.Windows.Forms.HelpNavigator)(c.GetObject("btnCRLF.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.btnCRLF, c.GetString("btnCRLF.HelpString"));
+            resources.ApplyResources(this.btnCRLF, "btnCRLF");
+            this.helpProvider1.SetHelpKeyword(this.btnCRLF, resources.GetString("btnCRLF.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.btnCRLF, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("btnCRLF.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.btnCRLF, resources.GetString("btnCRLF.HelpString"));
             this.btnCRLF.Name = "btnCRLF";
-            this.helpProvider1.SetShowHelp(this.btnCRLF, ((bool)(c.GetObject("btnCRLF.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.btnCRLF, ((bool)(resources.GetObject("btnCRLF.ShowHelp"))));
             this.btnCRLF.UseVisualStyleBackColor = true;
             this.btnCRLF.Click += new System.EventHandler(this.btnCRLF_Click);
             // 
             // btnOK
             // 
-            c.ApplyResources(this.btnOK, "btnOK");
-            this.helpProvider1.SetHelpKeyword(this.btnOK, c.GetString("btnOK.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.btnOK, ((System.Windows.Forms.HelpNavigator)(c.GetObject("btnOK.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.btnOK, c.GetString("btnOK.HelpString"));
+            resources.ApplyResources(this.btnOK, "btnOK");
+            this.helpProvider1.SetHelpKeyword(this.btnOK, resources.GetString("btnOK.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.btnOK, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("btnOK.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.btnOK, resources.GetString("btnOK.HelpString"));
             this.btnOK.Name = "btnOK";
-            this.helpProvider1.SetShowHelp(this.btnOK, ((bool)(c.GetObject("btnOK.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.btnOK, ((bool)(resources.GetObject("btnOK.ShowHelp"))));
             this.btnOK.UseVisualStyleBackColor = true;
             // 
             // textBox1
             // 
-            c.ApplyResources(this.textBox1, "textBox1");
-            this.helpProvider1.SetHelpKeyword(this.textBox1, c.GetString("textBox1.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.textBox1, ((System.Windows.Forms.HelpNavigator)(c.GetObject("textBox1.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.textBox1, c.GetString("textBox1.HelpString"));
+            resources.ApplyResources(this.textBox1, "textBox1");
+            this.helpProvider1.SetHelpKeyword(this.textBox1, resources.GetString("textBox1.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.textBox1, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("textBox1.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.textBox1, resources.GetString("textBox1.HelpString"));
             this.textBox1.Name = "textBox1";
-            this.helpProvider1.SetShowHelp(this.textBox1, ((bool)(c.GetObject("textBox1.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.textBox1, ((bool)(resources.GetObject("textBox1.ShowHelp"))));
             // 
             // lblXDate
             // 
-            c.ApplyResources(this.lblXDate, "lblXDate");
-            this.helpProvider1.SetHelpKeyword(this.lblXDate, c.GetString("lblXDate.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.lblXDate, ((System.Windows.Forms.HelpNavigator)(c.GetObject("lblXDate.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.lblXDate, c.GetString("lblXDate.HelpString"));
+            resources.ApplyResources(this.lblXDate, "lblXDate");
+            this.helpProvider1.SetHelpKeyword(this.lblXDate, resources.GetString("lblXDate.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.lblXDate, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("lblXDate.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.lblXDate, resources.GetString("lblXDate.HelpString"));
             this.lblXDate.Name = "lblXDate";
             // 
             // dtXDate
             // 
-            c.ApplyResources(this.dtXDate, "dtXDate");
+            resources.ApplyResources(this.dtXDate, "dtXDate");
             this.dtXDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.helpProvider1.SetHelpKeyword(this.dtXDate, c.GetString("dtXDate.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.dtXDate, ((System.Windows.Forms.HelpNavigator)(c.GetObject("dtXDate.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.dtXDate, c.GetString("dtXDate.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.dtXDate, resources.GetString("dtXDate.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.dtXDate, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("dtXDate.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.dtXDate, resources.GetString("dtXDate.HelpString"));
             this.dtXDate.Name = "dtXDate";
-            this.helpProvider1.SetShowHelp(this.dtXDate, ((bool)(c.GetObject("dtXDate.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.dtXDate, ((bool)(resources.GetObject("dtXDate.ShowHelp"))));
             // 
             // lblXDateDesc
             // 
-            c.ApplyResources(this.lblXDateDesc, "lblXDateDesc");
-            this.helpProvider1.SetHelpKeyword(this.lblXDateDesc, c.GetString("lblXDateDesc.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.lblXDateDesc, ((System.Windows.Forms.HelpNavigator)(c.GetObject("lblXDateDesc.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.lblXDateDesc, c.GetString("lblXDateDesc.HelpString"));
+            resources.ApplyResources(this.lblXDateDesc, "lblXDateDesc");
+            this.helpProvider1.SetHelpKeyword(this.lblXDateDesc, resources.GetString("lblXDateDesc.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.lblXDateDesc, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("lblXDateDesc.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.lblXDateDesc, resources.GetString("lblXDateDesc.HelpString"));
             this.lblXDateDesc.Name = "lblXDateDesc";
             // 
             // txtShort
             // 
-            c.ApplyResources(this.txtShort, "txtShort");
-            this.helpProvider1.SetHelpKeyword(this.txtShort, c.GetString("txtShort.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.txtShort, ((System.Windows.Forms.HelpNavigator)(c.GetObject("txtShort.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.txtShort, c.GetString("txtShort.HelpString"));
+            resources.ApplyResources(this.txtShort, "txtShort");
+            this.helpProvider1.SetHelpKeyword(this.txtShort, resources.GetString("txtShort.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.txtShort, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("txtShort.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.txtShort, resources.GetString("txtShort.HelpString"));
             this.txtShort.Name = "txtShort";
-            this.helpProvider1.SetShowHelp(this.txtShort, ((bool)(c.GetObject("txtShort.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.txtShort, ((bool)(resources.GetObject("txtShort.ShowHelp"))));
             // 
             // lblShortDesc
             // 
-            c.ApplyResources(this.lblShortDesc, "lblShortDesc");
-            this.helpProvider1.SetHelpKeyword(this.lblShortDesc, c.GetString("lblShortDesc.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.lblShortDesc, ((System.Windows.Forms.HelpNavigator)(c.GetObject("lblShortDesc.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.lblShortDesc, c.GetString("lblShortDesc.HelpString"));
+            resources.ApplyResources(this.lblShortDesc, "lblShortDesc");
+            this.helpProvider1.SetHelpKeyword(this.lblShortDesc, resources.GetString("lblShortDesc.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.lblShortDesc, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("lblShortDesc.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.lblShortDesc, resources.GetString("lblShortDesc.HelpString"));
             this.lblShortDesc.Name = "lblShortDesc";
             // 
             // tabPage2
             // 
-            c.ApplyResources(this.tabPage2, "tabPage2");
+            resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.Controls.Add(this.txtAdditional);
-            this.helpProvider1.SetHelpKeyword(this.tabPage2, c.GetString("tabPage2.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.tabPage2, ((System.Windows.Forms.HelpNavigator)(c.GetObject("tabPage2.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.tabPage2, c.GetString("tabPage2.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this.tabPage2, resources.GetString("tabPage2.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.tabPage2, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabPage2.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.tabPage2, resources.GetString("tabPage2.HelpString"));
             this.tabPage2.Name = "tabPage2";
-            this.helpProvider1.SetShowHelp(this.tabPage2, ((bool)(c.GetObject("tabPage2.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.tabPage2, ((bool)(resources.GetObject("tabPage2.ShowHelp"))));
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // txtAdditional
             // 
-            c.ApplyResources(this.txtAdditional, "txtAdditional");
-            this.helpProvider1.SetHelpKeyword(this.txtAdditional, c.GetString("txtAdditional.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.txtAdditional, ((System.Windows.Forms.HelpNavigator)(c.GetObject("txtAdditional.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.txtAdditional, c.GetString("txtAdditional.HelpString"));
+            resources.ApplyResources(this.txtAdditional, "txtAdditional");
+            this.helpProvider1.SetHelpKeyword(this.txtAdditional, resources.GetString("txtAdditional.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.txtAdditional, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("txtAdditional.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.txtAdditional, resources.GetString("txtAdditional.HelpString"));
             this.txtAdditional.Name = "txtAdditional";
-            this.helpProvider1.SetShowHelp(this.txtAdditional, ((bool)(c.GetObject("txtAdditional.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.txtAdditional, ((bool)(resources.GetObject("txtAdditional.ShowHelp"))));
             // 
             // tabPage3
             // 
-            c.ApplyResources(this.tabPage3, "tabPage3");
-            this.helpProvider1.SetHelpKeyword(this.tabPage3, c.GetString("tabPage3.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this.tabPage3, ((System.Windows.Forms.HelpNavigator)(c.GetObject("tabPage3.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this.tabPage3, c.GetString("tabPage3.HelpString"));
+            resources.ApplyResources(this.tabPage3, "tabPage3");
+            this.helpProvider1.SetHelpKeyword(this.tabPage3, resources.GetString("tabPage3.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this.tabPage3, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("tabPage3.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this.tabPage3, resources.GetString("tabPage3.HelpString"));
             this.tabPage3.Name = "tabPage3";
-            this.helpProvider1.SetShowHelp(this.tabPage3, ((bool)(c.GetObject("tabPage3.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this.tabPage3, ((bool)(resources.GetObject("tabPage3.ShowHelp"))));
             this.tabPage3.UseVisualStyleBackColor = true;
             // 
             // helpProvider1
             // 
-            c.ApplyResources(this.helpProvider1, "helpProvider1");
+            resources.ApplyResources(this.helpProvider1, "helpProvider1");
             // 
             // ELOMaskSelect
             // 
-            c.ApplyResources(this, "$this");
+            resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.splitContainer1);
-            this.helpProvider1.SetHelpKeyword(this, c.GetString("$this.HelpKeyword"));
-            this.helpProvider1.SetHelpNavigator(this, ((System.Windows.Forms.HelpNavigator)(c.GetObject("$this.HelpNavigator"))));
-            this.helpProvider1.SetHelpString(this, c.GetString("$this.HelpString"));
+            this.helpProvider1.SetHelpKeyword(this, resources.GetString("$this.HelpKeyword"));
+            this.helpProvider1.SetHelpNavigator(this, ((System.Windows.Forms.HelpNavigator)(resources.GetObject("$this.HelpNavigator"))));
+            this.helpProvider1.SetHelpString(this, resources.GetString("$this.HelpString"));
             this.Name = "ELOMaskSelect";
-            this.helpProvider1.SetShowHelp(this, ((bool)(c.GetObject("$this.ShowHelp"))));
+            this.helpProvider1.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();

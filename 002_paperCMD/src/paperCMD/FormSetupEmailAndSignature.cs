@@ -64,18 +64,17 @@ namespace paperCMD
 
         private void FormSetupEmailAndSignature_FormClosing(object sender, FormClosingEventArgs e)
         {
-            int DefaultPort = 25;
+            int port = 25;
             try
             {
                 int parsedPort;
                 if (int.TryParse(textBoxMailPort.Text, out parsedPort))
-                    DefaultPort = parsedPort;
+                    port = parsedPort;
             }
             catch (ArgumentException)
             {
             }
-            DialogResult result = this.DialogResult;
-            if (result == DialogResult.OK)
+            if (this.DialogResult == DialogResult.OK)
             {
                 try
                 {
@@ -87,7 +86,7 @@ namespace paperCMD
                 AppStartup.Config.MailUser = textBoxMailUser.Text;
                 AppStartup.Config.MailSenderAdress = textBoxMailEmail.Text;
                 AppStartup.Config.MailServer = textBoxMailServer.Text;
-                AppStartup.Config.MailPort = DefaultPort;
+                AppStartup.Config.MailPort = port;
                 AppStartup.SaveProgramSettings();
             }
             else

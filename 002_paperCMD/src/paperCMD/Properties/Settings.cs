@@ -151,10 +151,10 @@ namespace paperCMD
                 return ValidationSetting.FilingName;
             }}
 
-        /// <param name="num">Bereichsnummer</param>
-        public AreaSetting(int num)
+        /// <param name="areaNumber">Bereichsnummer</param>
+        public AreaSetting(int areaNumber)
         {            
-            areanum = num;
+            areanum = areaNumber;
             
             marker1 = new ColorSetting();
             marker2 = new ColorSetting();

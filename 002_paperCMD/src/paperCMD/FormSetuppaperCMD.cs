@@ -505,11 +505,11 @@ namespace paperCMD
 				string markerPath;
 				if (AppStartup.BatchConfig.MarkerDocument.Length != 0 && !AppStartup.Config.WriteLog)
 				{
-					markerPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62131), AppStartup.BatchConfig.MarkerDocument);
+					markerPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.CompanyFolderName, StringResolver.LookupString(62131), AppStartup.BatchConfig.MarkerDocument);
 				}
 				else
 				{
-					markerPath = AppStartup.FindFreeFileName(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62131), StringResolver.LookupString(62115)));
+					markerPath = AppStartup.FindFreeFileName(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.CompanyFolderName, StringResolver.LookupString(62131), StringResolver.LookupString(62115)));
 				}
 				if (AppStartup.Imaging.SaveAsTIFF(imageId, markerPath, TiffCompression.TiffCompressionLZW) == GdPictureStatus.OK)
 				{
@@ -525,7 +525,7 @@ namespace paperCMD
 			{
 				return;
 			}
-			int imageId = AppStartup.Imaging.CreateGdPictureImageFromFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, StringResolver.LookupString(62206), AppStartup.BatchConfig.MarkerDocument));
+			int imageId = AppStartup.Imaging.CreateGdPictureImageFromFile(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.CompanyFolderName, StringResolver.LookupString(62206), AppStartup.BatchConfig.MarkerDocument));
 			if (imageId != 0)
 			{
 				this.RunMarkerDetectionTest(imageId);

@@ -64,11 +64,11 @@ namespace paperCMD
                 return -1;
             }
 
-            int num = 5;
-            string text = m_FilingName;
-            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33986), num, text, 0));
-            int num2 = 10;
-            while (num2-- > 0 && m_Pdf.SaveToFile(m_TempFile) != GdPictureStatus.OK)
+            int progress = 5;
+            string filingName = m_FilingName;
+            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33986), progress, filingName, 0));
+            int retries = 10;
+            while (retries-- > 0 && m_Pdf.SaveToFile(m_TempFile) != GdPictureStatus.OK)
             {
                 Thread.Sleep(StaticDataAccess.IntAt(19));
             }
@@ -78,36 +78,36 @@ namespace paperCMD
             }
             if (m_NeedsSignature)
             {
-                num += StaticDataAccess.IntAt(53);
-                OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33854), num, text, 1));
+                progress += StaticDataAccess.IntAt(53);
+                OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33854), progress, filingName, 1));
                 FlushBuffers();
-                num = StaticDataAccess.IntAt(71);
-                OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33851), num, text, 1));
+                progress = StaticDataAccess.IntAt(71);
+                OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33851), progress, filingName, 1));
             }
             m_Pdf.CloseDocument();
             m_Opened = false;
             VerifySignature();
             m_Pdf.CloseDocument();
             m_Opened = false;
-            num = 75;
-            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33826), num, text, 1));
+            progress = 75;
+            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(StringResolver.LookupString(33826), progress, filingName, 1));
             if (DocELOSettings == null || DocELOSettings.Count == 0 || DocELOSettings[0] == null)
             {
-                SendDocument(DocFileName, text);
+                SendDocument(DocFileName, filingName);
             }
             else
             {
                 foreach (ELOSetting item in DocELOSettings)
                 {
-                    string text2 = item.additionalText;
+                    string text = item.additionalText;
                     if (NeedsFulltextOcr)
                     {
-                        text2 = text2 + OcrText;
+                        text = text + OcrText;
                     }
-                    int num3 = AppStartup.EloBridge.DocumentToELO(m_TempFile, item.folder, StaticDataAccess.IntAt(73), item.mask, item.user, item.shortDesc, text2, item.values, item.xDate);
-                    if (num3 < 0)
+                    int result = AppStartup.EloBridge.DocumentToELO(m_TempFile, item.folder, StaticDataAccess.IntAt(73), item.mask, item.user, item.shortDesc, text, item.values, item.xDate);
+                    if (result < 0)
                     {
-                        FileLogger.Warn(string.Format(Resources.GetString67(), m_TempFile, num3));
+                        FileLogger.Warn(string.Format(Resources.GetString67(), m_TempFile, result));
                     }
                     m_ELOSetting = item;
                     m_Extension = Path.GetExtension(m_TempFile);
@@ -116,7 +116,7 @@ namespace paperCMD
             m_Opened = false;
             return 0;
         }
-        public override void CommitParentToChildren(object x)
+        public override void CommitParentToChildren(object state)
         {
             FinishPendingWork(true);
             if (m_Pdf == null)
@@ -196,16 +196,16 @@ namespace paperCMD
                     {
                         hResolution = StaticDataAccess.FloatAt(1);
                     }
-                    int num4;
+                    int pageImageId;
                     if (1 == pos && m_FirstPageOriginalCopy != 0)
                     {
-                        num4 = m_FirstPageOriginalCopy;
+                        pageImageId = m_FirstPageOriginalCopy;
                     }
                     else
                     {
-                        num4 = m_Pdf.RenderPageToGdPictureImageEx(hResolution, false, StaticDataAccess.DoubleAt(0));
+                        pageImageId = m_Pdf.RenderPageToGdPictureImageEx(hResolution, false, StaticDataAccess.DoubleAt(0));
                     }
-                    if (num4 == 0)
+                    if (pageImageId == 0)
                     {
                         FileLogger.Warn(Resources.GetString87() + m_Pdf.GetStat().ToString());
                     }
@@ -213,7 +213,7 @@ namespace paperCMD
                     {
                         foreach (FileHandling childDocument in m_ChildDocuments)
                         {
-                            int clonedImage = m_GdPI.CreateClonedGdPictureImage(num4);
+                            int clonedImage = m_GdPI.CreateClonedGdPictureImage(pageImageId);
                             if (clonedImage <= 0)
                             {
                                 continue;
@@ -223,9 +223,9 @@ namespace paperCMD
                                     clonedImage
                                 }, true, pos - 1, false, false);
                         }
-                        if (num4 != m_FirstPageOriginalCopy)
+                        if (pageImageId != m_FirstPageOriginalCopy)
                         {
-                            m_GdPI.ReleaseGdPictureImage(num4);
+                            m_GdPI.ReleaseGdPictureImage(pageImageId);
                         }
                     }
                 }
@@ -309,8 +309,8 @@ namespace paperCMD
                     {
                         hResolution = StaticDataAccess.FloatAt(4);
                     }
-                    int num = m_Pdf.RenderPageToGdPictureImageEx(hResolution, false, StaticDataAccess.DoubleAt(0));
-                    if (num == 0)
+                    int imageId = m_Pdf.RenderPageToGdPictureImageEx(hResolution, false, StaticDataAccess.DoubleAt(0));
+                    if (imageId == 0)
                     {
                         FileLogger.Warn(Resources.GetString87() + m_Pdf.GetStat().ToString());
                     }
@@ -318,7 +318,7 @@ namespace paperCMD
                     {
                         AddImages(new int[1]
                             {
-                                num
+                                imageId
                             }, false, i - 1, true, false);
                     }
                 }
@@ -361,7 +361,7 @@ namespace paperCMD
         }
         internal override int DeletePages(int pageNr, int pageCount = 1)
         {
-            int num = pageNr + pageCount - 1;
+            int page = pageNr + pageCount - 1;
             GdPictureStatus gdPictureStatus = GdPictureStatus.OK;
             if (!m_Opened)
             {
@@ -371,16 +371,16 @@ namespace paperCMD
                     return 0;
                 }
             }
-            while (num >= pageNr && gdPictureStatus == GdPictureStatus.OK)
+            while (page >= pageNr && gdPictureStatus == GdPictureStatus.OK)
             {
-                gdPictureStatus = m_Pdf.SelectPage(num);
+                gdPictureStatus = m_Pdf.SelectPage(page);
                 if (gdPictureStatus == GdPictureStatus.OK)
                 {
-                    gdPictureStatus = m_Pdf.DeletePage(num);
+                    gdPictureStatus = m_Pdf.DeletePage(page);
                     if (gdPictureStatus == GdPictureStatus.OK)
                     {
                         m_PageCount--;
-                        OnPageDeleted(new PageDeletedEventArgs(num));
+                        OnPageDeleted(new PageDeletedEventArgs(page));
                     }
                     else
                     {
@@ -391,7 +391,7 @@ namespace paperCMD
                 {
                     FileLogger.Warn(StringResolver.LookupString(33889) + m_Pdf.GetStat().ToString());
                 }
-                num--;
+                page--;
             }
             SaveToTempFile();
             string originalPath = Path.Combine(m_Directory, m_Name + m_Extension);
@@ -510,13 +510,13 @@ namespace paperCMD
                 SaveChanges();
                 return 0;
             }
-            float x = 0f;
-            float y = 0f;
-            if (m_Pdf.GetPageImageResolution(0, ref x, ref y) != GdPictureStatus.OK)
+            float hResolution = 0f;
+            float vResolution = 0f;
+            if (m_Pdf.GetPageImageResolution(0, ref hResolution, ref vResolution) != GdPictureStatus.OK)
             {
-                x = StaticDataAccess.FloatAt(4);
+                hResolution = StaticDataAccess.FloatAt(4);
             }
-            var renderedImageId = m_Pdf.RenderPageToGdPictureImageEx(x, false, StaticDataAccess.DoubleAt(0));
+            var renderedImageId = m_Pdf.RenderPageToGdPictureImageEx(hResolution, false, StaticDataAccess.DoubleAt(0));
             int thumbnailId;
             if (m_GdPI.GetWidth(renderedImageId) <= m_GdPI.GetHeight(renderedImageId))
             {

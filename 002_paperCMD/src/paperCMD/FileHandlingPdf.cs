@@ -260,31 +260,31 @@ namespace paperCMD
                 return;
             }
             m_PageCount = m_Pdf.GetPageCount();
-            PdfCompression pdfCompression = (PdfCompression)3;
+            PdfCompression pdfCompression = PdfCompression.PdfCompressionJPEG;
             switch ((int)m_SubType - 6)
             {
                 case 0:
-                    pdfCompression = (PdfCompression)3;
+                    pdfCompression = PdfCompression.PdfCompressionJPEG;
                     break;
                 case 1:
                     pdfCompression = (PdfCompression)StaticDataAccess.IntAt(3);
                     break;
                 case 2:
-                    pdfCompression = (PdfCompression)0;
+                    pdfCompression = PdfCompression.PdfCompressionNone;
                     break;
                 case 3:
-                    pdfCompression = (PdfCompression)1;
+                    pdfCompression = PdfCompression.PdfCompressionFlate;
                     break;
                 case 4:
-                    pdfCompression = (PdfCompression)2;
+                    pdfCompression = PdfCompression.PdfCompressionCCITT4;
                     break;
                 case 5:
-                    pdfCompression = (PdfCompression)5;
+                    pdfCompression = PdfCompression.PdfCompressionJPEG2000;
                     break;
             }
             m_Pdf.EnableCompression(true);
             m_Pdf.SetCompressionForColorImage(pdfCompression);
-            m_Pdf.SetCompressionForBitonalImage((PdfCompression)2);
+            m_Pdf.SetCompressionForBitonalImage(PdfCompression.PdfCompressionCCITT4);
             m_Opened = true;
         }
         protected override void DeferredLoaderFunction()
@@ -555,31 +555,31 @@ namespace paperCMD
             }
             if (m_Pdf == null)
             {
-                PdfCompression pdfCompression = (PdfCompression)3;
+                PdfCompression pdfCompression = PdfCompression.PdfCompressionJPEG;
                 switch ((int)m_SubType - 6)
                 {
                     case 0:
-                        pdfCompression = (PdfCompression)3;
+                        pdfCompression = PdfCompression.PdfCompressionJPEG;
                         break;
                     case 1:
                         pdfCompression = (PdfCompression)StaticDataAccess.IntAt(3);
                         break;
                     case 2:
-                        pdfCompression = (PdfCompression)0;
+                        pdfCompression = PdfCompression.PdfCompressionNone;
                         break;
                     case 3:
-                        pdfCompression = (PdfCompression)1;
+                        pdfCompression = PdfCompression.PdfCompressionFlate;
                         break;
                     case 4:
-                        pdfCompression = (PdfCompression)2;
+                        pdfCompression = PdfCompression.PdfCompressionCCITT4;
                         break;
                     case 5:
-                        pdfCompression = (PdfCompression)5;
+                        pdfCompression = PdfCompression.PdfCompressionJPEG2000;
                         break;
                 }
                 PreparePdf();
                 m_Pdf = new GdPicturePDF();
-                status = m_Pdf.NewPDF((PdfConformance)1);
+                status = m_Pdf.NewPDF(PdfConformance.PDF_A_1b);
                 if (status != GdPictureStatus.OK)
                 {
                     MessageBox.Show(string.Format(Resources.GetString95(), Path.Combine(m_Directory, m_Name + m_Extension), status.ToString()), StringResolver.LookupString(33866));
@@ -587,7 +587,7 @@ namespace paperCMD
                 }
                 m_Pdf.EnableCompression(true);
                 m_Pdf.SetCompressionForColorImage(pdfCompression);
-                m_Pdf.SetCompressionForBitonalImage((PdfCompression)2);
+                m_Pdf.SetCompressionForBitonalImage(PdfCompression.PdfCompressionCCITT4);
                 m_Opened = true;
             }
             int retries = 10;
@@ -645,7 +645,7 @@ namespace paperCMD
             }
             else
             {
-                while (retries-- > 0 && m_Pdf.AppendPageFromGdPictureImage(imageId, (PdfAdvancedImageCompression)0) != GdPictureStatus.OK)
+                while (retries-- > 0 && m_Pdf.AppendPageFromGdPictureImage(imageId, PdfAdvancedImageCompression.PdfAdvancedImageCompressionNone) != GdPictureStatus.OK)
                 {
                     Thread.Sleep(StaticDataAccess.IntAt(19));
                 }
@@ -691,7 +691,7 @@ namespace paperCMD
             float width = 0f;
             float height = 0f;
             int signaturePage = 0;
-            PdfSignatureCertificationLevel certificationLevel = (PdfSignatureCertificationLevel)1;
+            PdfSignatureCertificationLevel certificationLevel = PdfSignatureCertificationLevel.NoChanges;
             for (int i = 0; i < signatureCount; i++)
             {
                 NeedsStorage = false;

@@ -171,11 +171,11 @@ namespace paperCMD {
 			StringBuilder text = new StringBuilder(StaticDataAccess.IntAt(74));
 
 			using (GdPicture14.GdPicturePDF pdf = new GdPicture14.GdPicturePDF()) {
-				pdf.NewPDF((GdPicture14.PdfConformance)0);
+				pdf.NewPDF(GdPicture14.PdfConformance.PDF);
 
 				for (int page = 1; page <= m_PageCount; page++) {
 					m_GdPI.TiffSelectPage(m_MultiPageImageID, page);
-					pdf.AppendPageFromGdPictureImage(m_MultiPageImageID, (GdPicture14.PdfAdvancedImageCompression)0);
+					pdf.AppendPageFromGdPictureImage(m_MultiPageImageID, GdPicture14.PdfAdvancedImageCompression.PdfAdvancedImageCompressionNone);
 				}
 
 				((EventWaitHandle)m_OCRCompletedEvent[0]).Reset();

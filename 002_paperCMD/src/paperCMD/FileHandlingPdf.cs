@@ -261,24 +261,24 @@ namespace paperCMD
             }
             m_PageCount = m_Pdf.GetPageCount();
             PdfCompression pdfCompression = PdfCompression.PdfCompressionJPEG;
-            switch ((int)m_SubType - 6)
+            switch (m_SubType)
             {
-                case 0:
+                case FileSubType.PDFJPEGCompression:
                     pdfCompression = PdfCompression.PdfCompressionJPEG;
                     break;
-                case 1:
+                case FileSubType.PDFJBIGCompression:
                     pdfCompression = (PdfCompression)StaticDataAccess.IntAt(3);
                     break;
-                case 2:
+                case FileSubType.PDFUnCompressed:
                     pdfCompression = PdfCompression.PdfCompressionNone;
                     break;
-                case 3:
+                case FileSubType.PDFCompressionFlate:
                     pdfCompression = PdfCompression.PdfCompressionFlate;
                     break;
-                case 4:
+                case FileSubType.PDFCompressionCCITT4:
                     pdfCompression = PdfCompression.PdfCompressionCCITT4;
                     break;
-                case 5:
+                case FileSubType.PDFCompressionJPEG2000:
                     pdfCompression = PdfCompression.PdfCompressionJPEG2000;
                     break;
             }
@@ -556,24 +556,24 @@ namespace paperCMD
             if (m_Pdf == null)
             {
                 PdfCompression pdfCompression = PdfCompression.PdfCompressionJPEG;
-                switch ((int)m_SubType - 6)
+                switch (m_SubType)
                 {
-                    case 0:
+                    case FileSubType.PDFJPEGCompression:
                         pdfCompression = PdfCompression.PdfCompressionJPEG;
                         break;
-                    case 1:
+                    case FileSubType.PDFJBIGCompression:
                         pdfCompression = (PdfCompression)StaticDataAccess.IntAt(3);
                         break;
-                    case 2:
+                    case FileSubType.PDFUnCompressed:
                         pdfCompression = PdfCompression.PdfCompressionNone;
                         break;
-                    case 3:
+                    case FileSubType.PDFCompressionFlate:
                         pdfCompression = PdfCompression.PdfCompressionFlate;
                         break;
-                    case 4:
+                    case FileSubType.PDFCompressionCCITT4:
                         pdfCompression = PdfCompression.PdfCompressionCCITT4;
                         break;
-                    case 5:
+                    case FileSubType.PDFCompressionJPEG2000:
                         pdfCompression = PdfCompression.PdfCompressionJPEG2000;
                         break;
                 }

@@ -223,11 +223,11 @@ namespace paperCMD {
 						}
 					}
 
-					int page = m_GdPI.CreateClonedGdPictureImage(m_MultiPageImageID);
-					if (page == 0) {
+					int clonedImageID = m_GdPI.CreateClonedGdPictureImage(m_MultiPageImageID);
+					if (clonedImageID == 0) {
 						Trace.WriteLine(paperCMD.Properties.Resources.GetString87() + m_GdPI.GetStat().ToString());
 					} else
-						AddImages(new int[] { page }, false, i - 1, true, false);
+						AddImages(new int[] { clonedImageID }, false, i - 1, true, false);
 				} else {
 					Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + m_GdPI.GetStat().ToString());
 				}
@@ -268,7 +268,7 @@ namespace paperCMD {
 		}
 
 		internal override int DeletePages(int firstPage, int count = 1) {
-			int pcnt = firstPage + count - 1;
+			int page = firstPage + count - 1;
 			GdPicture14.GdPictureStatus status = GdPicture14.GdPictureStatus.OK;
 
 			if (!m_Opened) {
@@ -279,16 +279,16 @@ namespace paperCMD {
 			}
 
 			if (m_Type == FileType.Tiff) {
-				while ((pcnt >= firstPage) && (status == GdPicture14.GdPictureStatus.OK)) {
-					status = m_GdPI.TiffSelectPage(m_MultiPageImageID, pcnt);
+				while ((page >= firstPage) && (status == GdPicture14.GdPictureStatus.OK)) {
+					status = m_GdPI.TiffSelectPage(m_MultiPageImageID, page);
 
 					if (status == GdPicture14.GdPictureStatus.OK) {
-						status = m_GdPI.TiffDeletePage(m_MultiPageImageID, pcnt);
+						status = m_GdPI.TiffDeletePage(m_MultiPageImageID, page);
 
 						if (status == GdPicture14.GdPictureStatus.OK) {
 							m_PageCount--;
 
-							OnPageDeleted(new PageDeletedEventArgs(pcnt));
+							OnPageDeleted(new PageDeletedEventArgs(page));
 						} else {
 							Trace.WriteLine(paperCMD.Properties.Resources.GetString65() + status.ToString());
 						}
@@ -296,20 +296,20 @@ namespace paperCMD {
 						Trace.WriteLine(paperCMD.Properties.Resources.GetString89() + status.ToString());
 					}
 
-					pcnt--;
+					page--;
 				}
 
 				SaveToTempFile();
 			}
 
-			String fn = Path.Combine(m_Directory, m_Name + m_Extension);
+			String originalPath = Path.Combine(m_Directory, m_Name + m_Extension);
 
 			m_Directory = Path.GetDirectoryName(m_TempFile);
 			m_Name = Path.GetFileNameWithoutExtension(m_TempFile);
-			File.Delete(fn);
+			File.Delete(originalPath);
 
 			if (m_PageCount > 0)
-				Commit(fn, null, null);
+				Commit(originalPath, null, null);
 
 			return 0;
 		}

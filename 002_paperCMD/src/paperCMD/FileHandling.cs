@@ -24,7 +24,7 @@ namespace paperCMD
         protected FileSubType m_SubType;
 
         protected int m_BitsPerPixel;
-        protected int m_TopDownThreshold;
+        protected int m_Threshold;
         protected bool m_NeedsSignature;
         internal bool NeedsFulltextOcr;
         internal string OcrText;
@@ -32,7 +32,7 @@ namespace paperCMD
         protected float m_Resolution;
         protected BufferedImage[] m_BufferImages;
         protected int m_PageCount;
-        private int m_FirstVisiblePageIndex;
+        private int m_NextPageIndex;
         protected static string m_TempFilePath = string.Empty;
         protected Thread ThumbnailRefresher;
         protected Thread StorageWorker;
@@ -118,12 +118,12 @@ namespace paperCMD
             m_Type = Type;
             m_SubType = SubType;
             m_BitsPerPixel = BitsPerPixel;
-            m_TopDownThreshold = threshold;
+            m_Threshold = threshold;
             m_NeedsSignature = needsSignature;
             NeedsFulltextOcr = needsFulltextOCR;
 
             m_PageCount = 0;
-            m_FirstVisiblePageIndex = 0;
+            m_NextPageIndex = 0;
             m_BufferImages = null;
             m_MultiPageImageID = 0;
 
@@ -196,12 +196,12 @@ namespace paperCMD
         private void ThumbnailPainter()
         {
             BufferedImage BufferedImage = new BufferedImage();
-            bool ContinueLoop = false;
+            bool ExitLoop = false;
             int WaitResult = 0;
 
             try
             {
-                while (!ContinueLoop)
+                while (!ExitLoop)
                 {
                     if (m_ThumbnailQueue.Count == 0)
                     {
@@ -214,14 +214,14 @@ namespace paperCMD
                         {
                             if (m_BitsPerPixel != 0)
                             {
-                                if (1 == m_BitsPerPixel) m_GdPI.ConvertTo1Bpp(BufferedImage.ImageID, (byte)m_TopDownThreshold);
+                                if (1 == m_BitsPerPixel) m_GdPI.ConvertTo1Bpp(BufferedImage.ImageID, (byte)m_Threshold);
                                 if (8 == m_BitsPerPixel) m_GdPI.ConvertTo8BppGrayScale(BufferedImage.ImageID);
                             }
                         }
 
                         float dpi = m_GdPI.GetHorizontalResolution(BufferedImage.ImageID);
-                        int wResolution = m_GdPI.GetWidth(BufferedImage.ImageID);
-                        int hResolution = m_GdPI.GetHeight(BufferedImage.ImageID);
+                        int width = m_GdPI.GetWidth(BufferedImage.ImageID);
+                        int height = m_GdPI.GetHeight(BufferedImage.ImageID);
 
                         if (dpi != m_Resolution && 0 != m_Resolution)
                         {
@@ -237,7 +237,7 @@ namespace paperCMD
                             int smallDimension = 136;
                             int largeDimension = 169;
 
-                            if (hResolution > wResolution)
+                            if (height > width)
                             {
                                 smallDimension = 169;
                                 largeDimension = 136;
@@ -269,7 +269,7 @@ namespace paperCMD
                         StorageSyncEvents.NewImageEvent.Set();
                     }
 
-                    ContinueLoop = (0 == m_ThumbnailQueue.Count) && (WaitResult == 1);
+                    ExitLoop = (0 == m_ThumbnailQueue.Count) && (WaitResult == 1);
                 }
             }
             catch (Exception) { }
@@ -350,7 +350,7 @@ namespace paperCMD
             int index = AddAt;
             if (-1 == index)
             {
-                index = m_FirstVisiblePageIndex;
+                index = m_NextPageIndex;
             }
 
             CommitReady = false;
@@ -372,14 +372,14 @@ namespace paperCMD
                 BufferedImage.ImageID = ImageID;
                 BufferedImage.MustBeStored = MustBeStored;
                 BufferedImage.NeedsThumbnail = visible;
-                m_FirstVisiblePageIndex++;
+                m_NextPageIndex++;
 
                 BufferedImage.Index = index++;
                 BufferedImage.Insert = insert;
 
-                if (m_PageCount < m_FirstVisiblePageIndex)
+                if (m_PageCount < m_NextPageIndex)
                 {
-                    m_PageCount = m_FirstVisiblePageIndex;
+                    m_PageCount = m_NextPageIndex;
                 }
 
                 m_ThumbnailQueue.Enqueue(BufferedImage);

@@ -7,7 +7,7 @@ namespace paperCMD
 {
     public partial class FileHandling
     {
-        internal void SendDocument(string FileName, string emailRecipient)
+        internal void SendDocument(string FileName, string filingName)
         {
             if (string.IsNullOrEmpty(FileName))
             {
@@ -34,18 +34,18 @@ namespace paperCMD
             if ("" != EmailRecipient)
             {
                 string OutgoingFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Resources.Qulwf, "paperCMD");
-                string MailBodyText = Path.Combine(OutgoingFolderPath, "mailbodytext.txt");
-                string MailBodyHtml = Path.Combine(OutgoingFolderPath, "mailbodyhtml.html");
+                string MailBodyTextFile = Path.Combine(OutgoingFolderPath, "mailbodytext.txt");
+                string MailBodyHtmlFile = Path.Combine(OutgoingFolderPath, "mailbodyhtml.html");
 
                 string mailBodyText = string.Format(Resources.GetString56(), Name);
-                if (File.Exists(MailBodyText))
+                if (File.Exists(MailBodyTextFile))
                 {
-                    mailBodyText = File.ReadAllText(MailBodyText).Replace("{0}", Name);
+                    mailBodyText = File.ReadAllText(MailBodyTextFile).Replace("{0}", Name);
                 }
                 string mailBodyHtml = string.Format(Resources.GetString58(), Name);
-                if (File.Exists(MailBodyHtml))
+                if (File.Exists(MailBodyHtmlFile))
                 {
-                    mailBodyHtml = File.ReadAllText(MailBodyHtml).Replace("{0}", Name);
+                    mailBodyHtml = File.ReadAllText(MailBodyHtmlFile).Replace("{0}", Name);
                 }
                 EmailDispatcher.SendDocumentByEmail(AppStartup.Config.MailSenderAdress, AppStartup.Config.MailServer,
                     AppStartup.Config.MailPort, AppStartup.Config.MailUser, null, EmailRecipient, mailBodyHtml, mailBodyText, this);
@@ -83,7 +83,7 @@ namespace paperCMD
                 }
             }
 
-            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(Resources.GnQQK, 100, emailRecipient, 1));
+            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(Resources.GnQQK, 100, filingName, 1));
         }
 
         private void PrepareTempFileForProcessing(string filename, int index, Func<string, int, string> filenameFormat)
@@ -106,19 +106,19 @@ namespace paperCMD
                     tempFile = filenameFormat(filename, ++index);
                 }
             }
-            CopyTempFileToOcrFile(tempFile);
-            CertFileProcess();
+            SwitchToCopy(tempFile);
+            WriteOcrTextFile();
         }
 
         /// <summary>The document is now its copy: the OCR text, the e-mail and the upload go with that file, its views show it.</summary>
-        private void CopyTempFileToOcrFile(string targetFile)
+        private void SwitchToCopy(string targetFile)
         {
             m_Directory = Path.GetDirectoryName(targetFile);
             m_Name = Path.GetFileNameWithoutExtension(targetFile);
             OnFileHandlingChanged(new FileHandlingChangedEventArgs(m_PageCount, Name, Directory));
         }
 
-        private void CertFileProcess()
+        private void WriteOcrTextFile()
         {
             if (NeedsFulltextOcr && FileType.Tiff == m_Type)
             {

@@ -17,76 +17,76 @@ internal sealed class CertificateHelper
             // No such store yet (mono makes a user's store at its first certificate): no certificate.
             return null;
         }
-        System.Security.Cryptography.X509Certificates.X509Certificate2Collection q;
-        q = store.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByThumbprint, AppStartup.Config.SignatureCertificateThumbPrint, false);
+        System.Security.Cryptography.X509Certificates.X509Certificate2Collection certificates;
+        certificates = store.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindByThumbprint, AppStartup.Config.SignatureCertificateThumbPrint, false);
 
         store.Close();
 
-        if (q.Count <= 0)
+        if (certificates.Count <= 0)
         {
             return null;
         }
         
-        if (q[0].HasPrivateKey == false)
+        if (certificates[0].HasPrivateKey == false)
         {
             return null;
         }
         
-        System.Security.Cryptography.X509Certificates.X509Certificate2 r_certificate;
-        r_certificate = q[0];
+        System.Security.Cryptography.X509Certificates.X509Certificate2 certificate;
+        certificate = certificates[0];
         try
         {
-            var r_csp = (RSACryptoServiceProvider) r_certificate.PrivateKey;
+            var privateKey = (RSACryptoServiceProvider) certificate.PrivateKey;
         }
         catch (CryptographicException)
         {
             return null;
         }
 
-        return r_certificate;
+        return certificate;
     }
 
-    internal static void InstallSigningCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 c)
+    internal static void InstallSigningCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 certificate)
     {
-        System.Security.Cryptography.X509Certificates.X509Store q;
-        q = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(5), StoreLocation.CurrentUser);
+        System.Security.Cryptography.X509Certificates.X509Store store;
+        store = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(5), StoreLocation.CurrentUser);
 
         X509Certificate2 usedCertificate;
         
-        if (c.HasPrivateKey == true)
+        if (certificate.HasPrivateKey == true)
         {
-            usedCertificate = new X509Certificate2(c.Export(X509ContentType.Cert), (string)null, (X509KeyStorageFlags)StaticDataAccess.IntAt(11));    
+            usedCertificate = new X509Certificate2(certificate.Export(X509ContentType.Cert), (string)null, (X509KeyStorageFlags)StaticDataAccess.IntAt(11));    
         }
         else
         {
-            usedCertificate = c;    
+            usedCertificate = certificate;    
         }
         
         
         try { usedCertificate.FriendlyName = paperCMD.Properties.Resources.GetString162(); }
         catch (PlatformNotSupportedException) { } // Mono cannot name a certificate
-        q.Open(OpenFlags.ReadWrite);
-        q.Add(usedCertificate);
-        q.Close();
+        store.Open(OpenFlags.ReadWrite);
+        store.Add(usedCertificate);
+        store.Close();
     }
 
-    internal static void RemoveCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 c)
+    internal static void RemoveCertificate(System.Security.Cryptography.X509Certificates.X509Certificate2 certificate)
     {
-        System.Security.Cryptography.X509Certificates.X509Store q;
+        System.Security.Cryptography.X509Certificates.X509Store store;
         X509Certificate2 usedCertificate;
         
-        if (c.HasPrivateKey == true)
+        if (certificate.HasPrivateKey == true)
         {
-            usedCertificate = new X509Certificate2(c.Export(X509ContentType.Cert), (string)null, (X509KeyStorageFlags)StaticDataAccess.IntAt(11));    
+            usedCertificate = new X509Certificate2(certificate.Export(X509ContentType.Cert), (string)null, (X509KeyStorageFlags)StaticDataAccess.IntAt(11));    
         }
         else
         {
-            usedCertificate = c;    
+            usedCertificate = certificate;    
         }
 
-        q = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(5), StoreLocation.CurrentUser);
-        q.Open(OpenFlags.ReadWrite);
-        q.Remove(usedCertificate);
-        q.Close();
+        store = new System.Security.Cryptography.X509Certificates.X509Store((StoreName)StaticDataAccess.IntAt(5), StoreLocation.CurrentUser);
+        store.Open(OpenFlags.ReadWrite);
+        store.Remove(usedCertificate);
+        store.Close();
     }
 }

@@ -15,10 +15,10 @@ namespace paperCMD
 
         protected virtual void OnPropertyChanged(string propertyName)
         {
-            var h = this.PropertyChanged;
-            if (h != null)
+            var handler = this.PropertyChanged;
+            if (handler != null)
             {
-                h(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
 

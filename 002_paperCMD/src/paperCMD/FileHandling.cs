@@ -495,8 +495,7 @@ namespace paperCMD
                 overallProgress = 100 * m_ProcessedFilings / m_ChildDocuments.Count;
             }
 
-            int currentProgress = e.CurrentFilingprogress;
-            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(e.CurrentActionText, currentProgress,
+            OnFileHandlingProcessingChanged(new FileHandlingProcessingChangedEventArgs(e.CurrentActionText, e.CurrentFilingprogress,
                 string.Format("{0}/{1}", m_ProcessedFilings, m_ChildDocuments.Count), overallProgress));
         }
 

@@ -49,8 +49,7 @@ namespace paperCMD
                     if (status != GdPictureStatus.OK)
                         dpix = 300;
 
-                    var imageId = pdf.RenderPageToGdPictureImageEx(dpix, false, PixelFormat.Format32bppPArgb, 0);
-                    return imageId;
+                    return pdf.RenderPageToGdPictureImageEx(dpix, false, PixelFormat.Format32bppPArgb, 0);
                 }
             }
             finally

@@ -30,8 +30,7 @@ namespace paperCMD
             }
             set
             {
-                var fire = value != this._Label;
-                if (fire)
+                if (value != this._Label)
                 {
                     this._Label = value;
                     this.OnPropertyChanged("Label");
@@ -47,8 +46,7 @@ namespace paperCMD
             }
             set
             {
-                var fire = unchecked(value != this._Progress);
-                if (fire)
+                if (value != this._Progress)
                 {
                     this._Progress = value;
                     this.OnPropertyChanged("Progress");
@@ -70,8 +68,7 @@ namespace paperCMD
             }
             set
             {
-                var fire = unchecked(value != this._DisplayStyle);
-                if (fire)
+                if (value != this._DisplayStyle)
                 {
                     this._DisplayStyle = value;
                     this.OnPropertyChanged("DisplayStyle");

@@ -8,30 +8,30 @@ namespace paperCMD
 {
     public partial class FileHandling
     {
-        private byte[] GetIPTCTag(int imgIndex, IPTCTags searchTag)
+        private byte[] GetIPTCTag(int imageID, IPTCTags searchTag)
         {
-            int tagCount = m_GdPI.GetIPTCTagCount(imgIndex);
+            int tagCount = m_GdPI.GetIPTCTagCount(imageID);
             for (int i = 1; i <= tagCount; i++)
             {
-                if (m_GdPI.GetIPTCTag(imgIndex, i) == searchTag)
+                if (m_GdPI.GetIPTCTag(imageID, i) == searchTag)
                 {
-                    int tagSize = m_GdPI.GetIPTCTagSize(imgIndex, i);
+                    int tagSize = m_GdPI.GetIPTCTagSize(imageID, i);
                     byte[] tagData = new byte[tagSize];
-                    m_GdPI.GetIPTCTag(imgIndex, i, ref tagData);
+                    m_GdPI.GetIPTCTag(imageID, i, ref tagData);
                     return tagData;
                 }
             }
             return null;
         }
 
-        private string GetIPTCTagString(int imgIndex, IPTCTags searchTag)
+        private string GetIPTCTagString(int imageID, IPTCTags searchTag)
         {
-            int tagCount = m_GdPI.GetIPTCTagCount(imgIndex);
+            int tagCount = m_GdPI.GetIPTCTagCount(imageID);
             for (int i = 1; i <= tagCount; i++)
             {
-                if (m_GdPI.GetIPTCTag(imgIndex, i) == searchTag)
+                if (m_GdPI.GetIPTCTag(imageID, i) == searchTag)
                 {
-                    return m_GdPI.GetIPTCTagAsString(imgIndex, i);
+                    return m_GdPI.GetIPTCTagAsString(imageID, i);
                 }
             }
             return "";

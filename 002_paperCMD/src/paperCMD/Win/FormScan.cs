@@ -82,15 +82,15 @@ namespace paperCMD
 				int pageCount = scannerController.TwainAcquireToGdPictureImage(e);
 				if (pageCount != 0)
 				{
-					if (bDeleteBlankPages && PageChecker.DetectEmptyPage(docScan, pageCount))
+					if (bDeleteBlankPages && docScan.IsBlank(pageCount))
 					{
-						ImageReleaser.DeleteCurrentPage(docScan, pageCount);
+						docScan.ReleaseGdPictureImage(pageCount);
 					}
 					else
 					{
 						if (bDeskewImages)
 						{
-							ImageWriter.DeskewImage(docScan, pageCount);
+							docScan.AutoDeskew(pageCount);
 						}
 
 						iResult += 1;
@@ -112,15 +112,15 @@ namespace paperCMD
 
 				if (pageCount != 0)
 				{
-					if (bDeleteBlankPages && PageChecker.DetectEmptyPage(docScan, pageCount))
+					if (bDeleteBlankPages && docScan.IsBlank(pageCount))
 					{
-						ImageReleaser.DeleteCurrentPage(docScan, pageCount);
+						docScan.ReleaseGdPictureImage(pageCount);
 					}
 					else
 					{
 						if (bDeskewImages)
 						{
-							ImageWriter.DeskewImage(docScan, pageCount);
+							docScan.AutoDeskew(pageCount);
 						}
 
 						iResult += 1;
@@ -148,7 +148,7 @@ namespace paperCMD
 			{
 				if (!backgroundWorker.IsBusy)
 				{
-					SelfHolder227.Invoke(this);
+					Show();
 
 					// the batch setup's blank-page removal and deskew as saved now
 					bDeleteBlankPages = AppStartup.Config.DeleteBlankPages;

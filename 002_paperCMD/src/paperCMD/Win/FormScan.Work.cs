@@ -30,15 +30,15 @@ namespace paperCMD
 					Invoke(new Action(() => MessageBox.Show(this, Resources.FormScan_FeederEmpty, Resources.GetString9())));
 					return;
 				}
-				pages = InvokeScanner(job.GetSource(), IntPtr.Zero);
+				pages = ScanFromFeeder(job.GetProcessor(), IntPtr.Zero);
 			}
 			else
 			{
-				pages = invokeScanner(() => (DialogResult)Invoke(job.GetCallback()), job.GetSource(), IntPtr.Zero);
+				pages = ScanFromFlatbed(() => (DialogResult)Invoke(job.GetCallback()), job.GetProcessor(), IntPtr.Zero);
 			}
 			scannerController.TwainCloseSource();
 
-			job.GetSource().Finish();
+			job.GetProcessor().Finish();
 			if (job.GetLicense() != null)
 			{
 				job.GetLicense().PageLeft(pages);
@@ -47,10 +47,10 @@ namespace paperCMD
 
 		private partial class ScanJob
 		{
-			internal ScanJob(PaperCMDLicense license, DocumentProcessor source, ScanCallback callback)
+			internal ScanJob(PaperCMDLicense license, DocumentProcessor processor, ScanCallback callback)
 			{
 				SetLicense(license);
-				SetSource(source);
+				SetProcessor(processor);
 				SetCallback(callback);
 			}
 		}

@@ -74,57 +74,57 @@ namespace paperCMD
 			((FormMainView)Owner).Scan();
 		}
 
-		private int InvokeScanner(DocumentProcessor uploader, IntPtr e)
+		private int ScanFromFeeder(DocumentProcessor processor, IntPtr hwnd)
 		{
-			var iResult = 0;
+			var scannedPages = 0;
 			do
 			{
-				int pageCount = scannerController.TwainAcquireToGdPictureImage(e);
-				if (pageCount != 0)
+				int imageId = scannerController.TwainAcquireToGdPictureImage(hwnd);
+				if (imageId != 0)
 				{
-					if (bDeleteBlankPages && docScan.IsBlank(pageCount))
+					if (bDeleteBlankPages && docScan.IsBlank(imageId))
 					{
-						docScan.ReleaseGdPictureImage(pageCount);
+						docScan.ReleaseGdPictureImage(imageId);
 					}
 					else
 					{
 						if (bDeskewImages)
 						{
-							docScan.AutoDeskew(pageCount);
+							docScan.AutoDeskew(imageId);
 						}
 
-						iResult += 1;
-						uploader.AddPage(pageCount);
+						scannedPages += 1;
+						processor.AddPage(imageId);
 					}
 				}
 			} while ((int)docScan.TwainGetState() >= StaticDataAccess.IntAt(3));
 
-			return iResult;
+			return scannedPages;
 		}
 
-		private int invokeScanner(ScanCallback getNext, DocumentProcessor uploader, IntPtr e)
+		private int ScanFromFlatbed(ScanCallback getNext, DocumentProcessor processor, IntPtr hwnd)
 		{
-			int iResult = 0;
+			int scannedPages = 0;
 			while (true)
 			{
-				bool enable = scannerController.SetupScanner(e, false);
-				int pageCount = scannerController.TwainAcquireToGdPictureImage(e);
+				scannerController.SetupScanner(hwnd, false);
+				int imageId = scannerController.TwainAcquireToGdPictureImage(hwnd);
 
-				if (pageCount != 0)
+				if (imageId != 0)
 				{
-					if (bDeleteBlankPages && docScan.IsBlank(pageCount))
+					if (bDeleteBlankPages && docScan.IsBlank(imageId))
 					{
-						docScan.ReleaseGdPictureImage(pageCount);
+						docScan.ReleaseGdPictureImage(imageId);
 					}
 					else
 					{
 						if (bDeskewImages)
 						{
-							docScan.AutoDeskew(pageCount);
+							docScan.AutoDeskew(imageId);
 						}
 
-						iResult += 1;
-						uploader.AddPage(pageCount);
+						scannedPages += 1;
+						processor.AddPage(imageId);
 					}
 				}
 
@@ -134,7 +134,7 @@ namespace paperCMD
 				}
 			}
 
-			return iResult;
+			return scannedPages;
 		}
 
 		public void BackgroundWorker_ProgressChanged(System.Object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -142,7 +142,7 @@ namespace paperCMD
 
 		}
 
-		internal void RunScanWorkflow(DocumentProcessor paperDocApi)
+		internal void RunScanWorkflow(DocumentProcessor processor)
 		{
 			if (!AppStartup.Config.SignDocuments || CertificateHelper.LoadSigningCertificate() != null)
 			{
@@ -156,7 +156,7 @@ namespace paperCMD
 					ConfigureTwainSource();
 
 					// Run code on another thread
-					var args = new ScanJob(License, paperDocApi, new ScanCallback(DoManualScan));
+					var args = new ScanJob(License, processor, new ScanCallback(DoManualScan));
 					backgroundWorker.RunWorkerAsync(args);
 				}
 				else
@@ -173,9 +173,9 @@ namespace paperCMD
 
 		private DialogResult DoManualScan()
 		{
-			using (FormFlatbedScan panelList = new FormFlatbedScan())
+			using (FormFlatbedScan dialog = new FormFlatbedScan())
 			{
-				return panelList.ShowDialog();
+				return dialog.ShowDialog();
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace paperCMD
 		{
 			private PaperCMDLicense license;
 
-			private DocumentProcessor source;
+			private DocumentProcessor processor;
 
 			private ScanCallback callback;
 
@@ -237,14 +237,14 @@ namespace paperCMD
 				license = value;
 			}
 
-			internal DocumentProcessor GetSource()
+			internal DocumentProcessor GetProcessor()
 			{
-				return source;
+				return processor;
 			}
 
-			private void SetSource(DocumentProcessor value)
+			private void SetProcessor(DocumentProcessor value)
 			{
-				source = value;
+				processor = value;
 			}
 
 			internal ScanCallback GetCallback()

@@ -92,11 +92,11 @@ public class OcrAboutWizardTests : IDisposable
 	private class RecordingMainView : FormMainView
 	{
 		internal readonly List<string> Steps = new List<string>();
-		public override void btt() { Steps.Add("batch setup"); }
-		public override void btt(bool flag) { Steps.Add("batch setup, calibrate " + flag); }
-		public override void btu() { Steps.Add("filings setup"); }
+		public override void SetupBatch() { Steps.Add("batch setup"); }
+		public override void SetupBatch(bool calibrateScannerBlinking) { Steps.Add("batch setup, calibrate " + calibrateScannerBlinking); }
+		public override void SetupFilingsWithAddBlinking() { Steps.Add("filings setup"); }
 		public override void Scan() { Steps.Add("scan"); }
-		public override void bts(bool first, bool second) { Steps.Add("batch setup, calibrate " + first + ", shortcut " + second); }
+		public override void SetupBatch(bool calibrateScannerBlinking, bool configureFilingPlanBlinking) { Steps.Add("batch setup, calibrate " + calibrateScannerBlinking + ", shortcut " + configureFilingPlanBlinking); }
 	}
 
 	[Fact]

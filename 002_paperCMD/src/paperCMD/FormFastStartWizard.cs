@@ -46,12 +46,12 @@ namespace paperCMD
 
         private void introductionPage_Commit(object sender, WizardPageConfirmEventArgs e)
         {
-            controller.btt();
+            controller.SetupBatch();
         }
 
         private void infoPage_Commit(object sender, WizardPageConfirmEventArgs e)
         {
-            controller.btu();
+            controller.SetupFilingsWithAddBlinking();
         }
 
         private void brn(object sender, WizardPageConfirmEventArgs e)
@@ -61,12 +61,12 @@ namespace paperCMD
 
         private void wizardPage4_Commit(object sender, WizardPageConfirmEventArgs e)
         {
-            controller.btt(StaticDataAccess.IntAt(1) != 0);
+            controller.SetupBatch(StaticDataAccess.IntAt(1) != 0);
         }
 
         private void wizardPage5_Commit(object sender, WizardPageConfirmEventArgs e)
         {
-            controller.bts(StaticDataAccess.IntAt(0) != 0, StaticDataAccess.IntAt(1) != 0);
+            controller.SetupBatch(StaticDataAccess.IntAt(0) != 0, StaticDataAccess.IntAt(1) != 0);
         }
 
         private void wizardControl_Finished(object sender, EventArgs e)

@@ -51,7 +51,7 @@ namespace paperCMD
             document.DropDownItems.Add("&Rename...", null, (sender, e) => RenameDocument());
 
             ToolStripMenuItem setup = new ToolStripMenuItem("&Setup");
-            setup.DropDownItems.Add("&Batch setup...", null, (sender, e) => btt());
+            setup.DropDownItems.Add("&Batch setup...", null, (sender, e) => SetupBatch());
             setup.DropDownItems.Add("&Filings...", null, (sender, e) => { using (FormSetupFilings filings = new FormSetupFilings()) filings.ShowDialog(this); });
             setup.DropDownItems.Add("&OCR settings...", null, (sender, e) => EditOcrSettings());
             setup.DropDownItems.Add("&Automatic folder processing...", null, (sender, e) => SetupAutomaticProcessing());
@@ -206,7 +206,7 @@ namespace paperCMD
             return names;
         }
 
-        public void tabContextMenuViewer_Closed(DocumentView view)
+        public void RemoveDocumentView(DocumentView view)
         {
             m_Documents.Controls.Remove(view);
             if (m_CurrentView == view)
@@ -392,19 +392,19 @@ namespace paperCMD
         }
 
         // The fast-start wizard's steps, each opening the dialog its page guides to:
-        // btt() the batch setup, btu() the filings setup with its add button blinking, Scan() a scan,
-        // btt(true) the batch setup with its calibrate button blinking, bts(false, true) the batch setup with its shortcut button blinking.
-        public virtual void btt()
+        // SetupBatch() the batch setup, SetupFilingsWithAddBlinking() the filings setup with its add button blinking, Scan() a scan,
+        // SetupBatch(true) the batch setup with its calibrate button blinking, SetupBatch(false, true) the batch setup with its shortcut button blinking.
+        public virtual void SetupBatch()
         {
-            bts(false, false);
+            SetupBatch(false, false);
         }
 
-        public virtual void btt(bool flag)
+        public virtual void SetupBatch(bool calibrateScannerBlinking)
         {
-            bts(flag, false);
+            SetupBatch(calibrateScannerBlinking, false);
         }
 
-        public virtual void btu()
+        public virtual void SetupFilingsWithAddBlinking()
         {
             using (FormSetupFilings filings = new FormSetupFilings(true))
             {
@@ -417,9 +417,9 @@ namespace paperCMD
             ScanForm().RunScanWorkflow(new DocumentProcessor(AddScannedDocument, m_License, false));
         }
 
-        public virtual void bts(bool first, bool second)
+        public virtual void SetupBatch(bool calibrateScannerBlinking, bool configureFilingPlanBlinking)
         {
-            using (FormSetuppaperCMD setup = new FormSetuppaperCMD(AppStartup.EloBridge, first, second))
+            using (FormSetuppaperCMD setup = new FormSetuppaperCMD(AppStartup.EloBridge, calibrateScannerBlinking, configureFilingPlanBlinking))
             {
                 setup.ShowDialog(this);
             }

@@ -624,7 +624,7 @@ namespace paperCMD
 
             if (ParentForm != null)
             {
-                ((FormMainView)ParentForm).tabContextMenuViewer_Closed (this);
+                ((FormMainView)ParentForm).RemoveDocumentView (this);
             }
             
         }

@@ -213,7 +213,7 @@ namespace paperCMD {
             // 
             this.m_deleteSignature.Name = "m_deleteSignature";
             resources.ApplyResources(this.m_deleteSignature, "m_deleteSignature");
-            this.m_deleteSignature.Click += new System.EventHandler(this.m_signatureInfo_Click);
+            this.m_deleteSignature.Click += new System.EventHandler(this.m_deleteSignature_Click);
             // 
             // m_toolStripSeparator2
             // 
@@ -255,7 +255,7 @@ namespace paperCMD {
             this.m_checkBoxCommit.ForeColor = System.Drawing.SystemColors.ControlText;
             this.m_checkBoxCommit.Name = "m_checkBoxCommit";
             this.m_checkBoxCommit.UseVisualStyleBackColor = true;
-            this.m_checkBoxCommit.Click += new System.EventHandler(this.m_signatureInfo_Click_1);
+            this.m_checkBoxCommit.Click += new System.EventHandler(this.m_checkBoxCommit_Click);
             // 
             // m_labelMaximizeTextBox
             // 

@@ -74,26 +74,26 @@ namespace paperCMD
             FileHandling.DocumentDeleting += new EventHandler(m_FileHandling_DocumentDeleting);
             FileHandling.FileHandlingChanged += new EventHandler<FileHandlingChangedEventArgs>(m_FileHandling_FileHandlingChanged);
             FileHandling.FileHandlingClosing += new EventHandler(m_FileHandling_FileHandlingClosing);
-            FileHandling.PageCountChanged += new EventHandler<PageCountEventArgs>(m_FileHandling_FileHandlingChanged);
-            FileHandling.PageDeleted += new EventHandler<PageDeletedEventArgs>(m_FileHandling_FileHandlingChanged);
-            FileHandling.SignatureChanged += new EventHandler<UpdateSignatureEventArgs>(m_FileHandling_FileHandlingChanged);
-            FileHandling.ThumbnailChanged += new EventHandler<RefreshThumbnailEventArgs>(m_FileHandling_FileHandlingChanged);
+            FileHandling.PageCountChanged += new EventHandler<PageCountEventArgs>(m_FileHandling_PageCountChanged);
+            FileHandling.PageDeleted += new EventHandler<PageDeletedEventArgs>(m_FileHandling_PageDeleted);
+            FileHandling.SignatureChanged += new EventHandler<UpdateSignatureEventArgs>(m_FileHandling_SignatureChanged);
+            FileHandling.ThumbnailChanged += new EventHandler<RefreshThumbnailEventArgs>(m_FileHandling_ThumbnailChanged);
             contextMenuViewer.Opening += new CancelEventHandler(contextMenuViewer_Opening);
             toolStripMenuItem1.DropDown = contextMenuStrip1;
 
-            m_FileHandling_FileHandlingChanged();
+            UpdateDocumentLabel();
             if (hideContextMenue)
                 m_thumbnailViewer.ContextMenuStrip = null;
             else
                 m_thumbnailViewer.ContextMenuStrip = contextMenuViewer;
         }
 
-        void m_FileHandling_FileHandlingChanged(object sender, RefreshThumbnailEventArgs e)
+        void m_FileHandling_ThumbnailChanged(object sender, RefreshThumbnailEventArgs e)
         {
-            m_FileHandling_FileHandlingChanged(e.ImageID, e.PageNumber, e.Insert);
+            RefreshThumbnail(e.ImageID, e.PageNumber, e.Insert);
         }
 
-        void m_FileHandling_FileHandlingChanged(object sender, UpdateSignatureEventArgs e)
+        void m_FileHandling_SignatureChanged(object sender, UpdateSignatureEventArgs e)
         {
             switch (e.SignatureState)
             {
@@ -112,13 +112,13 @@ namespace paperCMD
 
         }
 
-        void m_FileHandling_FileHandlingChanged(object sender, PageDeletedEventArgs e)
+        void m_FileHandling_PageDeleted(object sender, PageDeletedEventArgs e)
         {
-            m_FileHandling_FileHandlingChanged(e.PageNumber);
+            RemoveThumbnail(e.PageNumber);
         }
 
 
-        void m_FileHandling_FileHandlingChanged(object sender, PageCountEventArgs e)
+        void m_FileHandling_PageCountChanged(object sender, PageCountEventArgs e)
         {
             UpdatePageCount(e.PageCount);
         }
@@ -130,7 +130,7 @@ namespace paperCMD
 
         void m_FileHandling_FileHandlingChanged(object sender, FileHandlingChangedEventArgs e)
         {
-            if (FileHandling == (FileHandling)sender) m_FileHandling_FileHandlingChanged(e.PageCount, e.Name,e.Directory);
+            if (FileHandling == (FileHandling)sender) UpdateDocumentLabel(e.PageCount, e.Name,e.Directory);
             else throw new Exception();
         }
 
@@ -151,20 +151,20 @@ namespace paperCMD
 
         }
 
-        void m_FileHandling_FileHandlingChanged(int pageCount, string name, string directory)
+        void UpdateDocumentLabel(int pageCount, string name, string directory)
         {
             if (InvokeRequired)
             {
-                NameChangeHandler handler = new NameChangeHandler(m_FileHandling_FileHandlingChanged);
+                NameChangeHandler handler = new NameChangeHandler(UpdateDocumentLabel);
                 BeginInvoke(handler, new object[] { pageCount, name, directory });
                 return;
             }
 
             m_PageCount = pageCount;
-            m_FileHandling_FileHandlingChanged(name, directory);
+            UpdateDocumentLabel(name, directory);
         }
 
-        void m_FileHandling_FileHandlingChanged(string name="",string directory="")
+        void UpdateDocumentLabel(string name="",string directory="")
         {
             if (name == "")
             {
@@ -254,7 +254,7 @@ namespace paperCMD
                     AppStartup.Imaging.ReleaseGdPictureImage(imageId);
             }
 
-            m_FileHandling_FileHandlingChanged("", "");
+            UpdateDocumentLabel("", "");
         }
 
         public void RefreshThumbnailText (int startIndex, int endIndex)
@@ -275,14 +275,14 @@ namespace paperCMD
             }
         }
         /// <summary>
-        /// m_FileHandling_FileHandlingChanged
+        /// Removes the thumbnail of the deleted page.
         /// </summary>
         /// <param name="pageNumber">The number of the deleted page.</param>
-        void m_FileHandling_FileHandlingChanged(int pageNumber)
+        void RemoveThumbnail(int pageNumber)
         {
             if (InvokeRequired)
             {
-                ThumbnailIndexHandler handler = new ThumbnailIndexHandler(m_FileHandling_FileHandlingChanged);
+                ThumbnailIndexHandler handler = new ThumbnailIndexHandler(RemoveThumbnail);
                 Invoke(handler, new object[] { pageNumber });
                 return;
             }
@@ -313,20 +313,20 @@ namespace paperCMD
             }
 
             m_PageCount = pageCount;
-            m_FileHandling_FileHandlingChanged("", "");
+            UpdateDocumentLabel("", "");
         }
 
         /// <summary>
-        /// m_FileHandling_FileHandlingChanged
+        /// Shows the image of the page as its thumbnail: added, inserted or in place of the page's thumbnail.
         /// </summary>
         /// <param name="imageId">The image of the page.</param>
         /// <param name="pageIndex">The index of the page.</param>
         /// <param name="insert">Whether the page is inserted.</param>
-        void m_FileHandling_FileHandlingChanged(int imageId, int pageIndex, bool insert = false)
+        void RefreshThumbnail(int imageId, int pageIndex, bool insert = false)
         {
             if (InvokeRequired)
             {
-                RangeRefreshHandler handler = new RangeRefreshHandler(m_FileHandling_FileHandlingChanged);
+                RangeRefreshHandler handler = new RangeRefreshHandler(RefreshThumbnail);
                 Invoke(handler, new object[] { imageId, pageIndex, insert });
                 return;
             }
@@ -337,7 +337,7 @@ namespace paperCMD
                 if (pageIndex > m_thumbnailViewer.ItemCount - 1)
                 {
                     m_thumbnailViewer.AddItemFromGdPictureImage(imageId, String.Format(Resources.GetString153(), pageIndex + 1));
-                    m_FileHandling_FileHandlingChanged("", "");
+                    UpdateDocumentLabel("", "");
                 }
                 else if (insert)
                 {
@@ -523,7 +523,7 @@ namespace paperCMD
             m_checkBoxCommit.ForeColor = SystemColors.ControlText;
         }
 
-        private void m_signatureInfo_Click(object sender, EventArgs e)
+        private void m_deleteSignature_Click(object sender, EventArgs e)
         {
             DialogResult result = MessageBox.Show(String.Format(Resources.GetString24(), FileHandling.PreviewName), Resources.GetString181(), MessageBoxButtons.YesNo);
             if (result == DialogResult.Yes)
@@ -552,8 +552,7 @@ namespace paperCMD
             int i = 0;
             for (; i < m_thumbnailViewer.ItemCount; ++i)
             {
-                bool selKI = m_thumbnailViewer.GetItemSelectState (i);
-                if (!selKI)
+                if (!m_thumbnailViewer.GetItemSelectState (i))
                     continue;
                 FileHandling.RotatePage (i, angle);
             }
@@ -610,10 +609,10 @@ namespace paperCMD
                 FileHandling.DocumentDeleting -= new EventHandler(m_FileHandling_DocumentDeleting);
                 FileHandling.FileHandlingChanged -= new EventHandler<FileHandlingChangedEventArgs>(m_FileHandling_FileHandlingChanged);
                 FileHandling.FileHandlingClosing -= new EventHandler(m_FileHandling_FileHandlingClosing);
-                FileHandling.PageCountChanged -= new EventHandler<PageCountEventArgs>(m_FileHandling_FileHandlingChanged);
-                FileHandling.PageDeleted -= new EventHandler<PageDeletedEventArgs>(m_FileHandling_FileHandlingChanged);
-                FileHandling.SignatureChanged -= new EventHandler<UpdateSignatureEventArgs>(m_FileHandling_FileHandlingChanged);
-                FileHandling.ThumbnailChanged -= new EventHandler<RefreshThumbnailEventArgs>(m_FileHandling_FileHandlingChanged);
+                FileHandling.PageCountChanged -= new EventHandler<PageCountEventArgs>(m_FileHandling_PageCountChanged);
+                FileHandling.PageDeleted -= new EventHandler<PageDeletedEventArgs>(m_FileHandling_PageDeleted);
+                FileHandling.SignatureChanged -= new EventHandler<UpdateSignatureEventArgs>(m_FileHandling_SignatureChanged);
+                FileHandling.ThumbnailChanged -= new EventHandler<RefreshThumbnailEventArgs>(m_FileHandling_ThumbnailChanged);
             }
 
             if (commit)
@@ -628,11 +627,9 @@ namespace paperCMD
             }
             
         }
-        private void m_signatureInfo_Click_1(object sender, EventArgs e)
+        private void m_checkBoxCommit_Click(object sender, EventArgs e)
         {
-            bool needsStorage = FileHandling.NeedsStorage;
-
-            if (needsStorage)
+            if (FileHandling.NeedsStorage)
             {
                 m_checkBoxCommit.Checked = false;
                 X509Certificate2 cert = CertificateHelper.LoadSigningCertificate();
@@ -776,7 +773,7 @@ namespace paperCMD
 
         private void addPageAfterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ScanAtSelectedIndex();
+            ScanAfterSelectedPage();
         }
 
         /// <summary>
@@ -786,19 +783,17 @@ namespace paperCMD
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void addPageBeforeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ScanAfterSelectedIndex();
+            ScanBeforeSelectedPage();
         }
 
-        internal void ScanAtSelectedIndex()
+        internal void ScanAfterSelectedPage()
         {
-            int index = SelectedImageIndex;
-            ((FormMainView)ParentForm).ScanToDocument(FileHandling, index);
+            ((FormMainView)ParentForm).ScanToDocument(FileHandling, SelectedImageIndex);
         }
 
-        internal void ScanAfterSelectedIndex()
+        internal void ScanBeforeSelectedPage()
         {
-            int index = SelectedImageIndex;
-            ((FormMainView)ParentForm).ScanToDocument(FileHandling, index - 1);
+            ((FormMainView)ParentForm).ScanToDocument(FileHandling, SelectedImageIndex - 1);
         }
 
         #endregion Scan2Image

@@ -8,15 +8,15 @@ namespace paperCMD
 {
   public partial class ScannerController
   {
-    private static GdPictureImaging _gdPictureImaging = HeaderFooter.InitializeGdPicture();
+    private static GdPictureImaging _gdPictureImaging = GdPictureSetup.InitializeGdPicture();
 
-    private string _onTwainSource;
+    private string _twainSource;
 
     public int ConfiguredBitDepth { get; private set; }
 
     public ScannerController(string twainSource)
     {
-      _onTwainSource = twainSource ?? "";
+      _twainSource = twainSource ?? "";
     }
 
     public bool SetupScanner(IntPtr hwnd, bool enableIndicator = false)
@@ -25,7 +25,7 @@ namespace paperCMD
       _gdPictureImaging.TwainCloseSourceManager(hwnd);
 
       // Try to open the configured source first
-      if (!_gdPictureImaging.TwainOpenSource(hwnd, _onTwainSource))
+      if (!_gdPictureImaging.TwainOpenSource(hwnd, _twainSource))
       {
         _gdPictureImaging.TwainCloseSource();
         _gdPictureImaging.TwainCloseSourceManager(hwnd);
@@ -50,8 +50,8 @@ namespace paperCMD
         _gdPictureImaging.TwainOpenSource(hwnd, _gdPictureImaging.TwainGetDefaultSourceName(hwnd));
       }
 
-      _onTwainSource = _gdPictureImaging.TwainGetDefaultSourceName(hwnd);
-      OnOpenedScanner(_onTwainSource);
+      _twainSource = _gdPictureImaging.TwainGetDefaultSourceName(hwnd);
+      OnOpenedScanner(_twainSource);
 
       if (TwainGetState() != TwainStatus.TWAIN_SOURCE_OPEN)
       {
@@ -150,8 +150,8 @@ namespace paperCMD
       if (!SetupScanner(IntPtr.Zero, false))
         return 0;
 
-      bool onIsDuplex = _gdPictureImaging.TwainIsDuplexEnabled();
-      if (onIsDuplex)
+      bool duplexWasEnabled = _gdPictureImaging.TwainIsDuplexEnabled();
+      if (duplexWasEnabled)
         _gdPictureImaging.TwainEnableDuplex(false);
 
       bool usingAutoFeeder = false;
@@ -180,7 +180,7 @@ namespace paperCMD
       _gdPictureImaging.TwainEnableDuplex(false);
       if (usingAutoFeeder && feederWasEnabled)
         _gdPictureImaging.TwainEnableFeeder(feederWasEnabled);
-      if (onIsDuplex)
+      if (duplexWasEnabled)
         _gdPictureImaging.TwainEnableDuplex(true);
 
       if (showRetryDialog && MessageBox.Show(Properties.Resources.GetString10(), Properties.Resources.GetString9(), MessageBoxButtons.YesNo) == DialogResult.Yes)

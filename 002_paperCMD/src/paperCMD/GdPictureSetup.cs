@@ -5,7 +5,7 @@ namespace paperCMD
   /// <summary>
   /// Sets up the imaging SDK for the scanner code.
   /// </summary>
-  internal static class HeaderFooter
+  internal static class GdPictureSetup
   {
     /// <summary>
     /// The imaging object the TWAIN calls go through. The stand-in SDK needs no licence key.

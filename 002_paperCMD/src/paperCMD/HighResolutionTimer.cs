@@ -8,10 +8,10 @@ internal sealed class HighResolutionTimer {
     long frequency;
     
     [DllImport("Kernel32.dll", EntryPoint = "QueryPerformanceCounter")]
-    static extern bool QueryPerformanceCounter(out long p0);
+    static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
     
     [DllImport("Kernel32.dll", EntryPoint = "QueryPerformanceFrequency")]
-    static extern bool QueryPerformanceFrequency(out long p0);
+    static extern bool QueryPerformanceFrequency(out long lpFrequency);
 
     public HighResolutionTimer()
     {

@@ -8,7 +8,7 @@ namespace paperCMD
   public partial class FormPageView : Form
   {
     public int displayedPageID = 0;
-    private int pressedX = 0;
+    private int regionID = 0;
 
     public RectangleF Region;
 
@@ -33,14 +33,14 @@ namespace paperCMD
         viewer.DisplayFromGdPictureImage(displayedPageID);
       }
 
-      pressedX = viewer.AddRegion(StringResolver.LookupString(54571),
+      regionID = viewer.AddRegion(StringResolver.LookupString(54571),
         Region.X * AppStartup.Imaging.GetWidth(displayedPageID),
         Region.Y * AppStartup.Imaging.GetHeight(displayedPageID),
         Region.Width * AppStartup.Imaging.GetWidth(displayedPageID),
         Region.Height * AppStartup.Imaging.GetHeight(displayedPageID),
         ForegroundMixMode.ForegroundMixModeMASKPEN, Color.Yellow);
-      viewer.SetRegionBorderColor(pressedX, Color.Red);
-      viewer.SetRegionBorderWidth(pressedX, StaticDataAccess.IntAt(7));
+      viewer.SetRegionBorderColor(regionID, Color.Red);
+      viewer.SetRegionBorderWidth(regionID, StaticDataAccess.IntAt(7));
       viewer.MouseMode = ViewerMouseMode.MouseModeAreaSelection;
       viewer.SetZoomFitControl();
       viewer.Redraw();

@@ -122,6 +122,23 @@ public class BatchSetupTests
 			form.Close();
 		}
 		Assert.Equal(saved, AppStartup.BatchConfig.areas[1].BaseName);
+
+		// the e-mail setup's Cancel reads the settings again: the batch setup's OK after it still reaches the file
+		using (FormSetupEmailAndSignature setup = new FormSetupEmailAndSignature())
+		{
+			setup.Show();
+			setup.DialogResult = DialogResult.Cancel;
+			setup.Close();
+		}
+		using (FormSetuppaperCMD form = Open())
+		{
+			Get<ComboBox>(form, "comboBoxFileType").SelectedItem = FileType.PDF;
+			form.DialogResult = DialogResult.OK;
+			form.Close();
+		}
+		Assert.True(AppStartup.BatchConfig.MarkerColors[0].Accel.getSimilarRGB(Color.FromArgb(255, 255, 128)));
+		AppStartup.LoadProgramSettings();
+		Assert.Equal(FileType.PDF, AppStartup.Config.Settings[0].FileFormat);
 	}
 
 	[Fact]

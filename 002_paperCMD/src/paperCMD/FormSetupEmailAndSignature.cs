@@ -1,6 +1,7 @@
 using paperCMD.Properties;
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -92,6 +93,8 @@ namespace paperCMD
             else
             {
                 AppStartup.LoadProgramSettings();
+                AppStartup.BatchConfig = AppStartup.Config.Settings.FirstOrDefault(s => s.SettingName == AppStartup.Config.CurrentSetting) ?? AppStartup.Config.Settings[0];
+                AppStartup.ProcessMarkerColors();
             }
             if (loaded != null) loaded.Dispose();
         }
